@@ -1,0 +1,8 @@
+/// <summary>
+/// 表行：Pp升级
+/// </summary>
+public class Drop
+{
+    public int Id;
+    public long Bo;//价格
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 表行：天赋
+/// </summary>
+public class Talent
+{
+    public int Id;
+}
