@@ -61,7 +61,7 @@ public class AccoutDesPanelView : MonoBehaviour
     }
 
     /// <summary>
-    /// Only Title, Hao, Tj, BackBtn, the letter prefabs and Xh are assigned here; the other fields
+    /// Only Title, Hao, Tj, BackBtn, IconBtn, the letter prefabs and Xh are assigned here; the other fields
     /// are not set in this method.
     /// </summary>
     public void FindUI()
@@ -71,6 +71,7 @@ public class AccoutDesPanelView : MonoBehaviour
         Hao = transform.Find("Bg/Image/Hao").GetComponent<Text>();
         Tj = transform.Find("Bg/Image/Tj").GetComponent<Text>();
         BackBtn = transform.Find("Bg/BackBtn").GetComponent<Button>();
+        IconBtn = transform.Find("Bg/Image/IconBtn").GetComponent<Button>();
 
         // as GameObject yields null when the resource is missing or is not a GameObject.
         this.Xxa = (Object)Resources.Load("Xkxa") as GameObject;
@@ -88,6 +89,7 @@ public class AccoutDesPanelView : MonoBehaviour
     {
         //返回
         BackBtn.onClick.AddListener(AccoutDesPanelmanager.AccoutDesPanelctrl.Back);
+        IconBtn.onClick.AddListener(AccoutDesPanelmanager.AccoutDesPanelctrl.IconBtn);
     }
 
 }

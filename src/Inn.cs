@@ -4,4 +4,6 @@
 public class Inn
 {
     public int Id;
+    public int Prop;//顾客要的菜
+    public long Bo;//报酬
 }

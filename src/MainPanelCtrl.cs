@@ -166,7 +166,7 @@ public class MainPanelCtrl : MonoBehaviour {
     }
 
     /// <summary>
-    /// First launch (Kqlx 0) sets the flag and stamps ByTime. On later launches, a player past the
+    /// First launch (Kqlx 0) sets the flag, shows the guide overlay and stamps ByTime. On later launches, a player past the
     /// first building gets the inventory refreshed; otherwise ByTime is restamped so time before
     /// the first build is not counted. Both stamping branches save the account at once.
     /// </summary>
@@ -175,6 +175,8 @@ public class MainPanelCtrl : MonoBehaviour {
         if (UiManager._Instance.playerdata.AcctonArchive[0].Kqlx == 0)
         {
             UiManager._Instance.playerdata.AcctonArchive[0].Kqlx = 1;
+            UiManager._Instance.InitGuidePanel();
+            UiManager._Instance.GuidePanelManager.GuidePanelctrl.Refresh();
             UiManager._Instance.playerdata.AcctonArchive[0].ByTime = System.DateTime.Now; 
             Tools.UpdateAccount(DataManager._Instance.Curret);
         }
@@ -873,7 +875,7 @@ public class MainPanelCtrl : MonoBehaviour {
             if (isMap)
             {
                 isMap = false;
-                MainPanelmanager.MainPanelview.MapName.SetActive(false);
+                MainPanelmanager.MainPanelview.MapName.gameObject.SetActive(false);
             }
                
         }
@@ -2521,6 +2523,8 @@ public class MainPanelCtrl : MonoBehaviour {
         UiManager._Instance.playerdata.AcctonArchive[0].GuidePar = 0;
         UiManager._Instance.playerdata.AcctonArchive[0].GuideId = UiManager._Instance.playerdata.AcctonArchive[0].GuideId + 1;
         TDGAMission.OnBegin(UiManager._Instance.playerdata.AcctonArchive[0].GuideId.ToString());
+        UiManager._Instance.InitGuidePanel();
+        UiManager._Instance.GuidePanelManager.GuidePanelctrl.Refresh();
         DiaryRr();
     }
 

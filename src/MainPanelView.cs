@@ -151,13 +151,65 @@ public class MainPanelView : MonoBehaviour
         QDText.text = Tools.StrHin(15000);
         Shouz = transform.Find("Bg/Shouz").gameObject;
         Zy = transform.Find("Bg/Zy").gameObject;
+        // 以下原在编辑器中赋值
+        BuildBtn = transform.Find("Bg/BuildBtn").GetComponent<Button>();
+        Architecture = transform.Find("Bg/Architecture").GetComponent<Button>();
+        Talent = transform.Find("Bg/Talent").GetComponent<Button>();
+        WMap = transform.Find("Bg/WMap").GetComponent<Button>();
+        InventoryBtn = transform.Find("Bg/InventoryBtn").GetComponent<Button>();
+        SpinBtn = transform.Find("Bg/SpinBtn").GetComponent<Button>();
+        Pack = transform.Find("Bg/Pack").GetComponent<Button>();
+        EquipBtn = transform.Find("Bg/EquipBtn").GetComponent<Button>();
+        Food = transform.Find("Bg/Food").GetComponent<Text>();
+        Ore = transform.Find("Bg/Ore").GetComponent<Text>();
+        Wood = transform.Find("Bg/Wood").GetComponent<Text>();
+        Gold = transform.Find("Bg/Gold").GetComponent<Text>();
+        Crystal = transform.Find("Bg/Crystal").GetComponent<Text>();
+        DiaTi = transform.Find("Bg/DiaTi").GetComponent<Text>();
+        DiaTp = transform.Find("Bg/DiaTp").GetComponent<Text>();
+        DiaTe = transform.Find("Bg/DiaTe").GetComponent<Text>();
+        PackFull = transform.Find("Bg/PackFull").GetComponent<Text>();
+        Joystick = transform.Find("Bg/Joystick").gameObject;
+        Tool = transform.Find("Bg/Tool").GetComponent<Button>();
+        ToolProp = Tool.transform.Find("TP").GetComponent<Image>();
+        Shortcut_A = transform.Find("Bg/Shortcut_A").GetComponent<Button>();
+        Shortcut_B = transform.Find("Bg/Shortcut_B").GetComponent<Button>();
+        Lv = transform.Find("Bg/Lv").GetComponent<Text>();
+        Fps = transform.Find("Bg/Fps").GetComponent<Text>();
+        Exp = transform.Find("Bg/Exp").GetComponent<Image>();
+        MapName = transform.Find("Bg/MapName").GetComponent<Image>();
+        Hp = transform.Find("Bg/Hp").GetComponent<Slider>();
+        Ep = transform.Find("Bg/Ep").GetComponent<Slider>();
+        HpNumShow = transform.Find("Bg/HpNumShow").GetComponent<Text>();
+        EpNumShow = transform.Find("Bg/EpNumShow").GetComponent<Text>();
+        NJ = transform.Find("Bg/NJ").GetComponent<Image>();
+        Ride = transform.Find("Bg/Ride").GetComponent<Button>();
+        SkillBtn = transform.Find("Bg/SkillBtn").GetComponent<Button>();
+        MailBtn = transform.Find("Bg/MailBtn").gameObject;
+        // 航海按钮组，上船（Tools.MaSail）时才显示
+        SailBtn = transform.Find("Bg/SailBtn").gameObject;
+        SailL = SailBtn.transform.Find("SailL").GetComponent<Button>();
+        SailR = SailBtn.transform.Find("SailR").GetComponent<Button>();
+        SailP = SailBtn.transform.Find("SailP").GetComponent<Button>();
+        SailT = transform.Find("Bg/SailT").GetComponent<Button>();
+        SailBtn.SetActive(false);
+        SailT.gameObject.SetActive(false);
+        Track = transform.Find("Bg/Track").GetComponent<Button>();
+        TraBg = transform.Find("Bg/TraBg").GetComponent<Image>();
+        ZzTitle = transform.Find("Bg/ZzTitle").GetComponent<Text>();
+        ZzPa = transform.Find("Bg/ZzPa").GetComponent<Text>();
+        ZzPb = transform.Find("Bg/ZzPb").GetComponent<Text>();
+        ZzPc = transform.Find("Bg/ZzPc").GetComponent<Text>();
+        ZzPd = transform.Find("Bg/ZzPd").GetComponent<Text>();
+        ZzPe = transform.Find("Bg/ZzPe").GetComponent<Text>();
+        ZzPf = transform.Find("Bg/ZzPf").GetComponent<Text>();
     }
 
     //查找背包UI
     public void ChaneUI()
     {
-        // ChaneUI is separate from FindUI and only assigns ToolProp. Call it before anything reads
-        // ToolProp, and only once "Bg/SailBtn/SaT/TP" exists.
+        // ChaneUI only re-points ToolProp (first found on the Tool button in FindUI) to the sail
+        // button's icon "Bg/SailBtn/SaT/TP"; Tools.MaSail calls it.
         ToolProp = transform.Find("Bg/SailBtn/SaT/TP").GetComponent<Image>();
     }
 
@@ -174,6 +226,24 @@ public class MainPanelView : MonoBehaviour
         Mcdx.onClick.AddListener(MainPanelmanager.MainPanelctrl.Mcdx);
         PlayerBtn.onClick.AddListener(MainPanelmanager.MainPanelctrl.Ach);
         SetBtn.onClick.AddListener(MainPanelmanager.MainPanelctrl.Set);
+        BuildBtn.onClick.AddListener(MainPanelmanager.MainPanelctrl.BuildPanel);
+        Architecture.onClick.AddListener(MainPanelmanager.MainPanelctrl.Architecture);
+        Talent.onClick.AddListener(MainPanelmanager.MainPanelctrl.Talent);
+        WMap.onClick.AddListener(MainPanelmanager.MainPanelctrl.WMap);
+        InventoryBtn.onClick.AddListener(MainPanelmanager.MainPanelctrl.InventoryBtn);
+        SpinBtn.onClick.AddListener(MainPanelmanager.MainPanelctrl.Spin);
+        Pack.onClick.AddListener(MainPanelmanager.MainPanelctrl.Pack);
+        EquipBtn.onClick.AddListener(MainPanelmanager.MainPanelctrl.EquipBtn);
+        Tool.onClick.AddListener(MainPanelmanager.MainPanelctrl.PlayerGo);
+        SailT.onClick.AddListener(MainPanelmanager.MainPanelctrl.PlayerSail);
+        Shortcut_A.onClick.AddListener(MainPanelmanager.MainPanelctrl.UseA);
+        Shortcut_B.onClick.AddListener(MainPanelmanager.MainPanelctrl.UseB);
+        Ride.onClick.AddListener(MainPanelmanager.MainPanelctrl.Ride);
+        SkillBtn.onClick.AddListener(MainPanelmanager.MainPanelctrl.Skill);
+        SailL.onClick.AddListener(MainPanelmanager.MainPanelctrl.SailAttL);
+        SailR.onClick.AddListener(MainPanelmanager.MainPanelctrl.SailAttR);
+        SailP.onClick.AddListener(MainPanelmanager.MainPanelctrl.SailAttP);
+        Track.onClick.AddListener(MainPanelmanager.MainPanelctrl.TraOp);
     }
 
 

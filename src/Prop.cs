@@ -8,4 +8,5 @@ public class Prop
     public int NameTX;//名称文本
     public int ShowTX;//描述文本
     public int TipsTX;//类型文本
+    public long Bo;//回收价
 }

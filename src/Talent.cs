@@ -4,4 +4,5 @@
 public class Talent
 {
     public int Id;
+    public int Name;//名称文本
 }

@@ -487,4 +487,419 @@ public partial class Tools : MonoBehaviour
             UiManager._Instance.MainPanelManager.MainPanelview.Bo.text = "0";
         }
     }
+
+    //——以下为其余工具方法——
+    /// <summary>
+    /// 写文件到存档文件夹
+    /// </summary>
+    public static void Save(string name, string text)
+    {
+        Directory.CreateDirectory(AccountStr);
+        File.WriteAllText(Path.Combine(AccountStr, name), text);
+    }
+    /// <summary>
+    /// 读存档文件夹的文件，没有时返回""
+    /// </summary>
+    public static string LoadFile(string name)
+    {
+        string path = Path.Combine(AccountStr, name);
+        if (!File.Exists(path))
+        {
+            return "";
+        }
+        return File.ReadAllText(path);
+    }
+    /// <summary>
+    /// 更新账号存档：账号在全部账号列表里，整个列表写入Accout.txt
+    /// </summary>
+    public static void UpdateAccount(AcctonModel acc)
+    {
+        Save("Accout.txt", Newtonsoft.Json.JsonConvert.SerializeObject(DataManager._Instance.acc));
+    }
+    /// <summary>
+    /// 分配存档：当前账号的当前存档位成为playerdata
+    /// </summary>
+    public static void Allocation()
+    {
+        for (int i = 0; i < DataManager._Instance.Curret.AcctonData.Count; i++)
+        {
+            if (DataManager._Instance.Curret.AcctonData[i].Id == DataManager._Instance.Curret.AcctonDataId)
+            {
+                UiManager._Instance.playerdata = DataManager._Instance.Curret.AcctonData[i];
+                return;
+            }
+        }
+    }
+    /// <summary>
+    /// 文本表取文本，没有时返回""
+    /// </summary>
+    public static string StrHin(int id)
+    {
+        for (int i = 0; i < DataManager._Instance.hint.Count; i++)
+        {
+            if (DataManager._Instance.hint[i].Id == id)
+            {
+                return DataManager._Instance.hint[i].Text;
+            }
+        }
+        return "";
+    }
+    /// <summary>
+    /// 开始游戏：帧率(主界面Fps显示)
+    /// </summary>
+    public static void PlayLight()
+    {
+        Application.targetFrameRate = 60;
+    }
+    /// <summary>
+    /// 提示框
+    /// </summary>
+    public static void HinPanel(string text)
+    {
+        UiManager._Instance.InitHintPanel();
+        UiManager._Instance.HintPanelManager.HintPanelview.HintText.text = text;
+    }
+    /// <summary>
+    /// 头顶对话气泡：UPCanvasRota让它朝向镜头，2秒后淡出并销毁
+    /// </summary>
+    public static void HinSpeakPanel(GameObject obj, int id)
+    {
+        GameObject Speak = Instantiate(Resources.Load("SpeakPanel"), obj.transform) as GameObject;
+        Speak.transform.localPosition = new Vector3(0, 2.5f, 0);
+        Speak.transform.Find("DBack/Dialogue").GetComponent<Text>().text = StrHin(id);
+        Speak.AddComponent<UPCanvasRota>();
+    }
+    /// <summary>
+    /// 背包里道具的数量
+    /// </summary>
+    public static int NowPropNum(int id)
+    {
+        for (int i = 0; i < UiManager._Instance.playerdata.AcctonProp.Count; i++)
+        {
+            if (UiManager._Instance.playerdata.AcctonProp[i].Id == id)
+            {
+                return UiManager._Instance.playerdata.AcctonProp[i].Number;
+            }
+        }
+        return 0;
+    }
+    /// <summary>
+    /// 背包里道具是否至少n个
+    /// </summary>
+    public static bool PlayerPackMackNumber(int id, int n)
+    {
+        return NowPropNum(id) >= n;
+    }
+    /// <summary>
+    /// 消耗道具，用完的格子空出来
+    /// </summary>
+    public static void PlayerCosProp(int id, int n)
+    {
+        for (int i = 0; i < UiManager._Instance.playerdata.AcctonProp.Count; i++)
+        {
+            if (UiManager._Instance.playerdata.AcctonProp[i].Id == id)
+            {
+                UiManager._Instance.playerdata.AcctonProp[i].Number -= n;
+                if (UiManager._Instance.playerdata.AcctonProp[i].Number <= 0)
+                {
+                    UiManager._Instance.playerdata.AcctonProp.RemoveAt(i);
+                }
+                return;
+            }
+        }
+    }
+    /// <summary>
+    /// 获得道具：已有的叠加，新道具占一格；背包格(GridNumber)满了提示并不放入
+    /// </summary>
+    public static void PlayerGatherTWO(int id, int n)
+    {
+        for (int i = 0; i < UiManager._Instance.playerdata.AcctonProp.Count; i++)
+        {
+            if (UiManager._Instance.playerdata.AcctonProp[i].Id == id)
+            {
+                UiManager._Instance.playerdata.AcctonProp[i].Number += n;
+                return;
+            }
+        }
+        if (UiManager._Instance.playerdata.AcctonProp.Count >= UiManager._Instance.playerdata.AcctonArchive[0].GridNumber)
+        {
+            HinPanel(StrHin(673));//背包已满
+            return;
+        }
+        AcctonProp prop = new AcctonProp();
+        prop.Id = id;
+        prop.Number = n;
+        UiManager._Instance.playerdata.AcctonProp.Add(prop);
+    }
+    /// <summary>
+    /// 道具名称文本ID
+    /// </summary>
+    public static int PropName(int id)
+    {
+        for (int i = 0; i < DataManager._Instance.prop.Count; i++)
+        {
+            if (DataManager._Instance.prop[i].Id == id)
+            {
+                return DataManager._Instance.prop[i].NameTX;
+            }
+        }
+        return 0;
+    }
+    /// <summary>
+    /// 道具图标ID
+    /// </summary>
+    public static int PropIcon(int id)
+    {
+        for (int i = 0; i < DataManager._Instance.prop.Count; i++)
+        {
+            if (DataManager._Instance.prop[i].Id == id)
+            {
+                return DataManager._Instance.prop[i].IconId;
+            }
+        }
+        return 0;
+    }
+    /// <summary>
+    /// 图标
+    /// </summary>
+    public static Sprite PlayerAccoutIcon(int id)
+    {
+        return Resources.Load("Icon/" + id, typeof(Sprite)) as Sprite;
+    }
+    /// <summary>
+    /// 建筑/NPC名称文本ID(世界NPC表)
+    /// </summary>
+    public static int PlayerName(int id)
+    {
+        for (int i = 0; i < DataManager._Instance.worldnpc.Count; i++)
+        {
+            if (DataManager._Instance.worldnpc[i].Id == id)
+            {
+                return DataManager._Instance.worldnpc[i].NameTX;
+            }
+        }
+        return 0;
+    }
+    /// <summary>
+    /// 换模型：NpcId的模型放在老对象的位置，同父物体同名(按名字找建筑)；老对象由调用者销毁。
+    /// type 1 客房：容量取存档里的总容量；type 0/4 可重建建筑：带上建筑ID
+    /// </summary>
+    public static GameObject RestoreToModel(GameObject Old, int NpcId, int type, int num)
+    {
+        GameObject go = Instantiate(Resources.Load("Obj/Npc/" + NpcId), Old.transform.parent) as GameObject;
+        go.name = Old.name;
+        go.transform.position = Old.transform.position;
+        go.transform.rotation = Old.transform.rotation;
+        if (type == 1)
+        {
+            for (int i = 0; i < UiManager._Instance.playerdata.completed.Count; i++)
+            {
+                if (UiManager._Instance.playerdata.completed[i].Id.ToString() == Old.name)
+                {
+                    go.GetComponent<Room>().MaxNpc = UiManager._Instance.playerdata.completed[i].State;
+                    break;
+                }
+            }
+        }
+        else if (type == 0 || type == 4)
+        {
+            BuildAi b = go.GetComponent<BuildAi>();
+            b.Category = Old.GetComponent<BuildAi>().Category;
+            b.Id = NpcId;
+            b.ReBuildId = Old.GetComponent<BuildAi>().ReBuildId;
+        }
+        return go;
+    }
+    /// <summary>
+    /// 存档建筑重建：老对象已移除，按地图建筑表(mapreb)的位置在Troot下放NpcId的模型，名字是建筑ID
+    /// </summary>
+    public static void RestoreTwoModel(int ReBID, int NpcId)
+    {
+        for (int i = 0; i < DataManager._Instance.mapreb.Count; i++)
+        {
+            if (DataManager._Instance.mapreb[i].Id == ReBID)
+            {
+                GameObject go = Instantiate(Resources.Load("Obj/Npc/" + NpcId), UiManager._Instance.Troot.transform) as GameObject;
+                go.name = ReBID.ToString();
+                go.transform.position = new Vector3(DataManager._Instance.mapreb[i].PositionX, DataManager._Instance.mapreb[i].PositionY, DataManager._Instance.mapreb[i].PositionZ);
+                go.GetComponent<BuildAi>().Id = NpcId;
+                go.GetComponent<BuildAi>().ReBuildId = ReBID;
+                return;
+            }
+        }
+    }
+    /// <summary>
+    /// 生成物体：type 1 场景里的物品(放在pos)，2 武器(右手WeaponRig)，3 工具(左手WeaponLeft)，4 背饰(BackObj)；x,y,z为旋转
+    /// </summary>
+    public static GameObject GenerateTWO(int type, int id, Vector3 pos, float x, float y, float z, GameObject rig, GameObject left, GameObject back, int num)
+    {
+        GameObject go;
+        if (type == 2)
+        {
+            go = Instantiate(Resources.Load("Obj/Weapon/" + id), rig.transform) as GameObject;
+        }
+        else if (type == 3)
+        {
+            go = Instantiate(Resources.Load("Obj/Tool/" + id), left.transform) as GameObject;
+        }
+        else if (type == 4)
+        {
+            go = Instantiate(Resources.Load("Obj/Back/" + id), back.transform) as GameObject;
+        }
+        else
+        {
+            go = Instantiate(Resources.Load("Obj/Prop/" + id)) as GameObject;
+            go.transform.position = pos;
+        }
+        if (type > 1)
+        {
+            go.transform.localPosition = Vector3.zero;
+        }
+        go.transform.localRotation = Quaternion.Euler(x, y, z);
+        go.name = id.ToString();
+        return go;
+    }
+    /// <summary>
+    /// 手持：当前武器(Opt 0/1)或工具(Opt 2/11)拿在手上，耐久条显示
+    /// </summary>
+    public static void PlayerHold()
+    {
+        for (int i = 0; i < UiManager._Instance.WeaponRig.transform.childCount; i++)
+        {
+            Destroy(UiManager._Instance.WeaponRig.transform.GetChild(i).gameObject);
+        }
+        for (int i = 0; i < UiManager._Instance.WeaponLeft.transform.childCount; i++)
+        {
+            Destroy(UiManager._Instance.WeaponLeft.transform.GetChild(i).gameObject);
+        }
+        int opt = UiManager._Instance.MainPanelManager.MainPanelctrl.Opt;
+        if (opt == 2 || opt == 11)
+        {
+            GenerateTWO(3, UiManager._Instance.playerdata.AcctonArchive[0].Tool, Vector3.zero, 0, 0, 0, UiManager._Instance.WeaponRig, UiManager._Instance.WeaponLeft, UiManager._Instance.BackObj, 0);
+        }
+        else
+        {
+            GenerateTWO(2, UiManager._Instance.playerdata.AcctonArchive[0].Weapon, Vector3.zero, 0, 0, 0, UiManager._Instance.WeaponRig, UiManager._Instance.WeaponLeft, UiManager._Instance.BackObj, 0);
+        }
+        UiManager._Instance.MainPanelManager.MainPanelview.NJ.fillAmount = 1;
+    }
+    /// <summary>
+    /// 宠物：宠物模型挂在玩家身边，跟着玩家走
+    /// </summary>
+    public static void GeneratePet(int id)
+    {
+        GameObject pet = Instantiate(Resources.Load("Obj/Pet/" + id), UiManager._Instance.player.transform) as GameObject;
+        pet.name = "Pet";
+        pet.transform.localPosition = new Vector3(1, 0, -1);
+    }
+    /// <summary>
+    /// 换乘：骑乘时当前坐骑模型(Car)挂在玩家身上，下来时移除
+    /// </summary>
+    public static void PlayerHZ()
+    {
+        Transform p = UiManager._Instance.player.transform;
+        for (int i = 0; i < p.childCount; i++)
+        {
+            if (p.GetChild(i).name == "Car")
+            {
+                Destroy(p.GetChild(i).gameObject);
+            }
+        }
+        if (UiManager._Instance.playerdata.AcctonArchive[0].isMount)
+        {
+            GameObject car = Instantiate(Resources.Load("Obj/Car/" + UiManager._Instance.playerdata.AcctonArchive[0].Car), p) as GameObject;
+            car.name = "Car";
+            car.transform.localPosition = Vector3.zero;
+        }
+    }
+    /// <summary>
+    /// 伤害结算：骑乘时不能攻击，下来后按等级表恢复攻击力
+    /// </summary>
+    public static void PlayerHurt()
+    {
+        if (UiManager._Instance.playerdata.AcctonArchive[0].isMount)
+        {
+            UiManager._Instance.playerdata.AcctonArchive[0].Attack = 0;
+            return;
+        }
+        for (int i = 0; i < DataManager._Instance.level.Count; i++)
+        {
+            if (DataManager._Instance.level[i].Lv == UiManager._Instance.playerdata.AcctonArchive[0].LV)
+            {
+                UiManager._Instance.playerdata.AcctonArchive[0].Attack = DataManager._Instance.level[i].Att;
+                return;
+            }
+        }
+    }
+    /// <summary>
+    /// 使用快捷栏道具：消耗一个，恢复20生命和20体力(不超上限)，刷新主界面；grid为背包格数
+    /// </summary>
+    public static void PlayerUseTwo(int id, int grid)
+    {
+        if (NowPropNum(id) < 1)
+        {
+            HinPanel(StrHin(504));
+            return;
+        }
+        PlayerCosProp(id, 1);
+        Archive a = UiManager._Instance.playerdata.AcctonArchive[0];
+        a.Hp = Math.Min(a.MaxHp, a.Hp + 20);
+        a.PlayerPower = Math.Min(a.MaxPlayerPower, a.PlayerPower + 20);
+        UiManager._Instance.MainPanelManager.MainPanelctrl.Refresh();
+    }
+    /// <summary>
+    /// 传送：传送门的ID是目标地图ID，记下地图和场景，保存后加载
+    /// </summary>
+    public static void MapInto(int id)
+    {
+        for (int i = 0; i < DataManager._Instance.map.Count; i++)
+        {
+            if (DataManager._Instance.map[i].Id == id)
+            {
+                UiManager._Instance.playerdata.MapId = id;
+                UiManager._Instance.playerdata.AcctonArchive[0].PlayerSence = DataManager._Instance.map[i].MapRes;
+                UpdateAccount(DataManager._Instance.Curret);
+                UiManager._Instance.InitLoadpanl(DataManager._Instance.map[i].MapRes);
+                return;
+            }
+        }
+    }
+    /// <summary>
+    /// 广告奖励回调(广告看完后由广告SDK调用)：按请求时设的dreamType发奖励。
+    /// 1旅行团，2教官改建(keji)，3离线收益(仓库面板AdBtn设的tad)，5商贩折扣或祈祷免费建造(祈祷面板看广告时已关闭，所以商贩面板开着就是商贩)，6免费强化，8旅行团(DAsleep按钮)
+    /// </summary>
+    public static void AdReward()
+    {
+        switch (UiManager._Instance.dreamType)
+        {
+            case 1:
+                AdNpc();
+                break;
+            case 2:
+                AdReb(2, UiManager._Instance.keji);
+                break;
+            case 3:
+                AdLx(tad);
+                UiManager._Instance.InventoryPanelManager.InventoryPanelctrl.Back();
+                break;
+            case 5:
+                if (UiManager._Instance.PedlarPanelManager != null && UiManager._Instance.PedlarPanelManager.gameObject.activeSelf)
+                {
+                    UiManager._Instance.Rebate = 0.5f;
+                    UiManager._Instance.PedlarPanelManager.PedlarPanelctrl.Refresh();
+                }
+                else
+                {
+                    UiManager._Instance.MainPanelManager.MainPanelctrl.FreeBu();
+                }
+                break;
+            case 6:
+                UiManager._Instance.EquipPanelManager.EquipPanelctrl.AdInt();
+                break;
+            case 8:
+                AdNpc();
+                break;
+        }
+        UiManager._Instance.dreamType = 0;
+    }
 }

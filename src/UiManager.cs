@@ -14,7 +14,8 @@ public class UiManager : MonoBehaviour
     public GameObject Ground, GroundGrid, GameMap, Directionallight;
     public GameObject WeaponRig, WeaponLeft, BackObj;
     public GameObject OptForObject;//当前目标
-    public bool isplayerMount, isBuild, isWhetherAttack, PackOpen, BoxOpen, ReadPanel;
+    public int isplayerMount;//骑乘
+    public bool isBuild, isWhetherAttack, PackOpen, BoxOpen, ReadPanel;
     public float Rebate = 1.0f;//折扣
     public float Sdx = 1.0f;//速度
     public bool Yx;//医院
@@ -89,13 +90,18 @@ public class UiManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Scene change: the discount is reset and the archive screen follows the load.
+    /// Scene change: the old scene's panels go, the discount is reset and the archive screen
+    /// follows the load on the next frame.
     /// </summary>
     public void InitLoadpanl(string sence)
     {
         Rebate = 1.0f;
         SceneManager.LoadScene(sence);
-        InitArchivePanel();
+        for (int i = 0; i < Canvas.transform.childCount; i++)
+        {
+            Destroy(Canvas.transform.GetChild(i).gameObject);
+        }
+        Invoke("InitArchivePanel", 0.02f);
     }
 
     /// <summary>

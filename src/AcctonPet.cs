@@ -1,0 +1,8 @@
+/// <summary>
+/// 存档：宠物
+/// </summary>
+public class AcctonPet
+{
+    public int Id;
+    public int State;//2已拥有
+}

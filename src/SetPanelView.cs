@@ -1,0 +1,31 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SetPanelView : MonoBehaviour
+{
+    public SetPanelManager SetPanelmanager;
+    public Button WhiteTo;//开发者
+    public Button BackBtn;//返回
+
+    //初始化
+    public void Init()
+    {
+        SetPanelmanager = gameObject.GetComponent<SetPanelManager>();
+        FindUI();
+        EventBind();
+    }
+
+    //查找UI
+    public void FindUI()
+    {
+        WhiteTo = transform.Find("Bg/WhiteTo").GetComponent<Button>();
+        BackBtn = transform.Find("Bg/BackBtn").GetComponent<Button>();
+    }
+
+    //事件绑定
+    public void EventBind()
+    {
+        WhiteTo.onClick.AddListener(SetPanelmanager.SetPanelctrl.WhiteTo);
+        BackBtn.onClick.AddListener(SetPanelmanager.SetPanelctrl.Back);
+    }
+}
