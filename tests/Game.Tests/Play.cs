@@ -24,6 +24,16 @@ public static class Play
         Engine.Run(0.1f);
     }
 
+    /// <summary>Starts the game and plays through the entry and archive screens to the main screen.</summary>
+    public static void EnterMain()
+    {
+        Start();
+        Do("click Canvas/UpdatePanel/Bg/EnterBtn");
+        Engine.Run(0.1f);
+        Do("click Canvas/ArchivePanel/Bg/StarGameBtn");
+        Engine.Run(0.1f);
+    }
+
     /// <summary>Runs a console line and returns what it printed.</summary>
     public static string Do(string line)
     {
