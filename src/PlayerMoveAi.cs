@@ -68,7 +68,7 @@ public class PlayerMoveAi : MonoBehaviour
         a.PlayerSence = SceneManager.GetActiveScene().name;
     }
 
-    //最近的可交互物体；own 为玩家建造物(显示 Type 4 仓储按钮)
+    //最近的可交互物体(同距离先到先得)；own 为玩家建造物(显示 Type 4 仓储按钮)
     GameObject Scan(Vector3 p, out int id, out bool own)
     {
         GameObject ob = null;
@@ -78,7 +78,7 @@ public class PlayerMoveAi : MonoBehaviour
         System.Action<Component, int, bool> near = (c, n, b) =>
         {
             float s = Vector3.Distance(p, c.transform.position);
-            if (c.gameObject != gameObject && c.gameObject.activeInHierarchy && s <= dis)
+            if (c.gameObject != gameObject && c.gameObject.activeInHierarchy && s <= dis && (ob == null || s < dis))
             {
                 dis = s;
                 ob = c.gameObject;

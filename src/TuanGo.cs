@@ -24,6 +24,7 @@ public class TuanGo : MonoBehaviour
             if (Pp <= 0)
             {
                 Tools.HinPanel(Tools.StrHin(43));
+                UiManager._Instance.TuanOK = 0;//旅行团结束
                 // Disabling stops spawning; a later group needs Init again to restore the count.
                 this.gameObject.transform.GetComponent<TuanGo>().enabled = false;
             }

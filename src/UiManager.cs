@@ -91,7 +91,7 @@ public class UiManager : MonoBehaviour
 
     /// <summary>
     /// Scene change: the old scene's panels go, the discount is reset and the archive screen
-    /// follows the load on the next frame.
+    /// follows the load once they are gone (two frames on).
     /// </summary>
     public void InitLoadpanl(string sence)
     {
@@ -101,7 +101,7 @@ public class UiManager : MonoBehaviour
         {
             Destroy(Canvas.transform.GetChild(i).gameObject);
         }
-        Invoke("InitArchivePanel", 0.02f);
+        Invoke("InitArchivePanel", 0.04f);
     }
 
     /// <summary>

@@ -27,54 +27,59 @@ namespace UnityEngine
             var a = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (a.Length == 0) return true;
             if (a[0] == "quit") return false;
-            float[] n = a.Skip(a[0] == "drag" ? 2 : 1).Select(x => float.TryParse(x, NumberStyles.Float, CultureInfo.InvariantCulture, out var v) ? v : float.NaN).ToArray();
+            // A path may hold spaces ("Scroll View"): it is the rest of the line for click/show, the part before the
+            // numbers for drag, and the longest prefix that names an object for type.
+            string rest = string.Join(" ", a.Skip(1));
+            float[] n = a.Skip(a[0] == "drag" ? Math.Max(2, a.Length - 3) : 1).Select(x => float.TryParse(x, NumberStyles.Float, CultureInfo.InvariantCulture, out var v) ? v : float.NaN).ToArray();
             string usage = a[0] switch
             {
                 "click" when a.Length < 2 => "click <path>",
                 "type" when a.Length < 2 => "type <path> <text>",
-                "drag" when a.Length < 5 || n.Take(3).Any(float.IsNaN) => "drag <path> <dx> <dy> <seconds>",
-                "wait" when a.Length < 2 || float.IsNaN(n[0]) => "wait <seconds>",
+                "drag" when a.Length < 5 || n.Any(float.IsNaN) => "drag <path> <dx> <dy> <seconds>",
+                "wait" when a.Length != 2 || float.IsNaN(n[0]) => "wait <seconds>",
                 _ => null
             };
             if (usage != null) output.WriteLine("usage: " + usage);
-            else try { Command(a, n, line, output); }
+            else try { Command(a[0], rest, a, n, output); }
                 catch (Exception e) { Engine.Errors.Add(e); output.WriteLine("error: " + e.Message); }
             Engine.Step();
             return true;
         }
 
-        static void Command(string[] a, float[] n, string line, TextWriter output)
+        static void Command(string cmd, string rest, string[] a, float[] n, TextWriter output)
         {
-            switch (a[0])
+            switch (cmd)
             {
                 case "wait": Engine.Run(n[0]); return;
                 case "show":
-                    if (a.Length == 1) { foreach (var r in Engine.roots.ToArray()) Show(r, Seg(r), output); return; }
-                    var st = Target(a[1], output);
-                    if (st != null) Show(st.transform, a[1], output);
+                    if (rest.Length == 0) { foreach (var r in Engine.roots.ToArray()) Show(r, Seg(r), output); return; }
+                    var st = Target(rest, output);
+                    if (st != null) Show(st.transform, rest, output);
                     return;
                 case "click":
-                    var bt = Target(a[1], output);
+                    var bt = Target(rest, output);
                     if (bt == null) return;
                     var b = bt.GetComponents<Button>().FirstOrDefault();
-                    if (b == null) output.WriteLine("no button at " + a[1]);
-                    else if (!b.enabled || !b.interactable) output.WriteLine("button not interactable: " + a[1]);
+                    if (b == null) output.WriteLine("no button at " + rest);
+                    else if (!b.enabled || !b.interactable) output.WriteLine("button not interactable: " + rest);
                     else b.onClick.Invoke();
                     return;
                 case "type":
-                    var it = Target(a[1], output);
+                    int k = a.Length - 1;
+                    while (k > 1 && Lookup(string.Join(" ", a.Skip(1).Take(k))) == null) k--;
+                    string path = string.Join(" ", a.Skip(1).Take(k)), text = string.Join(" ", a.Skip(1 + k));
+                    var it = Target(path, output);
                     if (it == null) return;
                     var f = it.GetComponents<InputField>().FirstOrDefault();
-                    if (f == null) { output.WriteLine("no input field at " + a[1]); return; }
-                    var text = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries).ElementAtOrDefault(2)?.Trim() ?? "";
+                    if (f == null) { output.WriteLine("no input field at " + path); return; }
                     f.text = text;
                     f.onEndEdit.Invoke(text);
                     return;
                 case "drag":
-                    Vector2 d = new Vector2(n[0], n[1]);
-                    var dt = Target(a[1], output);
+                    string dp = string.Join(" ", a.Skip(1).Take(a.Length - 4));
+                    var dt = Target(dp, output);
                     if (dt == null) return;
-                    Vector2 p = dt.transform.position;
+                    Vector2 p = dt.transform.position, d = new Vector2(n[0], n[1]);
                     var e = new PointerEventData(null) { position = p, pressPosition = p };
                     foreach (var h in dt.GetComponents<IPointerDownHandler>()) h.OnPointerDown(e);
                     foreach (var h in dt.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(e);
@@ -85,7 +90,7 @@ namespace UnityEngine
                     foreach (var h in dt.GetComponents<IPointerUpHandler>()) h.OnPointerUp(e);
                     foreach (var h in dt.GetComponents<IEndDragHandler>()) h.OnEndDrag(e);
                     return;
-                default: output.WriteLine("unknown command: " + a[0]); return;
+                default: output.WriteLine("unknown command: " + cmd); return;
             }
         }
 
