@@ -25,6 +25,10 @@ public class ArchivePanelCtrl : MonoBehaviour
     {
         gameObject.SetActive(false);
         UiManager._Instance.InitMainPanel();
+        // 进入地图：建造按钮、地图名、界面数值
+        UiManager._Instance.MainPanelManager.MainPanelctrl.BuildControl();
+        UiManager._Instance.MainPanelManager.MainPanelctrl.MapName();
+        UiManager._Instance.MainPanelManager.MainPanelctrl.Refresh();
     }
 
     /// <summary>

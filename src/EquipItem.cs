@@ -14,6 +14,7 @@ public class EquipItem : MonoBehaviour
     void Awake()
     {
         GetComponent<Button>().onClick.AddListener(Click);
+        transform.Find("Image").gameObject.SetActive(false);//选中框
     }
 
     //Lv 由 EquipPanelCtrl.Refresh 赋值后
@@ -29,25 +30,25 @@ public class EquipItem : MonoBehaviour
         c.EquipRefresh(id, Lv, 0, bookid);
     }
 
-    //同 EquipPanelCtrl.StarShow 的分档：2-4 用 11/12，5-7 用 12/13 …，1 级用预制体原图，19 级以上不画
     public void StarShow()
     {
-        Transform star = transform.Find("Star");
-        for (int i = 0; i < star.childCount; i++)
+        Stars(transform.Find("Star").gameObject, Lv, UiManager._Instance.EquipPanelManager.EquipPanelview.Xing);
+    }
+
+    //三颗星(强化界面也用)，同 EquipPanelCtrl.StarShow 的分档：2-4 用 11/12，5-7 用 12/13 …，1 级用预制体原图，19 级以上不画
+    public static void Stars(GameObject box, int lv, GameObject xing)
+    {
+        for (int i = 0; i < box.transform.childCount; i++)
         {
-            Destroy(star.GetChild(i).gameObject);
+            Destroy(box.transform.GetChild(i).gameObject);
         }
-        if (Lv < 1 || Lv > 19)
+        int b = (lv - 2) / 3;
+        for (int j = 0; j < 3 && lv > 0 && lv <= 19; j++)
         {
-            return;
-        }
-        int b = (Lv - 2) / 3;
-        for (int j = 0; j < 3; j++)
-        {
-            GameObject y = Instantiate(UiManager._Instance.EquipPanelManager.EquipPanelview.Xing, star);
-            if (Lv > 1)
+            GameObject y = Instantiate(xing, box.transform);
+            if (lv > 1)
             {
-                y.GetComponent<Image>().sprite = Tools.PlayerAccoutIcon(Lv - j > 3 * b + 1 ? 12 + b : 11 + b);
+                y.GetComponent<Image>().sprite = Tools.PlayerAccoutIcon(lv - j > 3 * b + 1 ? 12 + b : 11 + b);
             }
         }
     }

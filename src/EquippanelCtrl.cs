@@ -17,8 +17,8 @@ public class EquipPanelCtrl : MonoBehaviour
         EquipPanelmanager = gameObject.GetComponent<EquipPanelManager>();
     }
     /// <summary>
-    /// Resets all selection state so the next opening starts unselected. OptForObject must be
-    /// non-null here, because its component is read before it is cleared.
+    /// Resets all selection state so the next opening starts unselected. OptForObject is null
+    /// when nothing is targeted (opened from the main screen's button).
     /// </summary>
     public void Back()
     {
@@ -31,7 +31,10 @@ public class EquipPanelCtrl : MonoBehaviour
         EquipPanelmanager.EquipPanelview.Ts.gameObject.SetActive(true);
         EquipPanelmanager.EquipPanelview.lvMax.gameObject.SetActive(false);
         EquipPanelmanager.EquipPanelview.Strong.gameObject.SetActive(false);
-        UiManager._Instance.OptForObject.GetComponent<TipBuild>().isTarget = false;
+        if (UiManager._Instance.OptForObject != null)
+        {
+            UiManager._Instance.OptForObject.GetComponent<TipBuild>().isTarget = false;
+        }
         UiManager._Instance.OptForObject = null;
         Item = null;
         // Ad calls are skipped on the Windows player, both here and in Refresh.

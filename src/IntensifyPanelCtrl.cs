@@ -57,10 +57,7 @@ public class IntensifyPanelCtrl : MonoBehaviour
         IntensifyPanelView view = IntensifyPanelmanager.IntensifyPanelview;
         Eqlv = UiManager._Instance.playerdata.AcctonBook[Sel].lv;
         Item.transform.Find("Lv").GetComponent<Text>().text = Eqlv.ToString();
-        Clear(view.StarContent);
-        Clear(view.OStarContent);
         Clear(view.PStarContent);
-        view.NumberVealue.text = "";
         view.Vealue.text = "";
         int rate = 0;
         for (int i = 0; i < DataManager._Instance.improve.Count; i++)
@@ -76,20 +73,20 @@ public class IntensifyPanelCtrl : MonoBehaviour
         if (view.lvMax.activeSelf)
         {
             view.AddDataText.text = Tools.StrHin(3);
-            Star(view.StarContent, Eqlv);
+            EquipItem.Stars(view.StarContent, Eqlv, view.Xing);
             return;
         }
         view.RateTips.text = Tools.StrHin(775) + rate + "%";
         view.NumberVealue.text = Eqlv.ToString();
         IntBo = UiManager._Instance.playerdata.AcctonArchive[0].Mbo / 2 * Eqlv;
         view.Ep.text = Tools.Xians(IntBo);
-        Star(view.OStarContent, Eqlv);
+        EquipItem.Stars(view.OStarContent, Eqlv, view.Xing);
         for (int i = 0; i < DataManager._Instance.improve.Count; i++)
         {
             if (DataManager._Instance.improve[i].Lv == Eqlv + 1)
             {
                 view.Vealue.text = (Eqlv + 1).ToString();
-                Star(view.PStarContent, Eqlv + 1);
+                EquipItem.Stars(view.PStarContent, Eqlv + 1, view.Xing);
                 break;
             }
         }
@@ -152,22 +149,6 @@ public class IntensifyPanelCtrl : MonoBehaviour
         for (int i = 0; i < box.transform.childCount; i++)
         {
             Destroy(box.transform.GetChild(i).gameObject);
-        }
-    }
-
-    /// <summary>
-    /// 三颗星，同EquipPanelCtrl.StarShow：2..19级每三级一档，档内从左起换成下一档图标；1级用预制体自带图标。
-    /// </summary>
-    void Star(GameObject box, int lv)
-    {
-        for (int j = 0; j < 3 && lv > 0 && lv <= 19; j++)
-        {
-            GameObject Y = Instantiate(IntensifyPanelmanager.IntensifyPanelview.Xing, box.transform);
-            if (lv > 1)
-            {
-                int b = (lv - 2) / 3;
-                Y.GetComponent<Image>().sprite = Tools.PlayerAccoutIcon(lv - j > 1 + 3 * b ? 12 + b : 11 + b);
-            }
         }
     }
 }

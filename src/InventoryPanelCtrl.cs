@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// 离线收益：离线秒数 x 每秒收益(Mbo)；领取或看广告(Tools.AdLx)后从现在重新计时。
+/// 离线收益：离线秒数乘每秒收益 Mbo 得 Tbo，领取 Tbo；看广告由 Tools.AdLx(Tbo/5) 领双倍；领取后从现在重新计时。
 /// </summary>
 public class InventoryPanelCtrl : MonoBehaviour
 {
@@ -17,12 +17,13 @@ public class InventoryPanelCtrl : MonoBehaviour
     //计算离线收益
     public void Mtbo()
     {
-        Archive a = UiManager._Instance.playerdata.AcctonArchive[0];
-        Tbo = (long)Math.Max(0, (DateTime.Now - a.ByTime).TotalSeconds) * a.Mbo;
+        Tbo = (long)Math.Max(0, (DateTime.Now - UiManager._Instance.playerdata.AcctonArchive[0].ByTime).TotalSeconds) * UiManager._Instance.playerdata.AcctonArchive[0].Mbo;
     }
 
+    //显示到现在的收益(仓库按钮只调Refresh)
     public void Refresh()
     {
+        Mtbo();
         InventoryPanelmanager.InventoryPanelview.Bo.text = Tools.Xians(Tbo);
     }
 
@@ -38,7 +39,7 @@ public class InventoryPanelCtrl : MonoBehaviour
     public void AdBtn()
     {
         UiManager._Instance.dreamType = 3;
-        Tools.tad = (int)Math.Min(Tbo, int.MaxValue);
+        Tools.tad = (int)(Tbo / 5);
         UiManager._Instance.Canvas.GetComponent<Example>().LoadExpressRewardAd();
         UiManager._Instance.Canvas.GetComponent<Example>().ShowExpressRewardAd();
     }

@@ -897,8 +897,8 @@ public class MainPanelCtrl : MonoBehaviour {
         {
             Ride();
         }
-        Camera.main.GetComponent<ScaleAndMove>().istrue = true;
         BtnTrue();
+        Camera.main.GetComponent<ScaleAndMove>().istrue = true;
         Back();
         UiManager._Instance.isBuild = true;
         UiManager._Instance.InitBuildPanel();
@@ -1353,6 +1353,7 @@ public class MainPanelCtrl : MonoBehaviour {
         MainPanelmanager.MainPanelview.Ore.text = UiManager._Instance.playerdata.AcctonArchive[0].Ore.ToString();
         MainPanelmanager.MainPanelview.Wood.text = UiManager._Instance.playerdata.AcctonArchive[0].Wood.ToString();
         MainPanelmanager.MainPanelview.Gold.text = UiManager._Instance.playerdata.AcctonArchive[0].Gold.ToString();
+        MainPanelmanager.MainPanelview.Crystal.text = UiManager._Instance.playerdata.AcctonArchive[0].Crystal.ToString();
         MainPanelmanager.MainPanelview.Name.text = UiManager._Instance.playerdata.AcctonArchive[0].PlayerName.ToString();
         MainPanelmanager.MainPanelview.Lv.text = UiManager._Instance.playerdata.AcctonArchive[0].LV.ToString();
         MainPanelmanager.MainPanelview.Hp.value = 
@@ -2580,6 +2581,11 @@ public class MainPanelCtrl : MonoBehaviour {
     public void MDiaryR()
     {
         MainPanelmanager.MainPanelview.Shouz.gameObject.SetActive(false);
+        //去掉上次的箭头
+        for (int i = 0; i < UiManager._Instance.player.transform.childCount; i++)
+        {
+            if (UiManager._Instance.player.transform.GetChild(i).name == "jiantou") Destroy(UiManager._Instance.player.transform.GetChild(i).gameObject);
+        }
         for (int i = 0; i < DataManager._Instance.guide.Count; i++)
         {
             if (DataManager._Instance.guide[i].Id == UiManager._Instance.playerdata.AcctonArchive[0].GuideId)
@@ -2623,8 +2629,8 @@ public class MainPanelCtrl : MonoBehaviour {
                    UiManager._Instance.playerdata.AcctonArchive[0].GuideId == 136 ||
                    UiManager._Instance.playerdata.AcctonArchive[0].GuideId == 138)
                 {
-                    // A new arrow is added under the player on every redraw of these steps;
-                    // nothing in this method removes the earlier ones.
+                    // A new arrow is added under the player on every redraw of these steps; the
+                    // earlier ones were removed above.
                     GameObject indicator_01 = Instantiate(Resources.Load("Obj/Scenery/jiantou"),UiManager._Instance.player.gameObject.transform) as GameObject;
                     indicator_01.transform.name = "jiantou";
                 }
@@ -3332,6 +3338,11 @@ public class MainPanelCtrl : MonoBehaviour {
     public void DiaryR()
     {
         MainPanelmanager.MainPanelview.Shouz.gameObject.SetActive(false);
+        //去掉上次的箭头
+        for (int i = 0; i < UiManager._Instance.player.transform.childCount; i++)
+        {
+            if (UiManager._Instance.player.transform.GetChild(i).name == "jiantou") Destroy(UiManager._Instance.player.transform.GetChild(i).gameObject);
+        }
         for (int i = 0; i < DataManager._Instance.guide.Count; i++)
         {
             if (DataManager._Instance.guide[i].Id == UiManager._Instance.playerdata.AcctonArchive[0].GuideId)

@@ -109,6 +109,8 @@ public class MainPanelView : MonoBehaviour
         // Reads the first save slot. AcctonArchive must hold at least one entry, or indexing
         // throws.
         Name.text = UiManager._Instance.playerdata.AcctonArchive[0].PlayerName;
+        // 摇杆接到玩家移动上(原在编辑器中)
+        MainPanelmanager.MainPanelctrl.Joystick();
         
     }
 
@@ -151,6 +153,8 @@ public class MainPanelView : MonoBehaviour
         QDText.text = Tools.StrHin(15000);
         Shouz = transform.Find("Bg/Shouz").gameObject;
         Zy = transform.Find("Bg/Zy").gameObject;
+        Zy.SetActive(false);//指针、点击进度条开始时隐藏
+        Rp.gameObject.SetActive(false);
         // 以下原在编辑器中赋值
         BuildBtn = transform.Find("Bg/BuildBtn").GetComponent<Button>();
         Architecture = transform.Find("Bg/Architecture").GetComponent<Button>();
@@ -197,6 +201,7 @@ public class MainPanelView : MonoBehaviour
         Track = transform.Find("Bg/Track").GetComponent<Button>();
         TraBg = transform.Find("Bg/TraBg").GetComponent<Image>();
         ZzTitle = transform.Find("Bg/ZzTitle").GetComponent<Text>();
+        ZzTitle.gameObject.SetActive(false);//追踪框开始时收起
         ZzPa = transform.Find("Bg/ZzPa").GetComponent<Text>();
         ZzPb = transform.Find("Bg/ZzPb").GetComponent<Text>();
         ZzPc = transform.Find("Bg/ZzPc").GetComponent<Text>();
@@ -244,6 +249,7 @@ public class MainPanelView : MonoBehaviour
         SailR.onClick.AddListener(MainPanelmanager.MainPanelctrl.SailAttR);
         SailP.onClick.AddListener(MainPanelmanager.MainPanelctrl.SailAttP);
         Track.onClick.AddListener(MainPanelmanager.MainPanelctrl.TraOp);
+        Tool.gameObject.AddComponent<LongPressBtn>();//按住动作键：远程瞄准
     }
 
 

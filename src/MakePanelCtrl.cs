@@ -162,14 +162,13 @@ public class MakePanelCtrl : MonoBehaviour
         MakePanelmanager.MakePanelview.GatherBtn.gameObject.SetActive(true);
     }
 
-    //收取产品：放进背包，配方记为已做出(AcctonBook.state 2)，建筑回到空闲
+    //收取产品：装备记为已得到(AcctonBook.state 2)，建筑回到空闲
     public void Gather()
     {
         if (Order.isManufacture != 2)
         {
             return;
         }
-        Tools.PlayerGatherTWO(Order.MakingObj, Order.MakingNumberObj);
         for (int i = 0; i < UiManager._Instance.playerdata.AcctonBook.Count; i++)
         {
             if (UiManager._Instance.playerdata.AcctonBook[i].Id == Order.MakingObj)

@@ -19,7 +19,7 @@ public class PlayerMoveAi : MonoBehaviour
     public bool isPlayerGatherL;//采集中
     public bool isStorageLocation;//持续记录位置
 
-    //进入地图：站到存档位置，开始记录位置
+    //进入地图：站到存档位置，开始记录位置，带上存档的宠物
     public void Init()
     {
         Archive a = UiManager._Instance.playerdata.AcctonArchive[0];
@@ -28,6 +28,8 @@ public class PlayerMoveAi : MonoBehaviour
         Laser = GetComponent<LineRenderer>();
         Laser.enabled = false;
         isStorageLocation = true;
+        StorageLocation();//记下所在场景(传送后)
+        Tools.PetJudge();
         FindEB();
     }
 
@@ -68,7 +70,7 @@ public class PlayerMoveAi : MonoBehaviour
         a.PlayerSence = SceneManager.GetActiveScene().name;
     }
 
-    //最近的可交互物体(同距离先到先得)；own 为玩家建造物(显示 Type 4 仓储按钮)
+    //最近的可交互物体(同距离先到先得；碰撞体已关的不算)；own 为玩家建造物(显示 Type 4 仓储按钮)
     GameObject Scan(Vector3 p, out int id, out bool own)
     {
         GameObject ob = null;
@@ -77,8 +79,8 @@ public class PlayerMoveAi : MonoBehaviour
         float dis = Reach;
         System.Action<Component, int, bool> near = (c, n, b) =>
         {
-            float s = Vector3.Distance(p, c.transform.position);
-            if (c.gameObject != gameObject && c.gameObject.activeInHierarchy && s <= dis && (ob == null || s < dis))
+            float s = Vector2.Distance(new Vector2(p.x, p.z), new Vector2(c.transform.position.x, c.transform.position.z));//地面上的距离
+            if (c.gameObject != gameObject && c.gameObject.activeInHierarchy && c.GetComponent<BoxCollider>().enabled && s <= dis && (ob == null || s < dis))
             {
                 dis = s;
                 ob = c.gameObject;

@@ -38,7 +38,8 @@ public class Raise : MonoBehaviour
 
     void Update()
     {
-        if (Id != 4441 && Id != 4442)
+        //存档未选时(进入、存档界面)不照看
+        if ((Id != 4441 && Id != 4442) || UiManager._Instance.playerdata == null)
         {
             return;
         }

@@ -721,7 +721,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
                     Tools.PlayerCosProp(reb.InBP, reb.InBPN);
                     Tools.PlayerCosProp(reb.InCP, reb.InCPN);
                     Tools.PlayerCosProp(reb.InDP, reb.InDPN);
-                    UiManager._Instance.playerdata.AcctonArchive[0].Bo -= Gold;
+                    UiManager._Instance.playerdata.AcctonArchive[0].Gold -= (int)Gold;
 
                     //UI数字刷新
                     UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
@@ -757,7 +757,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
                     Tools.PlayerCosProp(reb.InAP, reb.InAPN);
                     Tools.PlayerCosProp(reb.InBP, reb.InBPN);
                     Tools.PlayerCosProp(reb.InCP, reb.InCPN);
-                    UiManager._Instance.playerdata.AcctonArchive[0].Bo -= Gold;
+                    UiManager._Instance.playerdata.AcctonArchive[0].Gold -= (int)Gold;
 
                     //UI数字刷新
                     UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
@@ -789,7 +789,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
                 {
                     Tools.PlayerCosProp(reb.InAP, reb.InAPN);
                     Tools.PlayerCosProp(reb.InBP, reb.InBPN);
-                    UiManager._Instance.playerdata.AcctonArchive[0].Bo -= Gold;
+                    UiManager._Instance.playerdata.AcctonArchive[0].Gold -= (int)Gold;
 
                     //UI数字刷新
                     UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
@@ -820,7 +820,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
                 if (a == 1)
                 {
                     Tools.PlayerCosProp(reb.InAP, reb.InAPN);
-                    UiManager._Instance.playerdata.AcctonArchive[0].Bo -= Gold;
+                    UiManager._Instance.playerdata.AcctonArchive[0].Gold -= (int)Gold;
 
                     //UI数字刷新
                     UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
@@ -876,7 +876,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
                     Tools.PlayerCosProp(reb.InBP, reb.InBPN);
                     Tools.PlayerCosProp(reb.InCP, reb.InCPN);
                     Tools.PlayerCosProp(reb.InDP, reb.InDPN);
-                    UiManager._Instance.playerdata.AcctonArchive[0].Bo -= Gold;
+                    UiManager._Instance.playerdata.AcctonArchive[0].Gold -= (int)Gold;
 
                     //UI数字刷新
                     UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
@@ -912,7 +912,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
                     Tools.PlayerCosProp(reb.InAP, reb.InAPN);
                     Tools.PlayerCosProp(reb.InBP, reb.InBPN);
                     Tools.PlayerCosProp(reb.InCP, reb.InCPN);
-                    UiManager._Instance.playerdata.AcctonArchive[0].Bo -= Gold;
+                    UiManager._Instance.playerdata.AcctonArchive[0].Gold -= (int)Gold;
 
                     //UI数字刷新
                     UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
@@ -944,7 +944,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
                 {
                     Tools.PlayerCosProp(reb.InAP, reb.InAPN);
                     Tools.PlayerCosProp(reb.InBP, reb.InBPN);
-                    UiManager._Instance.playerdata.AcctonArchive[0].Bo -= Gold;
+                    UiManager._Instance.playerdata.AcctonArchive[0].Gold -= (int)Gold;
 
                     //UI数字刷新
                     UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
@@ -975,7 +975,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
                 if (a == 1)
                 {
                     Tools.PlayerCosProp(reb.InAP, reb.InAPN);
-                    UiManager._Instance.playerdata.AcctonArchive[0].Bo -= Gold;
+                    UiManager._Instance.playerdata.AcctonArchive[0].Gold -= (int)Gold;
 
                     //UI数字刷新
                     UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();

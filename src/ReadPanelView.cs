@@ -4,7 +4,6 @@ using UnityEngine.UI;
 public class ReadPanelView : MonoBehaviour
 {
     public ReadPanelManager ReadPanelmanager;
-    public Text Tips;//内容
     public Button BackBtn;//返回
 
     //初始化
@@ -18,7 +17,6 @@ public class ReadPanelView : MonoBehaviour
     //查找UI
     public void FindUI()
     {
-        Tips = transform.Find("Bg/Tips").GetComponent<Text>();
         BackBtn = transform.Find("Bg/BackBtn").GetComponent<Button>();
     }
 

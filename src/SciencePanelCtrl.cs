@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 建造(科技)界面：建造链(mapprop)每一步一行(价格、收益)，已建的白色、下一步黄色、以后的灰色；建造按钮建下一步。
+/// 科技界面：科技表(study)每项一行(天赋名与需要的等级)，玩家天赋(Talentdata)已达到的白色、未达到的红色，与 Tools.BookOpen 的判定相同。
 /// </summary>
 public class SciencePanelCtrl : MonoBehaviour
 {
@@ -25,23 +25,17 @@ public class SciencePanelCtrl : MonoBehaviour
         {
             Destroy(view.Content.transform.GetChild(i).gameObject);
         }
-        int n = UiManager._Instance.playerdata.AcctonArchive[0].NBuId;
-        for (int i = 0; i < DataManager._Instance.mapprop.Count; i++)
+        int n = 0;
+        for (int i = 0; i < DataManager._Instance.study.Count; i++)
         {
-            MapProp m = DataManager._Instance.mapprop[i];
+            Study s = DataManager._Instance.study[i];
+            bool ok = UiManager._Instance.playerdata.Talentdata.Exists(t => t.ID == s.Type && t.Lv >= s.Lv);
             GameObject temp = Instantiate(view.Item, view.Content.transform);
-            temp.name = "Science" + m.Id;
-            temp.transform.Find("Bo").GetComponent<Text>().text = Tools.Xians(m.Bo);
-            temp.transform.Find("Go").GetComponent<Text>().text = "+" + Tools.Xians(m.Go);
-            temp.transform.Find("Bo").GetComponent<Text>().color = m.Id < n ? Color.white : m.Id == n ? Color.yellow : Color.black;
+            temp.name = "Science" + s.Id;
+            temp.transform.Find("Name").GetComponent<Text>().text = Tools.StrHin(StudyPanelCtrl.TalentName(s.Type)) + " Lv " + s.Lv;
+            temp.transform.Find("Name").GetComponent<Text>().color = ok ? Color.white : Color.red;
+            n += ok ? 1 : 0;
         }
-        view.Tips.text = (n - 1) + " / " + DataManager._Instance.mapprop.Count;
-    }
-
-    //建造下一步，与主界面建造按钮相同
-    public void Build()
-    {
-        UiManager._Instance.MainPanelManager.MainPanelctrl.BuT();
-        ReScience();
+        view.Tips.text = n + " / " + DataManager._Instance.study.Count;
     }
 }

@@ -5,9 +5,8 @@ public class SciencePanelView : MonoBehaviour
 {
     public SciencePanelManager SciencePanelmanager;
     public Text Tips;//进度
-    public GameObject Content;//建造列表
-    public GameObject Item;//建造Item预制体
-    public Button BuildBtn;//建造
+    public GameObject Content;//科技列表
+    public GameObject Item;//科技Item预制体
     public Button BackBtn;//返回
 
     //初始化
@@ -24,14 +23,12 @@ public class SciencePanelView : MonoBehaviour
         Tips = transform.Find("Bg/Tips").GetComponent<Text>();
         Content = transform.Find("Bg/Content").gameObject;
         Item = Resources.Load("ScienceItem") as GameObject;
-        BuildBtn = transform.Find("Bg/BuildBtn").GetComponent<Button>();
         BackBtn = transform.Find("Bg/BackBtn").GetComponent<Button>();
     }
 
     //事件绑定
     public void EventBind()
     {
-        BuildBtn.onClick.AddListener(SciencePanelmanager.SciencePanelctrl.Build);
         BackBtn.onClick.AddListener(SciencePanelmanager.SciencePanelctrl.Back);
     }
 }

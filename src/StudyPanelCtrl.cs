@@ -46,7 +46,7 @@ public class StudyPanelCtrl : MonoBehaviour
         }
     }
 
-    private int TalentName(int id)
+    public static int TalentName(int id)
     {
         for (int i = 0; i < DataManager._Instance.talent.Count; i++)
         {

@@ -784,11 +784,19 @@ public partial class Tools : MonoBehaviour
         UiManager._Instance.MainPanelManager.MainPanelview.NJ.fillAmount = 1;
     }
     /// <summary>
-    /// 宠物：宠物模型挂在玩家身边，跟着玩家走
+    /// 宠物：宠物模型挂在玩家身边，跟着玩家走(换掉原来的)
     /// </summary>
     public static void GeneratePet(int id)
     {
-        GameObject pet = Instantiate(Resources.Load("Obj/Pet/" + id), UiManager._Instance.player.transform) as GameObject;
+        Transform p = UiManager._Instance.player.transform;
+        for (int i = 0; i < p.childCount; i++)
+        {
+            if (p.GetChild(i).name == "Pet")
+            {
+                Destroy(p.GetChild(i).gameObject);
+            }
+        }
+        GameObject pet = Instantiate(Resources.Load("Obj/Pet/" + id), p) as GameObject;
         pet.name = "Pet";
         pet.transform.localPosition = new Vector3(1, 0, -1);
     }

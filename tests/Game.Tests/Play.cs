@@ -11,7 +11,7 @@ public static class Play
     [ModuleInitializer]
     internal static void SaveFolder()
     {
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-save");
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-save-" + System.Environment.ProcessId);
     }
 
     /// <summary>Starts the game from nothing: empty save, fresh scene, a few frames.</summary>

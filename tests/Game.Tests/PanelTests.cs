@@ -1,0 +1,364 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class PanelTests
+{
+    static Data Save => UiManager._Instance.playerdata;
+    static Archive A => UiManager._Instance.playerdata.AcctonArchive[0];
+    static MainPanelCtrl Main => UiManager._Instance.MainPanelManager.MainPanelctrl;
+    static PlayerMoveAi P => UiManager._Instance.player.GetComponent<PlayerMoveAi>();
+    static string Hint => UiManager._Instance.HintPanelManager.HintPanelview.HintText.text;
+    static string Show(string panel) => Play.Do("show Canvas/" + panel);
+    static string Click(string path) => Play.Do("click Canvas/" + path);
+
+    static bool Open(string panel) { string o = Show(panel); return !o.StartsWith("not found") && !o.StartsWith("inactive"); }
+
+    // 面前的物体；with an id, a building whose parent stands at x, 0, 4 and has a save record there
+    static GameObject Face(int id = 0, float x = 0)
+    {
+        GameObject go = new GameObject("Faced");
+        P.go = go;
+        if (id == 0) return go;
+        go.AddComponent<ObjectControlManager>().Id = id;
+        go.transform.SetParent(new GameObject("Plot").transform);
+        go.transform.parent.position = new Vector3(x, 0, 4);
+        Save.PlayerArchitecture.Add(new PlayerArchitecture { ID = id, x = x, z = 4 });
+        Main.Type = id;
+        return go;
+    }
+
+    [Fact]
+    public void TheCharacterPanelShowsTheNameCountsAndFriendLetters()
+    {
+        Play.EnterMain();
+        Save.Frienddata[1].Lv = 7;
+        Click("MainPanel/Bg/PlayerBtn");
+        string shown = Show("AccoutDesPanel");
+        Assert.Contains("Bg/Image/Title: " + A.PlayerName, shown);
+        Assert.Contains("Bg/Image/Tj: 1 / 0 / 2", shown);
+        Assert.Contains("Content/Xkxb(Clone)/Name: " + Tools.StrHin(Tools.FriendName(Save.Frienddata[0].Id)), shown);
+        Assert.Contains("Content/Xkxg(Clone)/Guan: 7", shown);
+        Click("AccoutDesPanel/Bg/BackBtn");
+        Assert.False(Open("AccoutDesPanel"));
+    }
+
+    [Fact]
+    public void TheAvatarPanelSetsThePlayersIcon()
+    {
+        Play.EnterMain();
+        Click("MainPanel/Bg/PlayerBtn");
+        Click("AccoutDesPanel/Bg/Image/IconBtn");
+        Assert.Equal(8, GameObject.Find("Canvas").transform.Find("HeadPanel/Bg/HeadIcon").childCount);
+        Click("HeadPanel/Bg/HeadIcon/HeadPanelItem(Clone)#2");
+        Assert.Equal(3, A.Icon);
+        Assert.Contains("\"Icon\":3", Tools.LoadFile("Accout.txt"));
+        Click("HeadPanel/Bg/Back");
+        Assert.False(Open("HeadPanel"));
+    }
+
+    [Fact]
+    public void ThePostOfficeListsLettersAndALetterGivesOrReturnsItsGold()
+    {
+        Play.EnterMain();
+        Face();
+        Main.Post();
+        Assert.Contains("Mail/MailItem(Clone)#1/Name: " + Tools.StrHin(1992), Show("MailBoxPanel"));
+        Click("MailBoxPanel/Bg/Mail/MailItem(Clone)#0");
+        Assert.Contains("Bg/Gold: 20" + Tools.StrHin(106), Show("MailPanel"));
+        int gold = A.Gold;
+        Click("MailPanel/Bg/ON");
+        Assert.Equal((gold + 20, false), (A.Gold, Open("MailPanel")));
+        Click("MailBoxPanel/Bg/Mail/MailItem(Clone)");
+        Click("MailPanel/Bg/OFF");
+        Assert.Equal(gold + 20, A.Gold);
+        Assert.DoesNotContain("MailItem", Show("MailBoxPanel"));
+        Click("MailBoxPanel/Bg/BackBtn");
+        Assert.False(Open("MailBoxPanel"));
+    }
+
+    [Fact]
+    public void TheGuideOverlayShowsTheSectionOfTheCurrentStep()
+    {
+        Play.EnterMain();
+        GuidePanelView v = UiManager._Instance.GuidePanelManager.GuidePanelview;
+        Assert.Equal((true, true, false), (Open("GuidePanel"), v.ReBuild.activeSelf, v.Tool.activeSelf));
+        Engine.Run(3.1f);
+        Assert.False(Open("GuidePanel"));
+        Save.completed[0].Npcid = 2002;
+        Main.MDiaryR();
+        Assert.Equal((2, true, true, false), (A.GuideId, Open("GuidePanel"), v.Tool.activeSelf, v.ReBuild.activeSelf));
+    }
+
+    [Fact]
+    public void TheJiePanelCountsDownBeforeContinueCloses()
+    {
+        Play.EnterMain();
+        UiManager._Instance.InitJiePanel();
+        Engine.Step();
+        Assert.Contains("Bg/NumTips: 5", Show("JiePanel"));
+        Click("JiePanel/Bg/OBtn");
+        Assert.True(Open("JiePanel"));
+        Engine.Run(5.1f);
+        Click("JiePanel/Bg/OBtn");
+        Assert.False(Open("JiePanel"));
+        UiManager._Instance.InitJiePanel();
+        Engine.Step();
+        Assert.Contains("Bg/NumTips: 5", Show("JiePanel"));
+        Click("JiePanel/Bg/BackBtn");
+        Assert.False(Open("JiePanel"));
+    }
+
+    [Fact]
+    public void TalentsListTheSavesTalents()
+    {
+        Play.EnterMain();
+        Save.Talentdata[0].Lv = 3;
+        Main.Talent();
+        Assert.Contains("Content/Talent1/Lv: Lv 3", Show("TalentPanel"));
+        Click("TalentPanel/Bg/BackBtn");
+        Assert.False(Open("TalentPanel"));
+    }
+
+    [Fact]
+    public void FavorabilityShowsTheFacedFriendAndItsRequirements()
+    {
+        Play.EnterMain();
+        P.GoId = 5001;
+        Main.Favorability();
+        string shown = Show("FavorabilityPanel");
+        Assert.Contains("Bg/Title: " + Tools.StrHin(1991), shown);
+        Assert.Contains("Bg/Lv: Lv 2", shown);
+        Assert.Equal(Color.red, GameObject.Find("Canvas").transform.Find("FavorabilityPanel/Bg/Content/Friendship1/Lv").GetComponent<Text>().color);
+        Click("FavorabilityPanel/Bg/BackBtn");
+        Assert.False(Open("FavorabilityPanel"));
+    }
+
+    [Fact]
+    public void StudyingPaysBoAndRaisesTheTalent()
+    {
+        Play.EnterMain();
+        A.Bo = 1000;
+        P.GoId = 7007;
+        Main.StudyGo();
+        Click("StudyPanel/Bg/Content/Study1");
+        Assert.Equal((2, 900L), (Save.Talentdata[0].Lv, A.Bo));
+        Assert.DoesNotContain("Study1", Show("StudyPanel"));
+    }
+
+    [Fact]
+    public void TheInstructorShowsTheNextOrderAndLeadsToIt()
+    {
+        Play.EnterMain();
+        Main.MatrixGo();
+        Assert.DoesNotContain("GoBtn", Show("MatrixPanel"));
+        A.NBuId = 2;
+        Main.MatrixGo();
+        Assert.Contains("Bg/Title: " + Tools.StrHin(1701), Show("MatrixPanel"));
+        Click("MatrixPanel/Bg/GoBtn");
+        Assert.Equal((false, true), (Open("MatrixPanel"), Open("ReBuildPanel")));
+    }
+
+    [Fact]
+    public void ScienceMarksTheTechsTheTalentsReach()
+    {
+        Play.EnterMain();
+        Save.Talentdata[0].Lv = 2;
+        Click("MainPanel/Bg/Architecture");
+        Text row = GameObject.Find("Canvas").transform.Find("SciencePanel/Bg/Content/Science1/Name").GetComponent<Text>();
+        Assert.Equal((Tools.StrHin(2411) + " Lv 2", Color.white), (row.text, row.color));
+        Assert.Contains("Bg/Tips: 1 / 2", Show("SciencePanel"));
+        Click("SciencePanel/Bg/BackBtn");
+        Assert.False(Open("SciencePanel"));
+    }
+
+    [Fact]
+    public void SettingsLeadToTheDeveloperPanel()
+    {
+        Play.EnterMain();
+        Click("MainPanel/Bg/SetBtn");
+        Click("SetPanel/Bg/WhiteTo");
+        Assert.Equal((false, true), (Open("SetPanel"), Open("WhiteToPanel")));
+        Click("MainPanel/Bg/SetBtn");
+        Click("SetPanel/Bg/BackBtn");
+        Assert.False(Open("SetPanel"));
+    }
+
+    [Fact]
+    public void SleepingRestoresHpAndEnergyWhileTheScreenSleeps()
+    {
+        Play.EnterMain();
+        A.Hp = 10;
+        A.PlayerPower = 5;
+        Main.Sleep();
+        Assert.Contains("Bg/Hp: 10 / 100", Show("SleepPanel"));
+        Click("SleepPanel/Bg/SleepBtn");
+        Assert.Equal((100, 100, false), (A.Hp, A.PlayerPower, Open("MainPanel")));
+        Engine.Run(1.1f);
+        Assert.Equal((true, false), (Open("MainPanel"), Open("SleepPanel")));
+    }
+
+    [Fact]
+    public void TheTaskBoardTakesATaskAndTracksIt()
+    {
+        Play.EnterMain();
+        Main.TaskOpen();
+        Click("TaskPanel/Bg/Content/Task2");
+        Assert.Equal((2, 2), (Save.PlayrTask[0].Id, Main.GuideTask));
+        Assert.Contains("Content/Task2/Num: 0/3", Show("TaskPanel"));
+        Assert.Contains("\"PlayrTask\":[{\"Id\":2", Tools.LoadFile("Accout.txt"));
+    }
+
+    [Fact]
+    public void AFarmPlotGrowsAndIsHarvested()
+    {
+        Play.EnterMain();
+        Face(7010);
+        Tools.PlayerGatherTWO(1004, 1);
+        Main.Farm();
+        Click("FarmPanel/Bg/Content/Seed1004");
+        Assert.Contains("Bg/Tips: " + Tools.StrHin(2415) + " Time: 20 s", Show("FarmPanel"));
+        Save.PlayerArchitecture[0].UpTime -= 20;
+        Engine.Step();
+        Click("FarmPanel/Bg/GatherBtn");
+        Assert.Equal((3, 0, 98), (Tools.NowPropNum(1004), Save.PlayerArchitecture[0].isManufacture, A.PlayerPower));
+    }
+
+    [Fact]
+    public void AWorkshopMakesARecipeAndTheProductIsCollected()
+    {
+        Play.EnterMain();
+        Face(7009);
+        Tools.PlayerGatherTWO(1001, 2);
+        Main.Make();
+        Click("MakePanel/Bg/List/MakeBtn");
+        Assert.Contains("Bg/Order/Time: Time: 30 s", Show("MakePanel"));
+        Assert.Equal((0, 1), (Tools.NowPropNum(1001), Save.PlayerArchitecture[0].isManufacture));
+        Click("MakePanel/Bg/BackBtn");
+        Save.PlayerArchitecture[0].UpTime -= 30;
+        Main.Make();
+        Click("MakePanel/Bg/Order/GatherBtn");
+        Assert.Equal((2, 0), (Save.AcctonBook[0].state, Save.PlayerArchitecture[0].isManufacture));
+        Assert.Contains("[button] Canvas/MakePanel/Bg/List/MakeBtn", Show("MakePanel"));
+    }
+
+    [Fact]
+    public void TheGachaPaysBoForARandomItem()
+    {
+        Play.EnterMain();
+        A.Bo = 150;
+        Main.NiuDan();
+        Click("NiuPanel/Bg/GoBtn");
+        Assert.Equal((50L, 1), (A.Bo, Save.AcctonProp.Count));
+        Assert.Contains("Bg/Tips: " + Tools.StrHin(Tools.PropName(Save.AcctonProp[0].Id)) + " x 1", Show("NiuPanel"));
+        Click("NiuPanel/Bg/GoBtn");
+        Assert.Equal((50L, Tools.StrHin(49)), (A.Bo, Hint));
+    }
+
+    [Fact]
+    public void TheInnGuestTakesItsDishAndPays()
+    {
+        Play.EnterMain();
+        ShopNpcMove guest = Face().AddComponent<ShopNpcMove>();
+        guest.isGoods = true;
+        guest.shopid = 1;
+        Tools.PlayerGatherTWO(1001, 1);
+        Main.Inn();
+        Assert.Contains("Bg/Tips: " + Tools.StrHin(1102) + " × 1 (1)", Show("NpcRequirePanel"));
+        Click("NpcRequirePanel/Bg/GiveBtn");
+        Assert.Equal((50L, 0, false, false), (A.Bo, Tools.NowPropNum(1001), guest.isGoods, Open("NpcRequirePanel")));
+    }
+
+    [Fact]
+    public void TheRecyclerBuysItems()
+    {
+        Play.EnterMain();
+        Face().AddComponent<NpcMoveAi>().Category = 8;
+        Tools.PlayerGatherTWO(1001, 3);
+        Main.RecNpc();
+        Click("RecPanel/Bg/Content/Prop1001");
+        Assert.Equal((10L, 2), (A.Bo, Tools.NowPropNum(1001)));
+        Assert.Contains("Prop1001/Name: " + Tools.StrHin(1102) + " × 2", Show("RecPanel"));
+    }
+
+    [Fact]
+    public void TheEnterpriseTakesItsItemsToJoin()
+    {
+        Play.EnterMain();
+        Face().AddComponent<NpcMoveAi>().Category = 9;
+        Tools.PlayerGatherTWO(1003, 1);
+        Main.EntNpc();
+        Click("EntPanel/Bg/Content/Ent1");
+        Assert.Equal((1, 0), (Save.myfamily[0].state, Tools.NowPropNum(1003)));
+        Assert.Contains("Ent1/Prop: " + Tools.StrHin(2402), Show("EntPanel"));
+    }
+
+    [Fact]
+    public void TheMetroRidesToABuiltStation()
+    {
+        Play.EnterMain();
+        Save.completed.Find(c => c.Id == 5).Npcid = 2042;
+        Face().AddComponent<BuildAi>().Category = 19;
+        Main.OnMet();
+        Assert.Contains("Content/Map009/Name: " + Tools.StrHin(1402), Show("MetroPanel"));
+        Click("MetroPanel/Bg/Content/Map009");
+        Assert.Equal(("Map009", 15f), (SceneManager.GetActiveScene().name, A.PlaceZ));
+    }
+
+    [Fact]
+    public void TheBuildPanelShowsTheCountAndLeavesBuildMode()
+    {
+        Play.EnterMain();
+        A.Bo = 1500;
+        Click("MainPanel/Bg/BuildBtn");
+        Assert.Contains("Bg/Bo: 1K", Show("BuildPanel"));
+        Click("BuildPanel/Bg/BackBtn");
+        Assert.Equal((false, true, false), (UiManager._Instance.isBuild, Open("MainPanel"), Open("BuildPanel")));
+    }
+
+    [Fact]
+    public void TheReadPanelIsClosedByTheHandlersAndItsButton()
+    {
+        Play.EnterMain();
+        UiManager._Instance.InitReadPanel();
+        Assert.True(UiManager._Instance.ReadPanel);
+        Main.NiuDan();
+        Assert.Equal((false, false), (UiManager._Instance.ReadPanel, Open("ReadPanel")));
+        UiManager._Instance.InitReadPanel();
+        Click("ReadPanel/Bg/BackBtn");
+        Assert.Equal((false, false), (UiManager._Instance.ReadPanel, Open("ReadPanel")));
+    }
+
+    [Fact]
+    public void RulesTheCharacterMapWorkshopAndPaymentsKeep()
+    {
+        Play.EnterMain();
+        SceneManager.LoadScene("Map201");
+        Main.PlayerAccout();
+        Assert.False(Open("AccoutDesPanel"));
+        SceneManager.LoadScene("Map100");
+        Main.PlayerAccout();
+        Assert.True(Open("AccoutDesPanel"));
+        Face(7009);
+        Main.Make();
+        Click("MakePanel/Bg/List/MakeBtn");
+        Assert.Equal(Tools.StrHin(511), Hint);
+        Click("MakePanel/Bg/List/Content/Product6003");
+        Click("MakePanel/Bg/List/MakeBtn");
+        Assert.Equal(Tools.StrHin(2401), Hint);
+        Save.PlayerArchitecture[0].isManufacture = 2;
+        Save.PlayerArchitecture[0].MakingObj = 6002;
+        Main.Make();
+        Assert.Equal((2, 0), (Save.AcctonBook[1].state, Save.PlayerArchitecture[0].isManufacture));
+        Main.StudyGo();
+        Click("StudyPanel/Bg/Content/Study1");
+        Assert.Equal((1, Tools.StrHin(49)), (Save.Talentdata[0].Lv, Hint));
+        A.PlayerPower = 1;
+        Face(7010, 9);
+        Tools.PlayerGatherTWO(1004, 1);
+        Main.Farm();
+        Click("FarmPanel/Bg/Content/Seed1004");
+        Assert.Equal((0, Tools.StrHin(513)), (Save.PlayerArchitecture[1].isManufacture, Hint));
+    }
+}
