@@ -2487,8 +2487,7 @@ public class MainPanelCtrl : MonoBehaviour {
                 DataManager._Instance.weapon[i].Type == 2)
             {
                 UiManager._Instance.player.GetComponent<PlayerMoveAi>().Laser.enabled = true;
-                // The clamp is applied before growth, so on the frame that reaches MaxRange the
-                // length can go past it by one step; it is pulled back on the next frame.
+                // Growth stops at MaxRange, so the line never passes the weapon's reach.
                 if (longPress < DataManager._Instance.weapon[i].MinRange)
                 {
                     longPress = DataManager._Instance.weapon[i].MinRange;
@@ -2499,7 +2498,7 @@ public class MainPanelCtrl : MonoBehaviour {
                 }
                 else
                 {
-                    longPress = longPress + (Time.deltaTime * 2);
+                    longPress = Mathf.Min(longPress + (Time.deltaTime * 2), DataManager._Instance.weapon[i].MaxRange);
                 }
 
                 UiManager._Instance.player.GetComponent<PlayerMoveAi>().Laser

@@ -277,6 +277,8 @@ public class WorldTests
         Assert.False(Move.Laser.enabled);
         Assert.Equal(2, Tools.NowPropNum(1003));
         Assert.Equal(0, Tools.NowPropNum(1002));
+        Play.Do("drag Canvas/MainPanel/Bg/Tool 0 0 4");//held long, the line stops at MaxRange
+        Assert.Equal(8f, Ctrl.longPress);
     }
 
     [Fact]
