@@ -66,6 +66,23 @@ public class WorldTests
     }
 
     [Fact]
+    public void TheNearestObjectInReachIsFacedAndOnlyOwnBuildingsStore()
+    {
+        Play.EnterMain();
+        Face<NpcMoveAi>(1, n => n.Id = 7004);
+        Face<NpcMoveAi>(0, n => n.Id = 7011);
+        Stand(0.4f, 30);
+        Assert.Equal(7011, Move.GoId);
+        Stand(0.8f, 30);
+        Assert.Equal(7004, Move.GoId);
+        Stand(3.5f, 30);
+        Assert.Null(Move.go);
+        Face<BuildAi>(10, b => b.Id = 7003);//a storage that is not the player's
+        Assert.Equal(0, Ctrl.Opt);
+        Assert.DoesNotContain("Store", Play.Do("show " + Box));
+    }
+
+    [Fact]
     public void EachActionOpensItsPanelWithTheFacedNpc()
     {
         Play.EnterMain();
