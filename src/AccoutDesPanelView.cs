@@ -61,7 +61,7 @@ public class AccoutDesPanelView : MonoBehaviour
     }
 
     /// <summary>
-    /// Only Title, Hao, Tj, BackBtn, IconBtn, the letter prefabs and Xh are assigned here; the other fields
+    /// Only Title, Hao, Tj, BackBtn, IconBtn, the Weapon, Pet, Mount and Instrument buttons, the letter prefabs and Xh are assigned here; the other fields
     /// are not set in this method.
     /// </summary>
     public void FindUI()
@@ -72,6 +72,10 @@ public class AccoutDesPanelView : MonoBehaviour
         Tj = transform.Find("Bg/Image/Tj").GetComponent<Text>();
         BackBtn = transform.Find("Bg/BackBtn").GetComponent<Button>();
         IconBtn = transform.Find("Bg/Image/IconBtn").GetComponent<Button>();
+        Weapon = transform.Find("Bg/Image/Weapon").GetComponent<Button>();
+        Pet = transform.Find("Bg/Image/Pet").GetComponent<Button>();
+        Mount = transform.Find("Bg/Image/Mount").GetComponent<Button>();
+        Instrument = transform.Find("Bg/Image/Instrument").GetComponent<Button>();
 
         // as GameObject yields null when the resource is missing or is not a GameObject.
         this.Xxa = (Object)Resources.Load("Xkxa") as GameObject;
@@ -90,6 +94,11 @@ public class AccoutDesPanelView : MonoBehaviour
         //返回
         BackBtn.onClick.AddListener(AccoutDesPanelmanager.AccoutDesPanelctrl.Back);
         IconBtn.onClick.AddListener(AccoutDesPanelmanager.AccoutDesPanelctrl.IconBtn);
+        //换装：武器 宠物 坐骑 工具
+        Weapon.onClick.AddListener(AccoutDesPanelmanager.AccoutDesPanelctrl.Weapon);
+        Pet.onClick.AddListener(AccoutDesPanelmanager.AccoutDesPanelctrl.Pet);
+        Mount.onClick.AddListener(AccoutDesPanelmanager.AccoutDesPanelctrl.Mount);
+        Instrument.onClick.AddListener(AccoutDesPanelmanager.AccoutDesPanelctrl.Instrument);
     }
 
 }

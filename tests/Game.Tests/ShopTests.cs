@@ -189,6 +189,8 @@ public class ShopTests
         Click(Rp + "Raise");
         Assert.Equal((Tools.StrHin(513), 2), (Hint, Tools.NowPropNum(1004)));
         A.PlayerPower = 100;
+        Click(Rp + "BackBtn");
+        Click("Canvas/MainPanel/Bg/ObjBtnBox/BodyBtnItem(Clone)");
         Click(Rp + "Raise");
         Click("Canvas/MainPanel/Bg/ObjBtnBox/BodyBtnItem(Clone)");//the hen is busy
         Assert.Equal(Tools.StrHin(679), Hint);
@@ -197,11 +199,11 @@ public class ShopTests
         Click(Rp + "Raise");
         Click("Canvas/MainPanel/Bg/ObjBtnBox/BodyBtnItem(Clone)");
         Assert.Equal(Tools.StrHin(724), Hint);
-        Order(4442).UpTime -= 59;
-        Engine.Run(1.1f);
+        Play.Do("drag Canvas/MainPanel/Bg/Joystick 10 0 1");//away, so the product stays
+        Engine.Run(2f);
         Assert.Equal(0, FZ(4442).childCount);
-        Order(4442).UpTime -= 1;
-        Engine.Run(1.1f);
-        Assert.Equal((4, "JD"), (GameObject.Find("Npc4442").GetComponentInChildren<DWnu>().Zt, FZ(4442).GetChild(0).name));
+        Order(4442).UpTime -= 60;
+        Engine.Run(2f);
+        Assert.Equal((3055, "JD"), (Order(4442).MakingObj, FZ(4442).GetChild(0).name));
     }
 }
