@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 背包：每种道具一行；点击一行选中并显示道具详情，仓储界面开着时把这种道具全部存入仓储。
+/// 背包：每种道具一行；点击一行选中并显示道具详情，仓储界面开着时把这种道具全部存入仓储；选中的道具可放入快捷栏A/B。
 /// </summary>
 public class PackPanelCtrl : MonoBehaviour
 {
@@ -81,6 +81,22 @@ public class PackPanelCtrl : MonoBehaviour
         Mark();
         UiManager._Instance.InitPropShowPanel();
         UiManager._Instance.PropShowPanelManager.PropShowPanelctrl.Refresh(id);
+    }
+
+    //选中的道具放入快捷栏A(主界面刷新显示)
+    public void SetA()
+    {
+        UiManager._Instance.playerdata.AcctonArchive[0].ShortcutA = Sel;
+        UiManager._Instance.MainPanelManager.MainPanelctrl.Refresh();
+        Tools.UpdateAccount(DataManager._Instance.Curret);
+    }
+
+    //选中的道具放入快捷栏B
+    public void SetB()
+    {
+        UiManager._Instance.playerdata.AcctonArchive[0].ShortcutB = Sel;
+        UiManager._Instance.MainPanelManager.MainPanelctrl.Refresh();
+        Tools.UpdateAccount(DataManager._Instance.Curret);
     }
 
     //收集界面

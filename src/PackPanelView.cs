@@ -9,6 +9,7 @@ public class PackPanelView : MonoBehaviour
     public GameObject Content;//容器
     public GameObject PackItem;//道具Item预制体
     public Text Num;//格子数
+    public Button SetA, SetB;//放入快捷栏A/B
 
     //初始化
     public void Init()
@@ -26,6 +27,8 @@ public class PackPanelView : MonoBehaviour
         Content = transform.Find("Bg/Scroll View/Viewport/Content").gameObject;
         PackItem = Resources.Load("PackItem") as GameObject;
         Num = transform.Find("Bg/Num").GetComponent<Text>();
+        SetA = transform.Find("Bg/SetA").GetComponent<Button>();
+        SetB = transform.Find("Bg/SetB").GetComponent<Button>();
     }
 
     //事件绑定
@@ -33,5 +36,7 @@ public class PackPanelView : MonoBehaviour
     {
         BackBtn.onClick.AddListener(PackPanelmanager.PackPanelctrl.Back);
         GatherBtn.onClick.AddListener(PackPanelmanager.PackPanelctrl.Gather);
+        SetA.onClick.AddListener(PackPanelmanager.PackPanelctrl.SetA);
+        SetB.onClick.AddListener(PackPanelmanager.PackPanelctrl.SetB);
     }
 }
