@@ -54,7 +54,9 @@ public class FarmPanelCtrl : MonoBehaviour
         }
         if (Field == null)
         {
-            return;
+            //场景里摆好的田还没有记录：建一条(同 Raise)
+            Field = new PlayerArchitecture { ID = id, x = Farm.transform.parent.position.x, y = Farm.transform.parent.position.y, z = Farm.transform.parent.position.z };
+            UiManager._Instance.playerdata.PlayerArchitecture.Add(Field);
         }
         if (Field.isManufacture == 1)
         {

@@ -2264,7 +2264,10 @@ public class MainPanelCtrl : MonoBehaviour {
                 }
             }
         }
-        Debug.Log("数据错误");
+        //场景里摆好的工坊还没有记录：建一条空闲记录(同 Raise)再打开
+        Transform b = UiManager._Instance.player.GetComponent<PlayerMoveAi>().go.transform;
+        UiManager._Instance.playerdata.PlayerArchitecture.Add(new PlayerArchitecture { ID = b.GetComponent<ObjectControlManager>().Id, x = b.parent.position.x, y = b.parent.position.y, z = b.parent.position.z });
+        Make();
     }
 
     public void PrayGodsGo()

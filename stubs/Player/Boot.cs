@@ -50,6 +50,19 @@ public static class Boot
             else { GameObject b = new GameObject("Feeder"); b.AddComponent<ObjectControlManager>().Id = id; b.transform.SetParent(o.transform); b.transform.Find("X/Animal").gameObject.AddComponent<Raise>().Id = id; }
             o.transform.position = new Vector3(x, 0, 0.5f);
         }
+        // 起点南边 z = -12.5 一排，相隔 3：任务板、仓储、床、工坊、农田(仓储/工坊/农田是玩家建筑：子物体上 ObjectControlManager，父物体位置为记录位置)、
+        // 邮局、教官、书院、强化、扭蛋、地铁站(19)；NPC：好友 5001、资源回收 4003(8)、企业 4004(9)；客栈 1 的顾客(有需求)
+        x = 0.5f;
+        foreach (int id in new[] { 7011, 7003, 7004, 7009, 7010, 7005, 7006, 7007, 7008, 7014, 7015, 5001, 4003, 4004, 1 })
+        {
+            GameObject o = new GameObject("Obj" + id);
+            if (id == 7003 || id == 7009 || id == 7010) { GameObject b = new GameObject("B"); b.AddComponent<ObjectControlManager>().Id = id; b.transform.SetParent(o.transform); }
+            else if (id > 7000) { BuildAi b = o.AddComponent<BuildAi>(); b.Id = id; b.Category = id == 7015 ? 19 : 0; }
+            else if (id > 1) { NpcMoveAi n = o.AddComponent<NpcMoveAi>(); n.Id = id; n.Category = id == 4003 ? 8 : id == 4004 ? 9 : 0; }
+            else { ShopNpcMove s = o.AddComponent<ShopNpcMove>(); s.shopid = id; s.isGoods = true; }
+            o.transform.position = new Vector3(x, 0, -12.5f);
+            x += 3;
+        }
         canvas.AddComponent<Example>();
         canvas.AddComponent<UiManager>();
     }
