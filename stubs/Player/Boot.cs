@@ -27,12 +27,14 @@ public static class Boot
             b.transform.position = new Vector3(r.PositionX, r.PositionY, r.PositionZ);
         }
         // 可改建建筑：Troot 下按建筑ID命名(1、2 由改建订单升级；5 是存档里的损坏建筑，位置同 MapReb)，
-        // 另有两处无存档的损坏物体(ReBuildId 0)
+        // 另有四处无存档的损坏物体(ReBuildId 0)，修好得弓、衣服、坐骑、宠物
         Place("1", "Troot", 0, 10, 0, 0);
         Place("2", "Troot", 8, 10, 0, 0);
         Place("5", "Troot", -20, 15, 2041, 5);
         Place("2051", null, -10, -10, 2051, 0);
         Place("2061", null, -14, -10, 2061, 0);
+        Place("2071", null, -18, -10, 2071, 0);
+        Place("2081", null, -22, -10, 2081, 0);
         // 起点(0.5, 0.5)东边一排，相隔 3：树(工作 7001)、石头(攻击 7012)、钓鱼点(7002)、去 Map009 的传送门(9)、航海点(7013)
         Place("Tree", null, 3.5f, 0.5f, 7001, 0);
         Place("Rock", null, 6.5f, 0.5f, 7012, 0);
