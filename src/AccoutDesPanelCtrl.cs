@@ -14,6 +14,15 @@ public class AccoutDesPanelCtrl : MonoBehaviour
         AccoutDesPanelmanager = gameObject.GetComponent<AccoutDesPanelManager>();
     }
 
+    //再次打开时刷新(第一次由View.Init刷新)
+    void OnEnable()
+    {
+        if (AccoutDesPanelmanager != null)
+        {
+            Refresh();
+        }
+    }
+
     public void Back()
     {
         gameObject.SetActive(false);

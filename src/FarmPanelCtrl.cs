@@ -103,6 +103,7 @@ public class FarmPanelCtrl : MonoBehaviour
             return;
         }
         UiManager._Instance.playerdata.AcctonArchive[0].PlayerPower -= f.Ep;
+        UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
         Tools.PlayerCosProp(f.InP, f.InPN);
         Field.isManufacture = 1;
         Field.UpTime = new TimeSpan(DateTime.UtcNow.Ticks).TotalSeconds;

@@ -7,7 +7,6 @@ using UnityEngine.UI;
 public class HeadPanelCtrl : MonoBehaviour
 {
     public HeadPanelManager HeadPanelmanager;
-    public int HeadNum = 8;//头像数，图标ID 1..HeadNum
 
     public void Init()
     {
@@ -26,7 +25,7 @@ public class HeadPanelCtrl : MonoBehaviour
         {
             Destroy(box.transform.GetChild(i).gameObject);
         }
-        for (int i = 1; i <= HeadNum; i++)
+        for (int i = 1; i <= 8; i++)//8个头像，图标ID 1..8
         {
             int id = i;
             GameObject m = Instantiate(HeadPanelmanager.HeadPanelview.HeadPanelItem, box.transform);

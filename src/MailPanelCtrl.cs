@@ -41,6 +41,7 @@ public class MailPanelCtrl : MonoBehaviour
     public void OnMail()
     {
         UiManager._Instance.playerdata.AcctonArchive[0].Gold += Gold;
+        UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
         Done();
     }
 

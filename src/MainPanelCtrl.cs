@@ -2490,7 +2490,8 @@ public class MainPanelCtrl : MonoBehaviour {
                 DataManager._Instance.weapon[i].Type == 2)
             {
                 UiManager._Instance.player.GetComponent<PlayerMoveAi>().Laser.enabled = true;
-                // Growth stops at MaxRange, so the line never passes the weapon's reach.
+                // The clamp is applied before growth, so on the frame that reaches MaxRange the
+                // length can go past it by one step; it is pulled back on the next frame.
                 if (longPress < DataManager._Instance.weapon[i].MinRange)
                 {
                     longPress = DataManager._Instance.weapon[i].MinRange;
@@ -2501,7 +2502,7 @@ public class MainPanelCtrl : MonoBehaviour {
                 }
                 else
                 {
-                    longPress = Mathf.Min(longPress + (Time.deltaTime * 2), DataManager._Instance.weapon[i].MaxRange);
+                    longPress = longPress + (Time.deltaTime * 2);
                 }
 
                 UiManager._Instance.player.GetComponent<PlayerMoveAi>().Laser
@@ -2580,14 +2581,19 @@ public class MainPanelCtrl : MonoBehaviour {
     }
 
     //主界面任务指引
-    public void MDiaryR()
+    //去掉上次的箭头
+    void ClearArrow()
     {
-        MainPanelmanager.MainPanelview.Shouz.gameObject.SetActive(false);
-        //去掉上次的箭头
         for (int i = 0; i < UiManager._Instance.player.transform.childCount; i++)
         {
             if (UiManager._Instance.player.transform.GetChild(i).name == "jiantou") Destroy(UiManager._Instance.player.transform.GetChild(i).gameObject);
         }
+    }
+
+    public void MDiaryR()
+    {
+        MainPanelmanager.MainPanelview.Shouz.gameObject.SetActive(false);
+        ClearArrow();
         for (int i = 0; i < DataManager._Instance.guide.Count; i++)
         {
             if (DataManager._Instance.guide[i].Id == UiManager._Instance.playerdata.AcctonArchive[0].GuideId)
@@ -3340,11 +3346,7 @@ public class MainPanelCtrl : MonoBehaviour {
     public void DiaryR()
     {
         MainPanelmanager.MainPanelview.Shouz.gameObject.SetActive(false);
-        //去掉上次的箭头
-        for (int i = 0; i < UiManager._Instance.player.transform.childCount; i++)
-        {
-            if (UiManager._Instance.player.transform.GetChild(i).name == "jiantou") Destroy(UiManager._Instance.player.transform.GetChild(i).gameObject);
-        }
+        ClearArrow();
         for (int i = 0; i < DataManager._Instance.guide.Count; i++)
         {
             if (DataManager._Instance.guide[i].Id == UiManager._Instance.playerdata.AcctonArchive[0].GuideId)

@@ -60,7 +60,7 @@ public class MetroPanelCtrl : MonoBehaviour
                 UiManager._Instance.playerdata.AcctonArchive[0].PlaceY = DataManager._Instance.mapreb[k].PositionY;
                 UiManager._Instance.playerdata.AcctonArchive[0].PlaceZ = DataManager._Instance.mapreb[k].PositionZ;
                 Back();
-                UiManager._Instance.InitLoadpanl(m.MapRes);
+                Tools.MapInto(m.Id);
                 return;
             }
         }

@@ -35,10 +35,6 @@ public class PlayerMoveAi : MonoBehaviour
 
     void Update()
     {
-        if (end == null)
-        {
-            return;
-        }
         Vector2 d = end.Direction;
         UiManager._Instance.MainPanelManager.MainPanelctrl.isMove = d.x != 0 || d.y != 0;
         if (d.x == 0 && d.y == 0)
@@ -80,7 +76,7 @@ public class PlayerMoveAi : MonoBehaviour
         System.Action<Component, int, bool> near = (c, n, b) =>
         {
             float s = Vector2.Distance(new Vector2(p.x, p.z), new Vector2(c.transform.position.x, c.transform.position.z));//地面上的距离
-            if (c.gameObject != gameObject && c.gameObject.activeInHierarchy && c.GetComponent<BoxCollider>().enabled && s <= dis && (ob == null || s < dis))
+            if (c.GetComponent<BoxCollider>().enabled && s <= dis && (ob == null || s < dis))
             {
                 dis = s;
                 ob = c.gameObject;
@@ -155,20 +151,18 @@ public class PlayerMoveAi : MonoBehaviour
         Shot(p);
     }
 
-    //击中 p 附近最近的目标，返回它
-    public GameObject Shot(Vector3 p)
+    //击中 p 附近最近的目标
+    public void Shot(Vector3 p)
     {
         int id;
         bool own;
-        GameObject t = Scan(p, out id, out own);
-        if (t == null || !Gain(id))
+        if (Scan(p, out id, out own) == null || !Gain(id))
         {
-            return null;
+            return;
         }
         switcher = Switch.Fight_Attack;
         isAttack = true;
         Invoke("Over", 0.5f);
-        return t;
     }
 
     public void PlayerWork()

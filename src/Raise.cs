@@ -25,17 +25,6 @@ public class Raise : MonoBehaviour
         }
     }
 
-    int Zt
-    {
-        get { return Id == 4441 ? GetComponent<DWji>().Zt : GetComponent<DWnu>().Zt; }
-        set { if (Id == 4441) GetComponent<DWji>().Zt = value; else GetComponent<DWnu>().Zt = value; }
-    }
-
-    void Storage(int order)
-    {
-        if (Id == 4441) GetComponent<DWji>().Storage(order); else GetComponent<DWnu>().Storage(order);
-    }
-
     void Update()
     {
         //存档未选时(进入、存档界面)不照看
@@ -68,23 +57,23 @@ public class Raise : MonoBehaviour
             p.z = b.transform.parent.position.z;
             UiManager._Instance.playerdata.PlayerArchitecture.Add(p);
         }
-        if (Zt == 0)
+        DWji d = GetComponent<DWji>();//DWnu 也是 DWji
+        if (d.Zt == 0)
         {
             if (p.isManufacture == 1)
             {
-                Zt = 2;
+                d.Zt = 2;
             }
             else
             {
-                Storage(p.isManufacture == 2 ? 0 : -1);
+                d.Storage(p.isManufacture == 2 ? 0 : -1);
             }
         }
-        else if (Zt == 2)
+        else if (d.Zt == 2)
         {
-            double t = new System.TimeSpan(System.DateTime.UtcNow.Ticks).TotalSeconds;
-            if (Id == 4441) GetComponent<DWji>().CurrentTime(t); else GetComponent<DWnu>().CurrentTime(t);
+            d.CurrentTime(new System.TimeSpan(System.DateTime.UtcNow.Ticks).TotalSeconds);
         }
-        else if (Zt == 4 && Vector3.Distance(UiManager._Instance.player.transform.position, transform.position) <= UiManager._Instance.player.GetComponent<PlayerMoveAi>().Reach)
+        else if (d.Zt == 4 && Vector3.Distance(UiManager._Instance.player.transform.position, transform.position) <= UiManager._Instance.player.GetComponent<PlayerMoveAi>().Reach)
         {
             //收取产物
             Tools.PlayerGatherTWO(p.MakingObj, p.MakingNumberObj);
@@ -96,7 +85,7 @@ public class Raise : MonoBehaviour
                     Destroy(fz.GetChild(i).gameObject);
                 }
             }
-            Storage(-1);
+            d.Storage(-1);
             Tools.UpdateAccount(DataManager._Instance.Curret);
         }
     }

@@ -316,6 +316,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
     /// </summary>
     private void Bomit()
     {
+        ReBuildPanelmanager.ReBuildPanelview.Mode(false);
         ReBuildPanelmanager.ReBuildPanelview.BuildName.text = "";
         ReBuildPanelmanager.ReBuildPanelview.Icon.sprite = null;
         ReBuildPanelmanager.ReBuildPanelview.Tips.text = "";
@@ -645,6 +646,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
     /// </summary>
     public void Omit()
     {
+        ReBuildPanelmanager.ReBuildPanelview.Mode(true);
         ReBuildPanelmanager.ReBuildPanelview.Tips.text = "";
         ReBuildPanelmanager.ReBuildPanelview.Gold.text = "";
         // Destroy takes effect at the end of the frame, so childCount stays fixed while this loop

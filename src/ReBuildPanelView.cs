@@ -4,6 +4,8 @@ using UnityEngine.UI;
 public class ReBuildPanelView : MonoBehaviour
 {
     public ReBuildPanelManager ReBuildPanelmanager;
+    public GameObject Rep;//修复组：标题、费用、材料、修复/追踪按钮
+    public GameObject Ord;//订单组：图标、价格、Bo/广告按钮
     public Text Title;//修复/重建标题
     public Text BuildName;//建筑名
     public Image Icon;//建筑图标
@@ -29,19 +31,28 @@ public class ReBuildPanelView : MonoBehaviour
     //查找UI
     public void FindUI()
     {
-        Title = transform.Find("Bg/Title").GetComponent<Text>();
+        Rep = transform.Find("Bg/Rep").gameObject;
+        Ord = transform.Find("Bg/Ord").gameObject;
+        Title = Rep.transform.Find("Title").GetComponent<Text>();
         BuildName = transform.Find("Bg/BuildName").GetComponent<Text>();
-        Icon = transform.Find("Bg/Icon").GetComponent<Image>();
+        Icon = Ord.transform.Find("Icon").GetComponent<Image>();
         Tips = transform.Find("Bg/Tips").GetComponent<Text>();
-        Bo = transform.Find("Bg/Bo").GetComponent<Text>();
-        Gold = transform.Find("Bg/Gold").GetComponent<Text>();
-        Container = transform.Find("Bg/Container").gameObject;
+        Bo = Ord.transform.Find("Bo").GetComponent<Text>();
+        Gold = Rep.transform.Find("Gold").GetComponent<Text>();
+        Container = Rep.transform.Find("Container").gameObject;
         Item = Resources.Load("ReBuildItem") as GameObject;
-        ReBuild = transform.Find("Bg/ReBuild").GetComponent<Button>();
-        BoReb = transform.Find("Bg/BoReb").GetComponent<Button>();
-        AdReb = transform.Find("Bg/AdReb").GetComponent<Button>();
-        RTr = transform.Find("Bg/RTr").GetComponent<Button>();
+        ReBuild = Rep.transform.Find("ReBuild").GetComponent<Button>();
+        BoReb = Ord.transform.Find("BoReb").GetComponent<Button>();
+        AdReb = Ord.transform.Find("AdReb").GetComponent<Button>();
+        RTr = Rep.transform.Find("RTr").GetComponent<Button>();
         BackBtn = transform.Find("Bg/BackBtn").GetComponent<Button>();
+    }
+
+    //两种模式只显示一组：修复(Refresh)或订单(Refreshc)
+    public void Mode(bool rep)
+    {
+        Rep.SetActive(rep);
+        Ord.SetActive(!rep);
     }
 
     //事件绑定

@@ -6,13 +6,10 @@ using UnityEngine;
 public class ShipAi : MonoBehaviour
 {
     public float Range = 8;
-    public int Att;//最后开炮方向
-    public GameObject Hit;//最后击中
 
     public void ShipAtt(int d)
     {
-        Att = d;
         Vector3 dir = d == 1 ? transform.forward : (d == 2 ? -transform.right : transform.right);
-        Hit = UiManager._Instance.player.GetComponent<PlayerMoveAi>().Shot(transform.position + dir.normalized * Range);
+        UiManager._Instance.player.GetComponent<PlayerMoveAi>().Shot(transform.position + dir.normalized * Range);
     }
 }

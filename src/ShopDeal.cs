@@ -16,11 +16,7 @@ public class ShopDeal
         npc.transform.position = UiManager._Instance.MGC.transform.position;
         ShopNpcMove s = npc.AddComponent<ShopNpcMove>();
         s.isGoods = true;
-        // 随机一个店
-        if (UiManager._Instance.playerdata.shopinn.Count > 0)
-        {
-            s.shopid = UiManager._Instance.playerdata.shopinn[Random.Range(0, UiManager._Instance.playerdata.shopinn.Count)].Id;
-        }
+        s.shopid = UiManager._Instance.playerdata.shopinn[Random.Range(0, UiManager._Instance.playerdata.shopinn.Count)].Id;//随机一个店
     }
 
     //计一位顾客，满员返回 false

@@ -494,7 +494,6 @@ public partial class Tools : MonoBehaviour
     /// </summary>
     public static void Save(string name, string text)
     {
-        Directory.CreateDirectory(AccountStr);
         File.WriteAllText(Path.Combine(AccountStr, name), text);
     }
     /// <summary>
@@ -682,7 +681,7 @@ public partial class Tools : MonoBehaviour
     }
     /// <summary>
     /// 换模型：NpcId的模型放在老对象的位置，同父物体同名(按名字找建筑)；老对象由调用者销毁。
-    /// type 1 客房：容量取存档里的总容量；type 0/4 可重建建筑：带上建筑ID
+    /// type 1 客房：容量取存档里的总容量；都带上建筑ID(面对时的动作按钮，如祈祷建成的神像)
     /// </summary>
     public static GameObject RestoreToModel(GameObject Old, int NpcId, int type, int num)
     {
@@ -701,13 +700,10 @@ public partial class Tools : MonoBehaviour
                 }
             }
         }
-        else if (type == 0 || type == 4)
-        {
-            BuildAi b = go.GetComponent<BuildAi>();
-            b.Category = Old.GetComponent<BuildAi>().Category;
-            b.Id = NpcId;
-            b.ReBuildId = Old.GetComponent<BuildAi>().ReBuildId;
-        }
+        BuildAi b = go.GetComponent<BuildAi>();
+        b.Category = Old.GetComponent<BuildAi>().Category;
+        b.Id = NpcId;
+        b.ReBuildId = Old.GetComponent<BuildAi>().ReBuildId;
         return go;
     }
     /// <summary>
@@ -729,7 +725,7 @@ public partial class Tools : MonoBehaviour
         }
     }
     /// <summary>
-    /// 生成物体：type 1 场景里的物品(放在pos)，2 武器(右手WeaponRig)，3 工具(左手WeaponLeft)，4 背饰(BackObj)；x,y,z为旋转
+    /// 生成物体：type 1 场景里的物品(放在pos)，2 武器(右手WeaponRig)，3 工具(左手WeaponLeft)；x,y,z为旋转
     /// </summary>
     public static GameObject GenerateTWO(int type, int id, Vector3 pos, float x, float y, float z, GameObject rig, GameObject left, GameObject back, int num)
     {
@@ -741,10 +737,6 @@ public partial class Tools : MonoBehaviour
         else if (type == 3)
         {
             go = Instantiate(Resources.Load("Obj/Tool/" + id), left.transform) as GameObject;
-        }
-        else if (type == 4)
-        {
-            go = Instantiate(Resources.Load("Obj/Back/" + id), back.transform) as GameObject;
         }
         else
         {

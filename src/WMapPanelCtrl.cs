@@ -146,6 +146,7 @@ public class WMapPanelCtrl : MonoBehaviour
                                     UiManager._Instance.playerdata.AcctonArchive[0].PlaceY = DataManager._Instance.mapreb[k].PositionY;
                                     UiManager._Instance.playerdata.AcctonArchive[0].PlaceZ = DataManager._Instance.mapreb[k].PositionZ;
                                     UiManager._Instance.Rebate = 1;
+                                    UiManager._Instance.playerdata.MapId = DataManager._Instance.map[i].Id;//主界面的地图名与建造按钮按它显示
                                     Back();
                                     UiManager._Instance.InitLoadpanl(DataManager._Instance.map[i].MapRes);
                                     break;

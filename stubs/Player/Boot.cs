@@ -35,13 +35,14 @@ public static class Boot
         Place("2061", null, -14, -10, 2061, 0);
         Place("2071", null, -18, -10, 2071, 0);
         Place("2081", null, -22, -10, 2081, 0);
-        // 起点(0.5, 0.5)东边一排，相隔 3：树(工作 7001)、石头(攻击 7012)、钓鱼点(7002)、去 Map009 的传送门(9)、航海点(7013)
+        // 起点(0.5, 0.5)东边一排，相隔 3：树(工作 7001)、石头(攻击 7012)、钓鱼点(7002)、去 Map009 的传送门(9)、航海点(7013)、去不能骑乘的 Map201 的传送门(201)
         Place("Tree", null, 3.5f, 0.5f, 7001, 0);
         Place("Rock", null, 6.5f, 0.5f, 7012, 0);
         Place("FishSpot", null, 9.5f, 0.5f, 7002, 0);
         Place("Portal", null, 12.5f, 0.5f, 9, 0);
         Place("SailPoint", null, 15.5f, 0.5f, 7013, 0);
         GameObject.Find("SailPoint").AddComponent<SailAi>().GetComponent<BuildAi>().Category = 20;
+        Place("Portal201", null, 18.5f, 0.5f, 201, 0);
         // 起点西边一排，相隔 3：小贩 4001、4002(NPC)，饲料机 4441(鸡)、4442(牛)：记录位置/建筑(FZ 放产物)/X/动物(Raise)
         float x = 0.5f;
         foreach (int id in new[] { 4001, 4002, 4441, 4442 })

@@ -13,11 +13,11 @@ namespace UnityEngine
 {
     public static class GameConsole
     {
-        /// <summary>Reads commands a line at a time until end of input, `quit` or Application.Quit().</summary>
+        /// <summary>Reads commands a line at a time until end of input or `quit`.</summary>
         public static void Run(TextReader input, TextWriter output)
         {
             string line;
-            while (!Application.quit && (line = input.ReadLine()) != null)
+            while ((line = input.ReadLine()) != null)
                 if (!Execute(line, output)) break;
         }
 
@@ -61,7 +61,7 @@ namespace UnityEngine
                     if (bt == null) return;
                     var b = bt.GetComponents<Button>().FirstOrDefault();
                     if (b == null) output.WriteLine("no button at " + rest);
-                    else if (!b.enabled || !b.interactable) output.WriteLine("button not interactable: " + rest);
+                    else if (!b.enabled) output.WriteLine("button disabled: " + rest);
                     else b.onClick.Invoke();
                     return;
                 case "type":
@@ -73,22 +73,18 @@ namespace UnityEngine
                     var f = it.GetComponents<InputField>().FirstOrDefault();
                     if (f == null) { output.WriteLine("no input field at " + path); return; }
                     f.text = text;
-                    f.onEndEdit.Invoke(text);
                     return;
                 case "drag":
                     string dp = string.Join(" ", a.Skip(1).Take(a.Length - 4));
                     var dt = Target(dp, output);
                     if (dt == null) return;
                     Vector2 p = dt.transform.position, d = new Vector2(n[0], n[1]);
-                    var e = new PointerEventData(null) { position = p, pressPosition = p };
+                    var e = new PointerEventData { position = p };
                     foreach (var h in dt.GetComponents<IPointerDownHandler>()) h.OnPointerDown(e);
-                    foreach (var h in dt.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(e);
-                    e.position = p + d; e.delta = d;
+                    e.position = p + d;
                     foreach (var h in dt.GetComponents<IDragHandler>()) h.OnDrag(e);
                     Engine.Run(n[2]);
-                    e.delta = Vector2.zero;
                     foreach (var h in dt.GetComponents<IPointerUpHandler>()) h.OnPointerUp(e);
-                    foreach (var h in dt.GetComponents<IEndDragHandler>()) h.OnEndDrag(e);
                     return;
                 default: output.WriteLine("unknown command: " + cmd); return;
             }
@@ -129,12 +125,12 @@ namespace UnityEngine
             return same.Count > 1 ? t.name + "#" + same.IndexOf(t) : t.name;
         }
 
-        /// <summary>Each active, non-empty Text as `path: text` and each active interactable Button as `[button] path`.</summary>
+        /// <summary>Each active, non-empty Text as `path: text` and each active enabled Button as `[button] path`.</summary>
         static void Show(Transform t, string path, TextWriter output)
         {
             var g = t.gameObject;
             if (!g.activeInHierarchy) return;
-            foreach (var b in g.GetComponents<Button>()) if (b.enabled && b.interactable) output.WriteLine("[button] " + path);
+            foreach (var b in g.GetComponents<Button>()) if (b.enabled) output.WriteLine("[button] " + path);
             foreach (var x in g.GetComponents<Text>()) if (x.enabled && x.text.Length > 0) output.WriteLine(path + ": " + x.text.Replace("\n", "\\n"));
             foreach (var c in t.children.ToArray()) Show(c, path + "/" + Seg(c), output);
         }

@@ -1,48 +1,32 @@
 // Stand-in for Unity's UnityEngine scene objects (no rendering/physics): Object, GameObject, Component, Transform, RectTransform.
 // A lookup that finds nothing makes what it looked for, blank (there are no scene or prefab assets).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public class Object
     {
-        static int nextId;
-        int id = ++nextId;
         string _name = "";
         internal bool destroyed;
 
         public virtual string name { get => _name; set => _name = value; }
-        public int GetInstanceID() => id;
-        internal Object CloneRaw() { var o = (Object)MemberwiseClone(); o.id = ++nextId; return o; }
+        internal Object CloneRaw() => (Object)MemberwiseClone();
 
         static bool Dead(Object o) => o is null || o.destroyed;
         public static implicit operator bool(Object o) => !Dead(o);
         public static bool operator ==(Object a, Object b) => Dead(a) ? Dead(b) : ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object o) => ReferenceEquals(this, o);
-        public override int GetHashCode() => id;
-        public override string ToString() => name + " (" + GetType().FullName + ")";
+        public override int GetHashCode() => base.GetHashCode();
 
         /// <summary>Takes effect at the end of the current frame, or of the next Engine.Step when called between frames.</summary>
-        public static void Destroy(Object obj) => Engine.Destroy(obj, 0f);
-        public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
-        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
-        public static void DontDestroyOnLoad(Object target) { }
+        public static void Destroy(Object obj) => Engine.Destroy(obj);
 
-        public static Object Instantiate(Object original) => Engine.Clone(original, null, false, default, default);
-        public static Object Instantiate(Object original, Transform parent) => Engine.Clone(original, parent, false, default, default);
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Engine.Clone(original, parent, false, default, default);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, null, true, position, rotation);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Engine.Clone(original, parent, true, position, rotation);
-        public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
+        public static Object Instantiate(Object original) => Engine.Clone(original, null);
+        public static Object Instantiate(Object original, Transform parent) => Engine.Clone(original, parent);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Instantiate((Object)original, parent);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Instantiate((Object)original, position, rotation, parent);
 
-        public static T FindObjectOfType<T>() where T : Object { var a = FindObjectsOfType<T>(); return a.Length > 0 ? a[0] : null; }
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             var l = new List<T>();
@@ -55,19 +39,15 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool isAsset, active = true;
-        public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public Transform transform { get; }
         public GameObject gameObject => this;
 
-        public GameObject() : this("New Game Object") { }
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             transform = new RectTransform { go = this };
-            this.components.Add(transform);
+            components.Add(transform);
             Engine.roots.Add(transform);
-            foreach (var t in components) AddComponent(t);
         }
 
         public bool activeSelf => active;
@@ -81,7 +61,6 @@ namespace UnityEngine
             active = value;
             if (InScene && was != activeInHierarchy) Engine.Activate(this, !was);
         }
-        public bool CompareTag(string t) => tag == t;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
@@ -105,11 +84,6 @@ namespace UnityEngine
             foreach (var c in components) if (type.IsInstanceOfType(c)) return c;
             return type.IsAbstract || type.IsInterface || !typeof(Component).IsAssignableFrom(type) ? null : AddComponent(type);
         }
-        public bool TryGetComponent<T>(out T component)
-        {
-            foreach (var c in components) if (c is T t) { component = t; return true; }
-            component = default; return false;
-        }
         public T[] GetComponents<T>()
         {
             var l = new List<T>();
@@ -128,11 +102,6 @@ namespace UnityEngine
             foreach (var c in g.components) if (c is T t) l.Add(t);
             foreach (var ch in g.transform.children) if (all || ch.gameObject.active) Collect(ch.gameObject, l, all);
         }
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transform; t is not null; t = t.parentT) foreach (var c in t.gameObject.components) if (c is T r) return r;
-            return default;
-        }
 
         /// <summary>The active scene object of that name (any depth), else a new blank root object of that name.</summary>
         public static GameObject Find(string name) => Engine.FindActive(name) ?? new GameObject(name);
@@ -144,20 +113,12 @@ namespace UnityEngine
         public GameObject gameObject => go;
         public Transform transform => go.transform;
         public override string name { get => go.name; set => go.name = value; }
-        public string tag { get => go.tag; set => go.tag = value; }
-        public bool CompareTag(string t) => go.tag == t;
+        /// <summary>Tags are set in the editor; here every object is untagged.</summary>
+        public string tag => "Untagged";
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
-        public bool TryGetComponent<T>(out T component) => go.TryGetComponent(out component);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
     }
 
-    public enum Space { World, Self }
-
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentT;
         internal readonly List<Transform> children = new List<Transform>();
@@ -177,11 +138,8 @@ namespace UnityEngine
             set => localRotation = parentT is null ? value : Quaternion.Inverse(parentT.rotation) * value;
         }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-        public Vector3 lossyScale => parentT is null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
-        public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
+        public Vector3 forward => rotation * Vector3.forward;
         public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -195,32 +153,19 @@ namespace UnityEngine
             return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
         }
         static float Div(float a, float b) => b == 0f ? 0f : a / b;
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self) => position += relativeTo == Space.Self ? rotation * translation : translation;
-        public void Translate(float x, float y, float z, Space relativeTo = Space.Self) => Translate(new Vector3(x, y, z), relativeTo);
-        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self) => Turn(Quaternion.Euler(eulers), relativeTo);
-        public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) => Turn(Quaternion.Euler(x, y, z), relativeTo);
-        public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self) => Turn(Quaternion.AngleAxis(angle, axis), relativeTo);
-        void Turn(Quaternion q, Space s) { if (s == Space.Self) localRotation = localRotation * q; else rotation = q * rotation; }
-        public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-        public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        public void LookAt(Vector3 worldPosition)
         {
             var d = worldPosition - position;
-            if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, worldUp);
+            if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, Vector3.up);
         }
 
-        public Transform parent { get => parentT; set => SetParent(value, true); }
+        public Transform parent => parentT;
         public Transform root => parentT is null ? this : parentT.root;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public bool IsChildOf(Transform p) { for (var t = this; t is not null; t = t.parentT) if (ReferenceEquals(t, p)) return true; return false; }
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
-            if (p is not null && p.IsChildOf(this)) return;
             var g = gameObject;
             bool was = g.InScene && g.activeInHierarchy;
             Vector3 wp = position; Quaternion wr = rotation;
@@ -230,10 +175,7 @@ namespace UnityEngine
             if (was != now) Engine.Activate(g, now);
         }
         List<Transform> Siblings() => parentT?.children ?? (Engine.roots.Contains(this) ? Engine.roots : new List<Transform> { this });
-        public int GetSiblingIndex() => Siblings().IndexOf(this);
-        public void SetSiblingIndex(int index) { var l = Siblings(); l.Remove(this); l.Insert(Math.Clamp(index, 0, l.Count), this); }
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
+        public void SetAsLastSibling() { var l = Siblings(); l.Remove(this); l.Add(this); }
 
         /// <summary>Walks child names along "a/b/c"; a missing step is created as a blank child of that name.</summary>
         public Transform Find(string path)
@@ -249,22 +191,17 @@ namespace UnityEngine
             }
             return t;
         }
-        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
     }
 
     /// <summary>Every GameObject's transform is a RectTransform, so GetComponent&lt;RectTransform&gt;() works everywhere.</summary>
     public sealed class RectTransform : Transform
     {
         public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
-        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
+        public Rect rect => new Rect(-sizeDelta.x / 2f, -sizeDelta.y / 2f, sizeDelta.x, sizeDelta.y);
         internal void CopyFrom(RectTransform o)
         {
             localPosition = o.localPosition; localRotation = o.localRotation; localScale = o.localScale;
-            sizeDelta = o.sizeDelta; anchorMin = o.anchorMin; anchorMax = o.anchorMax; pivot = o.pivot;
+            sizeDelta = o.sizeDelta;
         }
     }
 }

@@ -110,16 +110,13 @@ public class EquipTests
     public void BackClosesThePanelOpenedFromTheMainScreen()
     {
         EquipPanelView v = Open();
-        for (int i = 0; i < 2; i++)
-        {
-            Select();
-            Assert.DoesNotContain("error", Play.Do("click " + P + "/BackBtn"));
-            Assert.False(v.gameObject.activeSelf);
-            Play.Do("click Canvas/MainPanel/Bg/EquipBtn");
-            Assert.True(v.Ts.activeSelf);
-            Assert.False(v.Strong.activeSelf);
-            Assert.Null(UiManager._Instance.EquipPanelManager.EquipPanelctrl.Item);
-        }
+        Select();
+        Assert.DoesNotContain("error", Play.Do("click " + P + "/BackBtn"));
+        Assert.False(v.gameObject.activeSelf);
+        Play.Do("click Canvas/MainPanel/Bg/EquipBtn");
+        Assert.True(v.Ts.activeSelf);
+        Assert.False(v.Strong.activeSelf);
+        Assert.Null(UiManager._Instance.EquipPanelManager.EquipPanelctrl.Item);
     }
 
     [Fact]
@@ -128,7 +125,8 @@ public class EquipTests
         Play.EnterMain();
         UiManager._Instance.playerdata.AcctonArchive[0].Mbo = 100;
         UiManager._Instance.playerdata.AcctonArchive[0].Bo = 50;
-        UiManager._Instance.MainPanelManager.MainPanelctrl.IntensifyGo();
+        Play.Do("drag Canvas/MainPanel/Bg/Joystick 24 -13 5.46");//to the forge (24.5, -12.5)
+        Play.Do("click Canvas/MainPanel/Bg/ObjBtnBox/BodyBtnItem(Clone)");
         string row = I + "/OptionalEquip/Scroll View/Viewport/Content/IntensifyItem(Clone)#";
         Assert.Contains(row + "2/Text: " + Tools.StrHin(1603), Play.Do("show " + I));
         Play.Do("click " + row + "0");

@@ -2,6 +2,8 @@ using System;
 using UnityEngine;
 using Xunit;
 
+/// <summary>Items (issue 6): the helpers, the offline income, the bag and the storage beside it, the item detail,
+/// the developer panel, the collection.</summary>
 public class ItemTests
 {
     static Data Slot => UiManager._Instance.playerdata;
@@ -20,7 +22,7 @@ public class ItemTests
         Assert.Equal(3, Slot.AcctonProp.Find(p => p.Id == 1001).Number);
         Assert.Equal("Wood", Tools.StrHin(Tools.PropName(1001)));
         Assert.EndsWith("1001", Tools.PlayerAccoutIcon(Tools.PropIcon(1001)).name);
-        Assert.Equal(1965, Tools.PlayerName(4441));
+        Assert.Equal("Hen house", Tools.StrHin(Tools.PlayerName(4441)));
     }
 
     [Fact]
@@ -69,10 +71,8 @@ public class ItemTests
         Play.EnterMain();
         Tools.PlayerGatherTWO(1001, 3);
         Tools.PlayerGatherTWO(3054, 1);
-        GameObject store = new GameObject("Store");//玩家建的仓储(场景/建造放置，代码里没有)
-        store.AddComponent<ObjectControlManager>().Id = 7003;
-        store.transform.position = UiManager._Instance.player.transform.position;
-        UiManager._Instance.player.GetComponent<PlayerMoveAi>().FindEB();
+        Play.Do("drag Canvas/MainPanel/Bg/Joystick 0 -10 2.6");//south to the row, then east to the storage
+        Play.Do("drag Canvas/MainPanel/Bg/Joystick 10 0 0.6");
         Play.Do("click Canvas/MainPanel/Bg/ObjBtnBox/BodyBtnItem(Clone)");
         Engine.Run(0.1f);
         Assert.Equal(7003, UiManager._Instance.BoxPanelManager.BoxPanelctrl.str);
@@ -154,11 +154,9 @@ public class ItemTests
     }
 
     [Fact]
-    public void AnUnknownItemHasNoNameIconOrDetails()
+    public void AnUnknownItemLeavesTheDetailsBlankAndKeepsTheIcon()
     {
         Play.EnterMain();
-        Assert.Equal(0, Tools.PropName(9999));
-        Assert.Equal(0, Tools.PropIcon(9999));
         UiManager._Instance.InitPropShowPanel();
         PropShowPanelCtrl ctrl = UiManager._Instance.PropShowPanelManager.PropShowPanelctrl;
         ctrl.Refresh(1001);

@@ -15,19 +15,14 @@ public class PanelTests
 
     static bool Open(string panel) { string o = Show(panel); return !o.StartsWith("not found") && !o.StartsWith("inactive"); }
 
-    // 面前的物体；with an id, a building whose parent stands at x, 0, 4 and has a save record there
-    static GameObject Face(int id = 0, float x = 0)
+    // 站到起点南边一排(z -12.5，相隔 3)第 i 个物体前，按动作键：0任务板 2床 3工坊 4农田 5邮局 6教官 7书院 9扭蛋 10地铁 11好友 12回收 13企业 14客栈顾客
+    static void Act(int i)
     {
-        GameObject go = new GameObject("Faced");
-        P.go = go;
-        if (id == 0) return go;
-        go.AddComponent<ObjectControlManager>().Id = id;
-        go.transform.SetParent(new GameObject("Plot").transform);
-        go.transform.parent.position = new Vector3(x, 0, 4);
-        Save.PlayerArchitecture.Add(new PlayerArchitecture { ID = id, x = x, z = 4 });
-        Main.Type = id;
-        return go;
+        P.transform.position = new Vector3(0.5f + 3 * i, 0, -12.5f);
+        P.FindEB();
+        Click("MainPanel/Bg/Tool");
     }
+    static PlayerArchitecture Rec(int id) => Save.PlayerArchitecture.Find(p => p.ID == id);
 
     [Fact]
     public void TheCharacterPanelShowsTheNameCountsAndFriendLetters()
@@ -42,6 +37,9 @@ public class PanelTests
         Assert.Contains("Content/Xkxg(Clone)/Guan: 7", shown);
         Click("AccoutDesPanel/Bg/BackBtn");
         Assert.False(Open("AccoutDesPanel"));
+        A.LV = 3;
+        Click("MainPanel/Bg/PlayerBtn");
+        Assert.Contains("Bg/Image/Tj: 3 / 0 / 2", Show("AccoutDesPanel"));
     }
 
     [Fact]
@@ -62,14 +60,14 @@ public class PanelTests
     public void ThePostOfficeListsLettersAndALetterGivesOrReturnsItsGold()
     {
         Play.EnterMain();
-        Face();
-        Main.Post();
+        Act(5);
         Assert.Contains("Mail/MailItem(Clone)#1/Name: " + Tools.StrHin(1992), Show("MailBoxPanel"));
         Click("MailBoxPanel/Bg/Mail/MailItem(Clone)#0");
         Assert.Contains("Bg/Gold: 20" + Tools.StrHin(106), Show("MailPanel"));
         int gold = A.Gold;
         Click("MailPanel/Bg/ON");
         Assert.Equal((gold + 20, false), (A.Gold, Open("MailPanel")));
+        Assert.Contains("Bg/Gold: " + (gold + 20), Show("MainPanel/Bg/Gold"));
         Click("MailBoxPanel/Bg/Mail/MailItem(Clone)");
         Click("MailPanel/Bg/OFF");
         Assert.Equal(gold + 20, A.Gold);
@@ -115,7 +113,7 @@ public class PanelTests
     {
         Play.EnterMain();
         Save.Talentdata[0].Lv = 3;
-        Main.Talent();
+        Click("MainPanel/Bg/Talent");
         Assert.Contains("Content/Talent1/Lv: Lv 3", Show("TalentPanel"));
         Click("TalentPanel/Bg/BackBtn");
         Assert.False(Open("TalentPanel"));
@@ -125,8 +123,7 @@ public class PanelTests
     public void FavorabilityShowsTheFacedFriendAndItsRequirements()
     {
         Play.EnterMain();
-        P.GoId = 5001;
-        Main.Favorability();
+        Act(11);
         string shown = Show("FavorabilityPanel");
         Assert.Contains("Bg/Title: " + Tools.StrHin(1991), shown);
         Assert.Contains("Bg/Lv: Lv 2", shown);
@@ -140,8 +137,7 @@ public class PanelTests
     {
         Play.EnterMain();
         A.Bo = 1000;
-        P.GoId = 7007;
-        Main.StudyGo();
+        Act(7);
         Click("StudyPanel/Bg/Content/Study1");
         Assert.Equal((2, 900L), (Save.Talentdata[0].Lv, A.Bo));
         Assert.DoesNotContain("Study1", Show("StudyPanel"));
@@ -151,10 +147,10 @@ public class PanelTests
     public void TheInstructorShowsTheNextOrderAndLeadsToIt()
     {
         Play.EnterMain();
-        Main.MatrixGo();
+        Act(6);
         Assert.DoesNotContain("GoBtn", Show("MatrixPanel"));
         A.NBuId = 2;
-        Main.MatrixGo();
+        Act(6);
         Assert.Contains("Bg/Title: " + Tools.StrHin(1701), Show("MatrixPanel"));
         Click("MatrixPanel/Bg/GoBtn");
         Assert.Equal((false, true), (Open("MatrixPanel"), Open("ReBuildPanel")));
@@ -191,7 +187,7 @@ public class PanelTests
         Play.EnterMain();
         A.Hp = 10;
         A.PlayerPower = 5;
-        Main.Sleep();
+        Act(2);
         Assert.Contains("Bg/Hp: 10 / 100", Show("SleepPanel"));
         Click("SleepPanel/Bg/SleepBtn");
         Assert.Equal((100, 100, false), (A.Hp, A.PlayerPower, Open("MainPanel")));
@@ -203,7 +199,7 @@ public class PanelTests
     public void TheTaskBoardTakesATaskAndTracksIt()
     {
         Play.EnterMain();
-        Main.TaskOpen();
+        Act(0);
         Click("TaskPanel/Bg/Content/Task2");
         Assert.Equal((2, 2), (Save.PlayrTask[0].Id, Main.GuideTask));
         Assert.Contains("Content/Task2/Num: 0/3", Show("TaskPanel"));
@@ -214,32 +210,31 @@ public class PanelTests
     public void AFarmPlotGrowsAndIsHarvested()
     {
         Play.EnterMain();
-        Face(7010);
         Tools.PlayerGatherTWO(1004, 1);
-        Main.Farm();
+        Act(4);
         Click("FarmPanel/Bg/Content/Seed1004");
         Assert.Contains("Bg/Tips: " + Tools.StrHin(2415) + " Time: 20 s", Show("FarmPanel"));
-        Save.PlayerArchitecture[0].UpTime -= 20;
+        Assert.Contains("Bg/EpNumShow: 98 / 100", Show("MainPanel"));
+        Rec(7010).UpTime -= 20;
         Engine.Step();
         Click("FarmPanel/Bg/GatherBtn");
-        Assert.Equal((3, 0, 98), (Tools.NowPropNum(1004), Save.PlayerArchitecture[0].isManufacture, A.PlayerPower));
+        Assert.Equal((3, 0, 98), (Tools.NowPropNum(1004), Rec(7010).isManufacture, A.PlayerPower));
     }
 
     [Fact]
     public void AWorkshopMakesARecipeAndTheProductIsCollected()
     {
         Play.EnterMain();
-        Face(7009);
         Tools.PlayerGatherTWO(1001, 2);
-        Main.Make();
+        Act(3);
         Click("MakePanel/Bg/List/MakeBtn");
         Assert.Contains("Bg/Order/Time: Time: 30 s", Show("MakePanel"));
-        Assert.Equal((0, 1), (Tools.NowPropNum(1001), Save.PlayerArchitecture[0].isManufacture));
+        Assert.Equal((0, 1), (Tools.NowPropNum(1001), Rec(7009).isManufacture));
         Click("MakePanel/Bg/BackBtn");
-        Save.PlayerArchitecture[0].UpTime -= 30;
-        Main.Make();
+        Rec(7009).UpTime -= 30;
+        Act(3);
         Click("MakePanel/Bg/Order/GatherBtn");
-        Assert.Equal((2, 0), (Save.AcctonBook[0].state, Save.PlayerArchitecture[0].isManufacture));
+        Assert.Equal((2, 0), (Save.AcctonBook[0].state, Rec(7009).isManufacture));
         Assert.Contains("[button] Canvas/MakePanel/Bg/List/MakeBtn", Show("MakePanel"));
     }
 
@@ -248,7 +243,7 @@ public class PanelTests
     {
         Play.EnterMain();
         A.Bo = 150;
-        Main.NiuDan();
+        Act(9);
         Click("NiuPanel/Bg/GoBtn");
         Assert.Equal((50L, 1), (A.Bo, Save.AcctonProp.Count));
         Assert.Contains("Bg/Tips: " + Tools.StrHin(Tools.PropName(Save.AcctonProp[0].Id)) + " x 1", Show("NiuPanel"));
@@ -260,11 +255,9 @@ public class PanelTests
     public void TheInnGuestTakesItsDishAndPays()
     {
         Play.EnterMain();
-        ShopNpcMove guest = Face().AddComponent<ShopNpcMove>();
-        guest.isGoods = true;
-        guest.shopid = 1;
         Tools.PlayerGatherTWO(1001, 1);
-        Main.Inn();
+        Act(14);
+        ShopNpcMove guest = P.go.GetComponent<ShopNpcMove>();
         Assert.Contains("Bg/Tips: " + Tools.StrHin(1102) + " × 1 (1)", Show("NpcRequirePanel"));
         Click("NpcRequirePanel/Bg/GiveBtn");
         Assert.Equal((50L, 0, false, false), (A.Bo, Tools.NowPropNum(1001), guest.isGoods, Open("NpcRequirePanel")));
@@ -274,9 +267,8 @@ public class PanelTests
     public void TheRecyclerBuysItems()
     {
         Play.EnterMain();
-        Face().AddComponent<NpcMoveAi>().Category = 8;
         Tools.PlayerGatherTWO(1001, 3);
-        Main.RecNpc();
+        Act(12);
         Click("RecPanel/Bg/Content/Prop1001");
         Assert.Equal((10L, 2), (A.Bo, Tools.NowPropNum(1001)));
         Assert.Contains("Prop1001/Name: " + Tools.StrHin(1102) + " × 2", Show("RecPanel"));
@@ -286,9 +278,8 @@ public class PanelTests
     public void TheEnterpriseTakesItsItemsToJoin()
     {
         Play.EnterMain();
-        Face().AddComponent<NpcMoveAi>().Category = 9;
         Tools.PlayerGatherTWO(1003, 1);
-        Main.EntNpc();
+        Act(13);
         Click("EntPanel/Bg/Content/Ent1");
         Assert.Equal((1, 0), (Save.myfamily[0].state, Tools.NowPropNum(1003)));
         Assert.Contains("Ent1/Prop: " + Tools.StrHin(2402), Show("EntPanel"));
@@ -299,11 +290,10 @@ public class PanelTests
     {
         Play.EnterMain();
         Save.completed.Find(c => c.Id == 5).Npcid = 2042;
-        Face().AddComponent<BuildAi>().Category = 19;
-        Main.OnMet();
+        Act(10);
         Assert.Contains("Content/Map009/Name: " + Tools.StrHin(1402), Show("MetroPanel"));
         Click("MetroPanel/Bg/Content/Map009");
-        Assert.Equal(("Map009", 15f), (SceneManager.GetActiveScene().name, A.PlaceZ));
+        Assert.Equal(("Map009", 15f, 9), (SceneManager.GetActiveScene().name, A.PlaceZ, Save.MapId));
     }
 
     [Fact]
@@ -323,7 +313,7 @@ public class PanelTests
         Play.EnterMain();
         UiManager._Instance.InitReadPanel();
         Assert.True(UiManager._Instance.ReadPanel);
-        Main.NiuDan();
+        Click("MainPanel/Bg/WMap");
         Assert.Equal((false, false), (UiManager._Instance.ReadPanel, Open("ReadPanel")));
         UiManager._Instance.InitReadPanel();
         Click("ReadPanel/Bg/BackBtn");
@@ -335,30 +325,28 @@ public class PanelTests
     {
         Play.EnterMain();
         SceneManager.LoadScene("Map201");
-        Main.PlayerAccout();
+        Click("MainPanel/Bg/Ride");//没有坐骑：打开角色界面
         Assert.False(Open("AccoutDesPanel"));
         SceneManager.LoadScene("Map100");
-        Main.PlayerAccout();
+        Click("MainPanel/Bg/Ride");
         Assert.True(Open("AccoutDesPanel"));
-        Face(7009);
-        Main.Make();
+        Act(3);
         Click("MakePanel/Bg/List/MakeBtn");
         Assert.Equal(Tools.StrHin(511), Hint);
         Click("MakePanel/Bg/List/Content/Product6003");
         Click("MakePanel/Bg/List/MakeBtn");
         Assert.Equal(Tools.StrHin(2401), Hint);
-        Save.PlayerArchitecture[0].isManufacture = 2;
-        Save.PlayerArchitecture[0].MakingObj = 6002;
-        Main.Make();
-        Assert.Equal((2, 0), (Save.AcctonBook[1].state, Save.PlayerArchitecture[0].isManufacture));
-        Main.StudyGo();
+        Rec(7009).isManufacture = 2;
+        Rec(7009).MakingObj = 6002;
+        Act(3);//完成的订单打开时就收取
+        Assert.Equal((2, 0), (Save.AcctonBook[1].state, Rec(7009).isManufacture));
+        Act(7);
         Click("StudyPanel/Bg/Content/Study1");
         Assert.Equal((1, Tools.StrHin(49)), (Save.Talentdata[0].Lv, Hint));
         A.PlayerPower = 1;
-        Face(7010, 9);
         Tools.PlayerGatherTWO(1004, 1);
-        Main.Farm();
+        Act(4);
         Click("FarmPanel/Bg/Content/Seed1004");
-        Assert.Equal((0, Tools.StrHin(513)), (Save.PlayerArchitecture[1].isManufacture, Hint));
+        Assert.Equal((0, Tools.StrHin(513)), (Rec(7010).isManufacture, Hint));
     }
 }

@@ -6,7 +6,7 @@ using Xunit;
 /// <summary>The Rebuild panel (issue 7): repairs of the faced building, build orders, their rewards.</summary>
 public class RebuildTests
 {
-    const string P = "Canvas/ReBuildPanel/Bg/";
+    const string P = "Canvas/ReBuildPanel/Bg/", R = P + "Rep/", O = P + "Ord/";
     static Data PD => UiManager._Instance.playerdata;
     static Archive AR => PD.AcctonArchive[0];
     static string Saved => File.ReadAllText(Path.Combine(Tools.AccountStr, "Accout.txt"));
@@ -41,12 +41,12 @@ public class RebuildTests
         Tools.PlayerGatherTWO(1001, 3);
         Face(-20, 15);
         string s = Play.Do("show Canvas/ReBuildPanel");
-        Assert.Contains(P + "Title: Repair", s);
-        Assert.Contains(P + "ReBuild/Text: Repair", s);
+        Assert.Contains(R + "Title: Repair", s);
+        Assert.Contains(R + "ReBuild/Text: Repair", s);
         Assert.Contains(P + "BuildName: Ruined station", s);
         Assert.Contains("Name: Wood × 3", s);
         Assert.Contains("Name: Stone × 2", s);
-        Transform box = GameObject.Find("ReBuildPanel").transform.Find("Bg/Container");
+        Transform box = UiManager._Instance.ReBuildPanelManager.ReBuildPanelview.Container.transform;
         Assert.Equal(Color.black, box.GetChild(0).Find("Name").GetComponent<Text>().color);
         Assert.Equal(Color.red, box.GetChild(1).Find("Name").GetComponent<Text>().color);
     }
@@ -58,7 +58,7 @@ public class RebuildTests
         Tools.PlayerGatherTWO(1001, 4);
         Tools.PlayerGatherTWO(1002, 2);
         Face(-20, 15);
-        Play.Do("click " + P + "ReBuild");
+        Play.Do("click " + R + "ReBuild");
         Engine.Step();
         Assert.Equal(1, Tools.NowPropNum(1001));
         Assert.Equal(0, Tools.NowPropNum(1002));
@@ -77,8 +77,8 @@ public class RebuildTests
         AR.Gold = 60;
         Tools.PlayerGatherTWO(1002, 1);
         Face(-14, -10);
-        Assert.Contains(P + "Gold: Cost: 50 Gold", Play.Do("show " + P + "Gold"));
-        Play.Do("click " + P + "ReBuild");
+        Assert.Contains(R + "Gold: Cost: 50 Gold", Play.Do("show " + R + "Gold"));
+        Play.Do("click " + R + "ReBuild");
         Engine.Step();
         Assert.Equal(10, AR.Gold);
         Assert.Equal(0, Tools.NowPropNum(1002));
@@ -93,17 +93,17 @@ public class RebuildTests
     {
         Play.EnterMain();
         Face(-10, -10);
-        Play.Do("click " + P + "ReBuild");
+        Play.Do("click " + R + "ReBuild");
         Assert.Contains("Not enough materials", Play.Do("show Canvas/HintPanel"));
-        Assert.Contains("[button] " + P + "ReBuild", Play.Do("show Canvas/ReBuildPanel"));
+        Assert.Contains("[button] " + R + "ReBuild", Play.Do("show Canvas/ReBuildPanel"));
         Tools.PlayerGatherTWO(1002, 1);
         Face(-14, -10);
-        Play.Do("click " + P + "ReBuild");
+        Play.Do("click " + R + "ReBuild");
         Assert.Contains("Not enough money", Play.Do("show Canvas/HintPanel"));
         Assert.Equal(1, Tools.NowPropNum(1002));
         PD.completed.Find(c => c.Id == 5).State = 2;
         Face(-20, 15);
-        Play.Do("click " + P + "ReBuild");
+        Play.Do("click " + R + "ReBuild");
         Assert.Contains("Already repaired", Play.Do("show Canvas/HintPanel"));
         Assert.Contains("inactive", Play.Do("show Canvas/ReBuildPanel"));
         Assert.Equal(2041, At(-20, 15).Id);
@@ -114,7 +114,7 @@ public class RebuildTests
     {
         Play.EnterMain();
         Face(-20, 15);
-        Play.Do("click " + P + "RTr");
+        Play.Do("click " + R + "RTr");
         string s = Play.Do("show Canvas/MainPanel");
         Assert.Contains("ZzTitle: Tracking : Ruined station", s);
         Assert.Contains("ZzPa: Wood x 3", s);
@@ -124,13 +124,21 @@ public class RebuildTests
     }
 
     [Fact]
-    public void UpgradeButtonOpensTheNextBuildOrder()
+    public void UpgradeButtonOpensTheNextBuildOrderWithoutTheRepairRows()
     {
         OpenOrder();
         string s = Play.Do("show Canvas/ReBuildPanel");
         Assert.Contains(P + "BuildName: Bigger shop", s);
         Assert.Contains(P + "Tips: Upgrade the shop", s);
-        Assert.Contains(P + "Bo: 200", s);
+        Assert.Contains(O + "Bo: 200", s);
+        Assert.Equal("1101", UiManager._Instance.ReBuildPanelManager.ReBuildPanelview.Icon.sprite.name);
+        Play.Do("click " + P + "BackBtn");
+        Face(-20, 15);
+        Play.Do("click " + P + "BackBtn");
+        Play.Do("click Canvas/MainPanel/Bg/Op");
+        s = Play.Do("show Canvas/ReBuildPanel");
+        Assert.DoesNotContain(R, s);
+        Assert.Contains("[button] " + O + "BoReb", s);
     }
 
     [Fact]
@@ -138,7 +146,7 @@ public class RebuildTests
     {
         OpenOrder();
         AR.Bo = 300;
-        Play.Do("click " + P + "BoReb");
+        Play.Do("click " + O + "BoReb");
         Engine.Step();
         Assert.Contains("Bo: 100", Play.Do("show Canvas/MainPanel/Bg/Gbg"));
         Assert.Equal(2, AR.NOpId);
@@ -153,7 +161,7 @@ public class RebuildTests
     public void BuildOrderRewardsByMatrixType()
     {
         OpenOrder();
-        Play.Do("click " + P + "BoReb");
+        Play.Do("click " + O + "BoReb");
         Assert.Contains("Not enough Bo", Play.Do("show Canvas/HintPanel"));
         foreach (int type in new[] { 3, 4, 5, 6 })
         {
@@ -163,7 +171,7 @@ public class RebuildTests
             PD.completed.Find(c => c.Id == 2).Npcid = 2011;
             UiManager._Instance.MainPanelManager.MainPanelctrl.ShowBtn();
             Play.Do("click Canvas/MainPanel/Bg/Op");
-            Play.Do("click " + P + "BoReb");
+            Play.Do("click " + O + "BoReb");
             Engine.Step();
         }
         Assert.Equal(1, AR.Lks);
@@ -179,21 +187,17 @@ public class RebuildTests
     public void AdPaysTheBuildOrderOnceWatched()
     {
         OpenOrder();
-        Play.Do("click " + P + "AdReb");
+        Play.Do("click " + O + "AdReb");
         Assert.Equal(2, AR.NOpId);
         AR.NOpId = 1;
         PD.completed.Find(c => c.Id == 2).Npcid = 2011;
         UiManager._Instance.MainPanelManager.MainPanelctrl.ShowBtn();
         Play.Do("click Canvas/MainPanel/Bg/Op");
         Application.platform = RuntimePlatform.Android;
-        try
-        {
-            Play.Do("click " + P + "AdReb");
-            Assert.Equal(1, AR.NOpId);
-            UiManager._Instance.Canvas.GetComponent<Example>().Watched();
-            Engine.Step();
-        }
-        finally { Application.platform = RuntimePlatform.WindowsEditor; }
+        Play.Do("click " + O + "AdReb");
+        Assert.Equal(1, AR.NOpId);
+        UiManager._Instance.Canvas.GetComponent<Example>().Watched();
+        Engine.Step();
         Assert.Equal(2, AR.NOpId);
         Assert.Equal(0, AR.Bo);
         Assert.Equal(2012, UiManager._Instance.Troot.transform.Find("2").GetComponent<BuildAi>().Id);
@@ -207,7 +211,7 @@ public class RebuildTests
         AR.GuideId = 3;
         Tools.PlayerGatherTWO(1001, 2);
         Face(-10, -10);
-        Play.Do("click " + P + "ReBuild");
+        Play.Do("click " + R + "ReBuild");
         Assert.Equal(4, AR.GuideId);
         Assert.Equal(0, AR.GuidePar);
         Assert.DoesNotContain("The shop", Play.Do("show Canvas/MainPanel"));

@@ -56,7 +56,6 @@ public class SaveTests
         DataManager._Instance.product.Add(new Product { Id = 9901 });
         DataManager._Instance.mapreb.Add(new MapReb { Id = 9902, NpcId = 7 });
         Play.Do("click Canvas/UpdatePanel/Bg/EnterBtn");
-        Play.Do("click Canvas/UpdatePanel/Bg/EnterBtn");
         Data slot = Saved().AcctonData[0];
         Assert.Single(slot.AcctonBook.FindAll(b => b.Id == 9901));
         Assert.Equal(7, slot.completed.Find(c => c.Id == 9902).Npcid);

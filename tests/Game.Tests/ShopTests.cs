@@ -162,6 +162,9 @@ public class ShopTests
         Click("Canvas/MainPanel/Bg/Bu");
         Click("Canvas/PrayPanel/Bg/BoGo");
         Assert.Equal((Tools.StrHin(49), 3), (Hint, A.NBuId));
+        Click("Canvas/PrayPanel/Bg/BackBtn");
+        Assert.StartsWith("inactive", Show("Canvas/PrayPanel"));
+        Click("Canvas/MainPanel/Bg/Bu");
         Click("Canvas/PrayPanel/Bg/AdGo");//the editor builds it free at once
         Assert.Equal((4, 0L), (A.NBuId, A.Bo));
         A.NBuId = 3;
@@ -202,8 +205,8 @@ public class ShopTests
         Play.Do("drag Canvas/MainPanel/Bg/Joystick 10 0 1");//away, so the product stays
         Engine.Run(2f);
         Assert.Equal(0, FZ(4442).childCount);
-        Order(4442).UpTime -= 60;
+        Order(4442).UpTime -= 30;
         Engine.Run(2f);
-        Assert.Equal((3055, "JD"), (Order(4442).MakingObj, FZ(4442).GetChild(0).name));
+        Assert.Equal((3054, "JD"), (Order(4442).MakingObj, FZ(4442).GetChild(0).name));
     }
 }

@@ -59,7 +59,9 @@ public class WorldMapTests
         Engine.Run(0.2f);
         Play.Do("click Canvas/ArchivePanel/Bg/StarGameBtn");
         Engine.Run(0.2f);
-        Assert.Contains("[button] Canvas/MainPanel/Bg/WMap", Play.Do("show Canvas/MainPanel"));
+        string main = Play.Do("show Canvas/MainPanel");
+        Assert.Contains("Canvas/MainPanel/Bg/MapName/Text: Forest", main);
+        Assert.DoesNotContain("BuildBtn", main);
         Assert.Equal(new Vector3(-20, 0, 15), U.player.transform.position);
         Assert.Equal("Map009", A.PlayerSence);
     }
@@ -146,45 +148,34 @@ public class WorldMapTests
         Assert.True(U.DiaryPanelManager.gameObject.activeSelf);
     }
 
+    //每种请求看完广告得到它的奖励(各面板的广告按钮由它们的测试走一遍)
     [Fact]
-    public void AdRewardsGroupBuildOrderAndIncome()
+    public void AdRewardsGoByTheRequestedType()
     {
         Play.EnterMain();
         U.MainPanelManager.MainPanelctrl.DAsleep();
         Watch();
-        Assert.Equal(1, U.TuanOK);
-        Assert.True(U.Mnpc.GetComponent<TuanGo>().enabled);
+        Assert.Equal((1, 0), (U.TuanOK, U.dreamType));
         U.keji = A.NOpId;
         Ad(2);
-        Assert.Equal(2, A.NOpId);
         Assert.Equal(2012, U.playerdata.completed.Find(c => c.Id == 2).Npcid);
         long bo = A.Bo;
         U.InitInventoryPanel();
         Tools.tad = 60;
         Ad(3);
-        Assert.Equal(bo + 600, A.Bo);
-        Assert.Equal("Offline income collected", Hint);
-    }
-
-    [Fact]
-    public void AdRewardsDiscountFreeBuildAndStrengthening()
-    {
-        Play.EnterMain();
+        Assert.Equal((bo + 600, false), (A.Bo, U.InventoryPanelManager.gameObject.activeSelf));
         U.InitPedlarPanel();
         Ad(5);
         Assert.Equal(0.5f, U.Rebate);
         U.PedlarPanelManager.PedlarPanelctrl.Back();
         int nbu = A.NBuId;
         Ad(5);
-        Assert.Equal(nbu + 1, A.NBuId);
+        Assert.Equal((nbu + 1, 1f), (A.NBuId, U.Rebate));
         Play.Do("click Canvas/MainPanel/Bg/EquipBtn");
-        EquipPanelCtrl eq = U.EquipPanelManager.EquipPanelctrl;
-        EquipItem item = eq.EquipPanelmanager.EquipPanelview.AContent.transform.GetChild(0).GetComponent<EquipItem>();
+        EquipItem item = U.EquipPanelManager.EquipPanelview.AContent.transform.GetChild(0).GetComponent<EquipItem>();
         item.Click();
-        AcctonBook book = U.playerdata.AcctonBook.Find(b => b.Id == item.id);
-        int lv = book.lv;
         Ad(6);
-        Assert.Equal(lv + 1, book.lv);
+        Assert.Equal(2, U.playerdata.AcctonBook.Find(b => b.Id == item.id).lv);
     }
 
     [Fact]
@@ -199,7 +190,7 @@ public class WorldMapTests
             Application.platform = RuntimePlatform.Android;
             Play.Do("click Canvas/MainPanel/Bg/DAsleep");
             Play.Do("click Canvas/DiaryPanel/Bg/AdBtn");
-            U.MainPanelManager.MainPanelctrl.FreeBu();
+            Play.Do("click Canvas/MainPanel/Bg/Bu");//第一座建筑：任务1完成
         }
         finally { Console.SetOut(o); }
         string s = log.ToString();

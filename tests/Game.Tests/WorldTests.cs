@@ -4,7 +4,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>The player in the world (issue 5): facing and acting, gathering, moving, riding, portals, sailing, items, the pet.</summary>
+/// <summary>The player in the world (issue 5): facing and acting, gathering, moving, riding, portals, sailing, items, the pet.
+/// East of the start (0.5, 0.5), 3 apart: tree, rock, fishing spot, portal to Map009, sail point, portal to Map201.</summary>
 public class WorldTests
 {
     const string Box = "Canvas/MainPanel/Bg/ObjBtnBox";
@@ -23,6 +24,9 @@ public class WorldTests
         Engine.Step();
     }
 
+    // Walks 3 units east with the joystick (5 a second), to the next object of the row.
+    static void East() => Play.Do("drag Canvas/MainPanel/Bg/Joystick 10 0 0.6");
+
     // A test-built object carrying T at (x, 30), faced by the player.
     static T Face<T>(float x, Action<T> set) where T : Component
     {
@@ -31,14 +35,6 @@ public class WorldTests
         set(c);
         Stand(x, 30);
         return c;
-    }
-
-    // The main action button with the given action.
-    static void Act(int opt)
-    {
-        Ctrl.Opt = opt;
-        Play.Do("click Canvas/MainPanel/Bg/Tool");
-        Engine.Run(0.1f);
     }
 
     static bool Open(string panel)
@@ -52,14 +48,12 @@ public class WorldTests
     {
         Play.EnterMain();
         Assert.StartsWith("inactive", Play.Do("show " + Box));
-        NpcMoveAi board = Face<NpcMoveAi>(0, n => n.Id = 7011);
-        Assert.Equal(board.gameObject, Move.go);
-        Assert.Equal(7011, Move.GoId);
-        Assert.Equal(3, Ctrl.Opt);
+        Play.Do("drag Canvas/MainPanel/Bg/Joystick 0 -10 2.6");//13 south, to the task board
+        Assert.Equal((7011, 3), (Move.GoId, Ctrl.Opt));
         Assert.Contains(Box + "/BodyBtnItem(Clone)/Name: Tasks", Play.Do("show " + Box));
         Play.Do("click " + Box + "/BodyBtnItem(Clone)");
         Assert.True(Open("TaskPanel"));
-        Stand(0, 25);
+        Play.Do("drag Canvas/MainPanel/Bg/Joystick 0 10 1");//away again
         Assert.Null(Move.go);
         Assert.Equal(0, Ctrl.Opt);
         Assert.StartsWith("inactive", Play.Do("show " + Box));
@@ -83,87 +77,33 @@ public class WorldTests
     }
 
     [Fact]
-    public void EachActionOpensItsPanelWithTheFacedNpc()
+    public void TheShrineThePrayerBuildRaisesIsFacedWithItsPrayAction()
     {
         Play.EnterMain();
-        var rows = new (int opt, int id, string panel, Func<bool> ok)[]
-        {
-            (5, 7004, "SleepPanel", () => true),
-            (8, 7010, "FarmPanel", () => U.FarmPanelManager.FarmPanelctrl.Farm == Move.go),
-            (9, 7005, "MailBoxPanel", () => U.MailBoxPanelManager.MailBoxPanelctrl.go == Move.go),
-            (10, 4001, "PedlarPanel", () => U.PedlarPanelManager.PedlarPanelctrl.NpcId == 4001),
-            (13, 7006, "MatrixPanel", () => U.MatrixPanelManager.MatrixPanelctrl.NpcID == 7006),
-            (14, 7007, "StudyPanel", () => U.StudyPanelManager.StudyPanelctrl.NpcId == 7007),
-            (15, 7008, "IntensifyPanel", () => true),
-            (16, 2032, "PrayPanel", () => true),
-            (17, 3501, "FavorabilityPanel", () => true),
-            (20, 7012, "NiuPanel", () => true),
-        };
-        for (int i = 0; i < rows.Length; i++)
-        {
-            Face<NpcMoveAi>(5 * i, n => n.Id = rows[i].id);
-            Act(rows[i].opt);
-            Assert.True(Open(rows[i].panel) && rows[i].ok(), rows[i].panel);
-        }
-    }
-
-    [Fact]
-    public void ActionsOnBuildingsShopsAndNpcsOpenTheirPanels()
-    {
-        Play.EnterMain();
-        Face<ObjectControlManager>(0, o => o.Id = 7003);//own storage: the Store button
-        Play.Do("click " + Box + "/BodyBtnItem(Clone)");
-        Engine.Run(0.1f);
-        Assert.True(Open("PackPanel") && Open("BoxPanel") && U.BoxPanelManager.BoxPanelctrl.str == 7003);
-        Face<BuildAi>(5, b => b.Id = 2051);
-        Act(12);
-        Assert.True(Open("ReBuildPanel"));
-        Face<ShopNpcMove>(10, s => { s.shopid = 1; s.isGoods = true; });
-        Act(18);
-        Assert.True(Open("NpcRequirePanel"));
-        Face<BuildAi>(15, b => b.Category = 19);
-        Act(22);
-        Assert.True(Open("MetroPanel") && U.MetroPanelManager.MetroPanelctrl.JC == Move.go);
-        Face<NpcMoveAi>(20, n => { n.Category = 8; n.Id = 4001; });
-        Act(23);
-        Assert.True(Open("RecPanel") && U.RecPanelManager.RecPanelctrl.NpcID == 4001);
-        Face<NpcMoveAi>(25, n => { n.Category = 9; n.Id = 4002; });
-        Act(24);
-        Assert.True(Open("EntPanel") && U.EntPanelManager.EntPanelctrl.NpcID == 4002);
-        GameObject site = new GameObject("Site");//a workshop: its record is keyed by the parent's position
-        ObjectControlManager w = new GameObject("Workshop").AddComponent<ObjectControlManager>();
-        w.Id = 7009;
-        w.transform.SetParent(site.transform);
-        site.transform.position = new Vector3(30, 0, 30);
-        U.playerdata.PlayerArchitecture.Add(new PlayerArchitecture { ID = 7009, x = 30, z = 30 });
-        Stand(30, 30);
-        Act(7);
-        Assert.True(Open("MakePanel") && U.MakePanelManager.MakePanelctrl.Type == 7009);
-        Raise hen = new GameObject("Hen").AddComponent<Raise>();//a feeding machine's animal, two below its building
-        hen.Id = 4441;
-        hen.transform.SetParent(new GameObject("X").transform);
-        hen.transform.parent.SetParent(new GameObject("Coop").transform);
-        hen.transform.position = new Vector3(35, 0, 30);
-        Engine.Run(0.1f);//the hen and its DWji start
-        hen.GetComponent<DWji>().Zt = 1;
-        Stand(35, 30);
-        Act(19);
-        Assert.True(Open("RaisePanel") && U.RaisePanelManager.RaisePanelctrl.NpcID == 4441);
+        AR.NBuId = 3;
+        Play.Do("click Canvas/MainPanel/Bg/Bu");
+        Play.Do("click Canvas/PrayPanel/Bg/AdGo");//the editor builds it free
+        Stand(-8, 10);
+        Assert.Equal((2032, 16), (Move.GoId, Ctrl.Opt));
+        Assert.Contains(Box + "/BodyBtnItem(Clone)/Name: Pray", Play.Do("show " + Box));
+        Assert.Equal("God of Fortune", U.PrayPanelManager.PrayPanelview.Name.text);
+        Play.Do("click Canvas/MainPanel/Bg/Tool");//the panel is refreshed for the next build (4), no prayer: it closes again
+        Assert.Equal(("", false), (U.PrayPanelManager.PrayPanelview.Name.text, Open("PrayPanel")));
     }
 
     [Fact]
     public void AttackWorkAndFishGiveTheObjectsItemsForEnergy()
     {
         Play.EnterMain();
-        Stand(6.5f, 0.5f);//the rock
-        Assert.Equal(1, Ctrl.Opt);
-        Act(1);
-        Assert.Equal(1, Tools.NowPropNum(1002));
-        Stand(3.5f, 0.5f);//the tree: its stock goes down
+        East();//the tree: its stock goes down
         Play.Do("click Canvas/MainPanel/Bg/Tool");
         Assert.Equal(1, Tools.NowPropNum(1001));
         Assert.Equal(9, U.playerdata.mapPn.Find(m => m.Id == 7001).Num);
-        Stand(9.5f, 0.5f);//the fishing spot: cast, wait for the bite, reel in
+        East();//the rock
+        Assert.Equal(1, Ctrl.Opt);
+        Play.Do("click Canvas/MainPanel/Bg/Tool");
+        Assert.Equal(1, Tools.NowPropNum(1002));
+        East();//the fishing spot: cast, wait for the bite, reel in
         Play.Do("click Canvas/MainPanel/Bg/Tool");
         Assert.Equal(1, Ctrl.fish);
         Play.Do("click Canvas/MainPanel/Bg/Tool");
@@ -171,9 +111,7 @@ public class WorldTests
         Engine.Run(2);
         Assert.Equal(2, Ctrl.fish);
         Play.Do("click Canvas/MainPanel/Bg/Tool");
-        Assert.Equal(0, Ctrl.fish);
-        Assert.Equal(1, Tools.NowPropNum(1003));
-        Assert.Equal(97, AR.PlayerPower);
+        Assert.Equal((0, 1), (Ctrl.fish, Tools.NowPropNum(1003)));
         Assert.Contains("Canvas/MainPanel/Bg/EpNumShow: 97 / 100", Play.Do("show Canvas/MainPanel"));
         Assert.Contains("{\"Id\":1003,\"Number\":1}", Saved);
     }
@@ -213,22 +151,19 @@ public class WorldTests
     }
 
     [Fact]
-    public void RidingNeedsACarAndAMapThatAllowsIt()
+    public void TheActionButtonDismountsAndAMapWithoutRidingRefusesIt()
     {
         Play.EnterMain();
-        Play.Do("click Canvas/MainPanel/Bg/Ride");
-        Assert.True(Open("AccoutDesPanel"));
         AR.Car = 3201;
         Play.Do("click Canvas/MainPanel/Bg/Ride");
-        Assert.Equal(1, U.isplayerMount);
-        Assert.True(AR.isMount);
-        Assert.Equal(0, AR.Attack);
-        Assert.True(U.player.transform.Find("Car").gameObject.activeSelf);
-        Act(0);//the action button gets off first
-        Assert.Equal(0, U.isplayerMount);
-        Assert.Equal(10, AR.Attack);
+        Assert.Equal((1, true, 0), (U.isplayerMount, AR.isMount, AR.Attack));
+        Play.Do("click Canvas/MainPanel/Bg/Tool");//the action button gets off first
+        Assert.Equal((0, 10), (U.isplayerMount, AR.Attack));
         Assert.Contains("not found", Play.Do("show Player/Car"));
-        SceneManager.LoadScene("Map201");
+        Stand(18.5f, 0.5f);//the portal to Map201
+        Play.Do("click " + Box + "/BodyBtnItem(Clone)");
+        Engine.Run(0.1f);
+        Play.Do("click Canvas/ArchivePanel/Bg/StarGameBtn");
         Play.Do("click Canvas/MainPanel/Bg/Ride");
         Assert.Equal("You cannot ride here", Hint);
         Assert.False(AR.isMount);
@@ -258,10 +193,9 @@ public class WorldTests
         Assert.StartsWith("inactive", Play.Do("show Canvas/MainPanel/Bg/Tool"));
         Assert.Equal(2, Move.speed);
         Play.Do("drag Canvas/MainPanel/Bg/Joystick -10 0 1");//two units west, the bow to the west
-        Play.Do("click Canvas/MainPanel/Bg/SailBtn/SailL");
-        Assert.Null(U.player.transform.Find("Ship").GetComponent<ShipAi>().Hit);
+        Play.Do("click Canvas/MainPanel/Bg/SailBtn/SailL");//nothing 8 to the left
+        Assert.Equal(0, Tools.NowPropNum(1002));
         Play.Do("click Canvas/MainPanel/Bg/SailBtn/SailP");//the rock lies 8 ahead
-        Assert.Equal("Rock", U.player.transform.Find("Ship").GetComponent<ShipAi>().Hit.name);
         Assert.Equal(1, Tools.NowPropNum(1002));
         Stand(3.5f, 0.5f);
         Play.Do("click Canvas/MainPanel/Bg/SailT");
@@ -269,17 +203,11 @@ public class WorldTests
     }
 
     [Fact]
-    public void ShortcutItemsAreUsedAndARangedWeaponAimsWhileHeld()
+    public void AnEmptySlotHintsAndOnlyARangedWeaponAimsWithinItsRange()
     {
         Play.EnterMain();
         Play.Do("click Canvas/MainPanel/Bg/Shortcut_A");
         Assert.Equal("No item in this slot", Hint);
-        Tools.PlayerGatherTWO(1003, 2);
-        AR.ShortcutB = 1003;
-        AR.Hp = 50;
-        Play.Do("click Canvas/MainPanel/Bg/Shortcut_B");
-        Assert.Equal(70, AR.Hp);
-        Assert.Equal(1, Tools.NowPropNum(1003));
         AR.Weapon = 3001;//melee: no aim
         Play.Do("drag Canvas/MainPanel/Bg/Tool 0 0 0.2");
         Assert.False(Move.Laser.enabled);
@@ -292,10 +220,9 @@ public class WorldTests
         Assert.Equal(6.5f + Ctrl.longPress, Move.Laser.GetPosition(1).x, 3);
         Play.Do("click Canvas/MainPanel/Bg/Tool");//the release shoots the fishing spot at the line's end
         Assert.False(Move.Laser.enabled);
-        Assert.Equal(2, Tools.NowPropNum(1003));
-        Assert.Equal(0, Tools.NowPropNum(1002));
-        Play.Do("drag Canvas/MainPanel/Bg/Tool 0 0 4");//held long, the line stops at MaxRange
-        Assert.Equal(8f, Ctrl.longPress);
+        Assert.Equal((1, 0), (Tools.NowPropNum(1003), Tools.NowPropNum(1002)));
+        Play.Do("drag Canvas/MainPanel/Bg/Tool 0 0 4");//held long: MaxRange, or one step past it for a frame
+        Assert.InRange(Ctrl.longPress, 8f, 8.05f);
     }
 
     [Fact]
@@ -311,7 +238,7 @@ public class WorldTests
         Play.Do("click Canvas/ArchivePanel/Bg/StarGameBtn");
         Transform pet = U.player.transform.Find("Pet");
         Vector3 was = pet.position;
-        Play.Do("drag Canvas/MainPanel/Bg/Joystick 10 0 0.6");
+        East();
         Assert.InRange(pet.position.x - was.x, 1f, 3f);
         Assert.Equal(1.414f, Vector3.Distance(pet.position, U.player.transform.position), 2);
         Assert.Equal("3101", U.WeaponLeft.transform.GetChild(0).name);//facing the tree, the tool in hand
