@@ -322,6 +322,7 @@ public class MainPanelCtrl : MonoBehaviour {
                 UiManager._Instance.playerdata.AcctonArchive[0].MPp = UiManager._Instance.playerdata.AcctonArchive[0].MPp + 2;
                 MainPanelmanager.MainPanelview.MPpN.text = UiManager._Instance.playerdata.AcctonArchive[0].MPp.ToString();
                 PpBo();
+                Tools.UpdateAccount(DataManager._Instance.Curret);
             }
             else
             {

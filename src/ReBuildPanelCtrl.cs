@@ -568,14 +568,14 @@ public class ReBuildPanelCtrl : MonoBehaviour
         {
             if (DataManager._Instance.guide[i].Id == UiManager._Instance.playerdata.AcctonArchive[0].GuideId)
             {
-                // Only a type-15 step whose ObjId is among the completed entries advances here.
-                // Any other current step leaves the tutorial unchanged.
+                // Only a type-15 step whose ObjId building has been rebuilt (its Npcid no longer
+                // PropID) advances here. Any other current step leaves the tutorial unchanged.
                 if (DataManager._Instance.guide[i].Type == 15)
                 {
                     //当引导属性为15时，证明需要建设新建筑
                     for (int j = 0; j < UiManager._Instance.playerdata.completed.Count; j++)
                     {
-                        if (UiManager._Instance.playerdata.completed[j].Id ==DataManager._Instance.guide[i].ObjId)
+                        if (UiManager._Instance.playerdata.completed[j].Id ==DataManager._Instance.guide[i].ObjId && UiManager._Instance.playerdata.completed[j].Npcid != DataManager._Instance.guide[i].PropID)
                         {
                             //修改指引进度
                             Tools.HinPanel(Tools.StrHin(619));

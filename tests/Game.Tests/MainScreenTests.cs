@@ -91,6 +91,7 @@ public class MainScreenTests
         A.Bo = 60;
         Click("Pp");
         Assert.Equal((10L, 2, 12, "150", "12", "10"), (A.Bo, A.NPpId, A.MPp, V.PpBo.text, V.MPpN.text, V.Bo.text));
+        Assert.Contains("\"MPp\":12", Saved);
         Click("Pp");
         Assert.Equal((2, Tools.StrHin(39)), (A.NPpId, Hint));
         A.Bo = 1000;

@@ -71,6 +71,18 @@ public class RebuildTests
     }
 
     [Fact]
+    public void ARepairLeavesABuildStepOfAnotherBuildingOpen()
+    {
+        Play.EnterMain();
+        Tools.PlayerGatherTWO(1001, 3);
+        Tools.PlayerGatherTWO(1002, 2);
+        Face(-20, 15);
+        Play.Do("click " + R + "ReBuild");
+        Engine.Run(1f);
+        Assert.Equal(1, AR.GuideId);
+    }
+
+    [Fact]
     public void RepairOfASceneObjectPaysGoldAndUnlocksItsReward()
     {
         Play.EnterMain();
