@@ -18,10 +18,23 @@ public class IntensifyPanelCtrl : MonoBehaviour
         IntensifyPanelmanager = gameObject.GetComponent<IntensifyPanelManager>();
     }
 
+    //未选装备时满级和强化两组都不显示(预制体里默认隐藏)
+    void Start()
+    {
+        Hide();
+    }
+
+    void Hide()
+    {
+        IntensifyPanelmanager.IntensifyPanelview.lvMax.SetActive(false);
+        IntensifyPanelmanager.IntensifyPanelview.Strong.SetActive(false);
+    }
+
     public void Back()
     {
         Sel = -1;
         Item = null;
+        Hide();
         gameObject.SetActive(false);
     }
 

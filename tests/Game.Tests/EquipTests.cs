@@ -128,7 +128,9 @@ public class EquipTests
         Play.Do("drag Canvas/MainPanel/Bg/Joystick 24 -13 5.46");//to the forge (24.5, -12.5)
         Play.Do("click Canvas/MainPanel/Bg/ObjBtnBox/BodyBtnItem(Clone)");
         string row = I + "/OptionalEquip/Scroll View/Viewport/Content/IntensifyItem(Clone)#";
-        Assert.Contains(row + "2/Text: " + Tools.StrHin(1603), Play.Do("show " + I));
+        string list = Play.Do("show " + I);
+        Assert.Contains(row + "2/Text: " + Tools.StrHin(1603), list);
+        Assert.DoesNotContain(I + "/Strong", list);
         Play.Do("click " + row + "0");
         string s = Play.Do("show " + I);
         Assert.Contains(I + "/Strong/Tips: " + Tools.StrHin(775) + "100%", s);
