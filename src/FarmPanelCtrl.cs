@@ -43,21 +43,7 @@ public class FarmPanelCtrl : MonoBehaviour
         view.Tips.text = "";
         view.GatherBtn.gameObject.SetActive(false);
         int id = Farm.GetComponent<ObjectControlManager>().Id;
-        Field = null;
-        for (int i = 0; i < UiManager._Instance.playerdata.PlayerArchitecture.Count; i++)
-        {
-            PlayerArchitecture p = UiManager._Instance.playerdata.PlayerArchitecture[i];
-            if (p.ID == id && p.x == Farm.transform.parent.position.x && p.y == Farm.transform.parent.position.y && p.z == Farm.transform.parent.position.z)
-            {
-                Field = p;
-            }
-        }
-        if (Field == null)
-        {
-            //场景里摆好的田还没有记录：建一条(同 Raise)
-            Field = new PlayerArchitecture { ID = id, x = Farm.transform.parent.position.x, y = Farm.transform.parent.position.y, z = Farm.transform.parent.position.z };
-            UiManager._Instance.playerdata.PlayerArchitecture.Add(Field);
-        }
+        Field = Tools.Architecture(Farm);
         if (Field.isManufacture == 1)
         {
             int left = Field.MakingTime - (int)(new TimeSpan(DateTime.UtcNow.Ticks).TotalSeconds - Field.UpTime);

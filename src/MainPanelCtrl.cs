@@ -2265,9 +2265,8 @@ public class MainPanelCtrl : MonoBehaviour {
                 }
             }
         }
-        //场景里摆好的工坊还没有记录：建一条空闲记录(同 Raise)再打开
-        Transform b = UiManager._Instance.player.GetComponent<PlayerMoveAi>().go.transform;
-        UiManager._Instance.playerdata.PlayerArchitecture.Add(new PlayerArchitecture { ID = b.GetComponent<ObjectControlManager>().Id, x = b.parent.position.x, y = b.parent.position.y, z = b.parent.position.z });
+        //场景里摆好的工坊还没有记录：建一条空闲记录再打开
+        Tools.Architecture(UiManager._Instance.player.GetComponent<PlayerMoveAi>().go);
         Make();
     }
 

@@ -105,25 +105,17 @@ public class MakePanelCtrl : MonoBehaviour
             Tools.HinPanel(Tools.StrHin(511));
             return;
         }
-        GameObject go = UiManager._Instance.player.GetComponent<PlayerMoveAi>().go;
-        for (int i = 0; i < UiManager._Instance.playerdata.PlayerArchitecture.Count; i++)
-        {
-            PlayerArchitecture a = UiManager._Instance.playerdata.PlayerArchitecture[i];
-            if (go.GetComponent<ObjectControlManager>().Id == a.ID && go.transform.parent.position.x == a.x && go.transform.parent.position.y == a.y && go.transform.parent.position.z == a.z)
-            {
-                Tools.PlayerCosProp(p.Prop, p.PropN);
-                a.isManufacture = 1;
-                a.UpTime = new TimeSpan(DateTime.UtcNow.Ticks).TotalSeconds;
-                a.MakingTime = p.Time;
-                a.MakingObj = p.Id;
-                a.MakingNumberObj = 1;
-                Tools.UpdateAccount(DataManager._Instance.Curret);
-                BackTwo();
-                ReMakePanel(a);
-                CurrentTime(a.UpTime);
-                return;
-            }
-        }
+        PlayerArchitecture a = Tools.Architecture(UiManager._Instance.player.GetComponent<PlayerMoveAi>().go);
+        Tools.PlayerCosProp(p.Prop, p.PropN);
+        a.isManufacture = 1;
+        a.UpTime = new TimeSpan(DateTime.UtcNow.Ticks).TotalSeconds;
+        a.MakingTime = p.Time;
+        a.MakingObj = p.Id;
+        a.MakingNumberObj = 1;
+        Tools.UpdateAccount(DataManager._Instance.Curret);
+        BackTwo();
+        ReMakePanel(a);
+        CurrentTime(a.UpTime);
     }
 
     //订单页

@@ -39,24 +39,7 @@ public class Raise : MonoBehaviour
         }
         Ti = 1;
         GameObject b = transform.parent.parent.gameObject;
-        PlayerArchitecture p = null;
-        foreach (PlayerArchitecture r in UiManager._Instance.playerdata.PlayerArchitecture)
-        {
-            if (r.ID == b.GetComponent<ObjectControlManager>().Id && r.x == b.transform.parent.position.x && r.y == b.transform.parent.position.y && r.z == b.transform.parent.position.z)
-            {
-                p = r;
-            }
-        }
-        if (p == null)
-        {
-            //建筑还没有生产记录
-            p = new PlayerArchitecture();
-            p.ID = b.GetComponent<ObjectControlManager>().Id;
-            p.x = b.transform.parent.position.x;
-            p.y = b.transform.parent.position.y;
-            p.z = b.transform.parent.position.z;
-            UiManager._Instance.playerdata.PlayerArchitecture.Add(p);
-        }
+        PlayerArchitecture p = Tools.Architecture(b);
         DWji d = GetComponent<DWji>();//DWnu 也是 DWji
         if (d.Zt == 0)
         {

@@ -631,6 +631,21 @@ public partial class Tools : MonoBehaviour
         UiManager._Instance.playerdata.AcctonProp.Add(prop);
     }
     /// <summary>
+    /// 建筑的生产记录(父物体位置为记录位置)；场景里摆好的建筑还没有记录时建一条空闲记录
+    /// </summary>
+    public static PlayerArchitecture Architecture(GameObject b)
+    {
+        int id = b.GetComponent<ObjectControlManager>().Id;
+        Vector3 p = b.transform.parent.position;
+        PlayerArchitecture a = UiManager._Instance.playerdata.PlayerArchitecture.Find(r => r.ID == id && r.x == p.x && r.y == p.y && r.z == p.z);
+        if (a == null)
+        {
+            a = new PlayerArchitecture { ID = id, x = p.x, y = p.y, z = p.z };
+            UiManager._Instance.playerdata.PlayerArchitecture.Add(a);
+        }
+        return a;
+    }
+    /// <summary>
     /// 道具名称文本ID
     /// </summary>
     public static int PropName(int id)

@@ -14,7 +14,6 @@ public class MainScreenTests
     static string Saved => File.ReadAllText(Path.Combine(Tools.AccountStr, "Accout.txt"));
     static void Click(string b) => Assert.Equal("", Play.Do("click Canvas/MainPanel/Bg/" + b));
     static int Arrows() { int n = 0; for (int i = 0; i < UI.player.transform.childCount; i++) if (UI.player.transform.GetChild(i).name == "jiantou") n++; return n; }
-    static bool On(string p) { string o = Play.Do("show " + p); return !o.StartsWith("not found") && !o.StartsWith("inactive"); }
 
     [Fact]
     public void TheMainScreenOpensWithItsLabelsAndTheFirstBuildHint()
@@ -41,7 +40,7 @@ public class MainScreenTests
         Engine.Run(0.1f);
         Play.Do("click Canvas/ArchivePanel/Bg/StarGameBtn");
         Engine.Run(0.1f);
-        Assert.True(On("Canvas/InventoryPanel"));
+        Assert.True(Play.Shows("Canvas/InventoryPanel"));
         Assert.Equal(Tools.StrHin(46), Hint);
         Assert.Equal(2, A.NBuId);
         Assert.False(V.Zy.activeSelf);
@@ -75,7 +74,7 @@ public class MainScreenTests
         Play.EnterMain();
         A.NBuId = 3;
         Click("Bu");
-        Assert.True(On("Canvas/PrayPanel"));
+        Assert.True(Play.Shows("Canvas/PrayPanel"));
         Assert.Equal(3, A.NBuId);
         Play.Do("click Canvas/PrayPanel/Bg/AdGo");
         Assert.Equal((4, 0L, 20L, 2032), (A.NBuId, A.Bo, A.Mbo, UI.playerdata.completed.Find(x => x.Id == 101).Npcid));
@@ -112,7 +111,7 @@ public class MainScreenTests
         Assert.True(V.OpBtn.GetComponent<OpXiao>().enabled);
         Assert.Equal("1101", V.OpIcon.sprite.name);
         Click("Op");
-        Assert.True(On("Canvas/ReBuildPanel"));
+        Assert.True(Play.Shows("Canvas/ReBuildPanel"));
     }
 
     [Fact]
@@ -122,7 +121,7 @@ public class MainScreenTests
         Click("Np");
         Assert.Contains(Hint, new[] { Tools.StrHin(40), Tools.StrHin(41), Tools.StrHin(42) });
         Assert.Equal((1, "1"), (A.NPp, V.NPpN.text));
-        Assert.True(On("Mnpc/ShopNpc"));
+        Assert.True(Play.Shows("Mnpc/ShopNpc"));
         Assert.Equal((true, V.NpBtn.transform), (V.Shouz.activeSelf, V.Shouz.transform.parent));
         Click("Np");
         Assert.Equal((true, 0.5f, 1), (V.Rp.gameObject.activeSelf, V.Rp.value, A.NPp));
@@ -157,13 +156,13 @@ public class MainScreenTests
     public void BuildModeActionButtonsAndTheMapBanner()
     {
         Play.EnterMain();
-        Assert.True(On("Canvas/MainPanel/Bg/MapName"));
+        Assert.True(Play.Shows("Canvas/MainPanel/Bg/MapName"));
         Engine.Run(1.6f);
         Assert.False(V.MapName.gameObject.activeSelf);
         C.ShowBtn(7004, false);
         Play.Do("click Canvas/MainPanel/Bg/ObjBtnBox/BodyBtnItem(Clone)");
         Assert.Equal(5, C.Opt);
-        Assert.True(On("Canvas/SleepPanel"));
+        Assert.True(Play.Shows("Canvas/SleepPanel"));
         C.ShowBtn(7003, false);
         Engine.Step();
         Assert.Equal(0, V.ObjBtnBox.transform.childCount);
@@ -173,7 +172,7 @@ public class MainScreenTests
         Assert.Equal(5, C.Opt);
         Click("BuildBtn");
         Assert.Equal((false, true, false, true), (V.gameObject.activeSelf, UI.isBuild, V.ObjBtnBox.activeSelf, Camera.main.GetComponent<ScaleAndMove>().istrue));
-        Assert.True(On("Canvas/BuildPanel"));
+        Assert.True(Play.Shows("Canvas/BuildPanel"));
         C.IsSleep(0);
         UI.playerdata.MapId = 9;
         C.BuildControl();
@@ -191,12 +190,12 @@ public class MainScreenTests
         {
             UI.InitReadPanel();
             Click(b);
-            Assert.True(On("Canvas/" + p + "Panel"), p);
+            Assert.True(Play.Shows("Canvas/" + p + "Panel"), p);
             Assert.Equal(b == "PlayerBtn" || b == "DAsleep", UI.ReadPanel);
         }
         Assert.Equal(Tools.StrHin(91), Hint);
         C.NiuDan();
-        Assert.True(On("Canvas/NiuPanel"));
+        Assert.True(Play.Shows("Canvas/NiuPanel"));
         UI.DiaryPanelManager.gameObject.SetActive(false);
         UI.TuanOK = 1;
         Click("DAsleep");

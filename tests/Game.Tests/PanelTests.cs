@@ -13,7 +13,7 @@ public class PanelTests
     static string Show(string panel) => Play.Do("show Canvas/" + panel);
     static string Click(string path) => Play.Do("click Canvas/" + path);
 
-    static bool Open(string panel) { string o = Show(panel); return !o.StartsWith("not found") && !o.StartsWith("inactive"); }
+    static bool Open(string panel) => Play.Shows("Canvas/" + panel);
 
     // 站到起点南边一排(z -12.5，相隔 3)第 i 个物体前，按动作键：0任务板 2床 3工坊 4农田 5邮局 6教官 7书院 9扭蛋 10地铁 11好友 12回收 13企业 14客栈顾客
     static void Act(int i)

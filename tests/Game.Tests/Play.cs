@@ -34,6 +34,13 @@ public static class Play
         Engine.Run(0.1f);
     }
 
+    /// <summary>Whether the object at the path is there and active (`show` prints neither "not found" nor "inactive").</summary>
+    public static bool Shows(string path)
+    {
+        string o = Do("show " + path);
+        return !o.StartsWith("not found") && !o.StartsWith("inactive");
+    }
+
     /// <summary>Runs a console line and returns what it printed.</summary>
     public static string Do(string line)
     {

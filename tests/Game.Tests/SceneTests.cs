@@ -36,8 +36,7 @@ public class SceneTests
             Assert.Equal((r.id, r.opt), (p.GoId, U.MainPanelManager.MainPanelctrl.Opt));
             Play.Do("click Canvas/MainPanel/Bg/Tool");
             Engine.Run(0.1f);
-            string s = Play.Do("show Canvas/" + r.panel);
-            Assert.True(!s.StartsWith("not found") && !s.StartsWith("inactive") && r.ok(), r.panel);
+            Assert.True(Play.Shows("Canvas/" + r.panel) && r.ok(), r.panel);
             Play.Do("drag Canvas/MainPanel/Bg/Joystick 10 0 0.6");//3 units east, to the next
         }
     }

@@ -37,12 +37,6 @@ public class WorldTests
         return c;
     }
 
-    static bool Open(string panel)
-    {
-        string s = Play.Do("show Canvas/" + panel);
-        return !s.StartsWith("not found") && !s.StartsWith("inactive");
-    }
-
     [Fact]
     public void FacingAnObjectShowsItsActionsAndTheButtonActs()
     {
@@ -52,7 +46,7 @@ public class WorldTests
         Assert.Equal((7011, 3), (Move.GoId, Ctrl.Opt));
         Assert.Contains(Box + "/BodyBtnItem(Clone)/Name: Tasks", Play.Do("show " + Box));
         Play.Do("click " + Box + "/BodyBtnItem(Clone)");
-        Assert.True(Open("TaskPanel"));
+        Assert.True(Play.Shows("Canvas/TaskPanel"));
         Play.Do("drag Canvas/MainPanel/Bg/Joystick 0 10 1");//away again
         Assert.Null(Move.go);
         Assert.Equal(0, Ctrl.Opt);
@@ -88,7 +82,7 @@ public class WorldTests
         Assert.Contains(Box + "/BodyBtnItem(Clone)/Name: Pray", Play.Do("show " + Box));
         Assert.Equal("God of Fortune", U.PrayPanelManager.PrayPanelview.Name.text);
         Play.Do("click Canvas/MainPanel/Bg/Tool");//the panel is refreshed for the next build (4), no prayer: it closes again
-        Assert.Equal(("", false), (U.PrayPanelManager.PrayPanelview.Name.text, Open("PrayPanel")));
+        Assert.Equal(("", false), (U.PrayPanelManager.PrayPanelview.Name.text, Play.Shows("Canvas/PrayPanel")));
     }
 
     [Fact]
