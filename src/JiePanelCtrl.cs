@@ -13,6 +13,12 @@ public class JiePanelCtrl : MonoBehaviour
         JiePanelmanager = gameObject.GetComponent<JiePanelManager>();
     }
 
+    //管理员提示：视图找到后由这里填
+    void Start()
+    {
+        JiePanelmanager.JiePanelview.ShowTips.text = Tools.StrHin(604);
+    }
+
     void OnEnable()
     {
         Num = 5;

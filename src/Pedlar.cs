@@ -5,7 +5,7 @@ public class Pedlar
 {
     public int Id;
     public int NpcId;
-    public int Type;//1/3柏,2/4金币
+    public int Type;//1/3金币,2/4柏
     public int APropId;
     public int APropNum;
     public int AGold;

@@ -854,7 +854,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
 
     /*-----------------------------------------------------------------------*/
     /// <summary>
-    /// 完整的修复，不扣金币，不加建造进度任务
+    /// 完整的修复，扣金币，不加建造进度任务
     /// </summary>
     public void RepairTwo()
     {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 设置界面：开发者给道具界面(WhiteTo)从这里打开。
+/// 设置界面：开发者给道具界面(WhiteTo)和问卷弹窗(Jie)从这里打开。
 /// </summary>
 public class SetPanelCtrl : MonoBehaviour
 {
@@ -16,6 +16,12 @@ public class SetPanelCtrl : MonoBehaviour
     {
         Back();
         UiManager._Instance.InitWhiteToPanel();
+    }
+
+    public void Jie()
+    {
+        Back();
+        UiManager._Instance.InitJiePanel();
     }
 
     public void Back()

@@ -5,6 +5,7 @@ public class SetPanelView : MonoBehaviour
 {
     public SetPanelManager SetPanelmanager;
     public Button WhiteTo;//开发者
+    public Button Jie;//问卷
     public Button BackBtn;//返回
 
     //初始化
@@ -19,6 +20,7 @@ public class SetPanelView : MonoBehaviour
     public void FindUI()
     {
         WhiteTo = transform.Find("Bg/WhiteTo").GetComponent<Button>();
+        Jie = transform.Find("Bg/Jie").GetComponent<Button>();
         BackBtn = transform.Find("Bg/BackBtn").GetComponent<Button>();
     }
 
@@ -26,6 +28,7 @@ public class SetPanelView : MonoBehaviour
     public void EventBind()
     {
         WhiteTo.onClick.AddListener(SetPanelmanager.SetPanelctrl.WhiteTo);
+        Jie.onClick.AddListener(SetPanelmanager.SetPanelctrl.Jie);
         BackBtn.onClick.AddListener(SetPanelmanager.SetPanelctrl.Back);
     }
 }

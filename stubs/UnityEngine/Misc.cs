@@ -52,14 +52,14 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Real Unity values; the stand-in plays the editor.</summary>
+    /// <summary>Real Unity values; the stand-in plays a phone (Android).</summary>
     public enum RuntimePlatform { OSXEditor = 0, WindowsPlayer = 2, WindowsEditor = 7, Android = 11 }
 
     public static class Application
     {
         static string dataPath;
-        /// <summary>Starts (and returns on Engine.Reset) as WindowsEditor, so the code's editor branches run.</summary>
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.WindowsEditor;
+        /// <summary>Starts (and returns on Engine.Reset) as Android, the game's device: rewarded paths go through the ad.</summary>
+        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         /// <summary>Defaults to &lt;current directory&gt;/save; the folder is created on use.</summary>
         public static string persistentDataPath
         {

@@ -86,7 +86,7 @@ namespace UnityEngine
             Resources.cache.Clear();
             now = 0;
             SceneManager.active = SceneManager.FirstScene;
-            Application.platform = RuntimePlatform.WindowsEditor;
+            Application.platform = RuntimePlatform.Android;
             Random.InitState(0);
         }
 

@@ -93,7 +93,6 @@ public class EquipTests
     public void AnAdRaisesOneLevelWithoutCoinsOrRoll()
     {
         EquipPanelView v = Open(lv: 2, mbo: 100, bo: 0);
-        Application.platform = RuntimePlatform.Android;
         Select();
         Play.Do("click " + P + "/Strong/AdEqu");
         Assert.Equal(2, Lv());

@@ -77,6 +77,7 @@ public class MainScreenTests
         Assert.True(Play.Shows("Canvas/PrayPanel"));
         Assert.Equal(3, A.NBuId);
         Play.Do("click Canvas/PrayPanel/Bg/AdGo");
+        UI.Canvas.GetComponent<Example>().Watched();
         Assert.Equal((4, 0L, 20L, 2032), (A.NBuId, A.Bo, A.Mbo, UI.playerdata.completed.Find(x => x.Id == 101).Npcid));
         Assert.Equal(new Vector3(-8, 0, 10), UI.MGC.transform.position);
         Assert.Equal("800", V.BuBo.text);

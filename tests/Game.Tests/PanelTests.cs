@@ -93,9 +93,11 @@ public class PanelTests
     public void TheJiePanelCountsDownBeforeContinueCloses()
     {
         Play.EnterMain();
-        UiManager._Instance.InitJiePanel();
+        Click("MainPanel/Bg/SetBtn");
+        Click("SetPanel/Bg/Jie");
         Engine.Step();
         Assert.Contains("Bg/NumTips: 5", Show("JiePanel"));
+        Assert.Contains("Bg/ShowTips: " + Tools.StrHin(604), Show("JiePanel"));
         Click("JiePanel/Bg/OBtn");
         Assert.True(Open("JiePanel"));
         Engine.Run(5.1f);

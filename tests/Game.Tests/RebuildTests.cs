@@ -199,6 +199,7 @@ public class RebuildTests
     public void AdPaysTheBuildOrderOnceWatched()
     {
         OpenOrder();
+        Application.platform = RuntimePlatform.WindowsEditor;
         Play.Do("click " + O + "AdReb");
         Assert.Equal(2, AR.NOpId);
         AR.NOpId = 1;

@@ -65,7 +65,6 @@ public class ShopTests
     public void WatchingTheAdHalvesThePrices()
     {
         Play.EnterMain();
-        Application.platform = RuntimePlatform.Android;
         A.Gold = 30;
         WalkAndAct(0.6f);
         Click(Pd + "AD");
@@ -164,6 +163,7 @@ public class ShopTests
         Assert.Equal((Tools.StrHin(49), 3), (Hint, A.NBuId));
         Click("Canvas/PrayPanel/Bg/BackBtn");
         Assert.StartsWith("inactive", Show("Canvas/PrayPanel"));
+        Application.platform = RuntimePlatform.WindowsEditor;
         Click("Canvas/MainPanel/Bg/Bu");
         Click("Canvas/PrayPanel/Bg/AdGo");//the editor builds it free at once
         Assert.Equal((4, 0L), (A.NBuId, A.Bo));

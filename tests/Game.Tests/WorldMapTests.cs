@@ -90,13 +90,13 @@ public class WorldMapTests
     public void DiaryStartsAGroupInTheEditorAtOnceAndOnDevicesThroughTheAd()
     {
         Play.EnterMain();
+        Application.platform = RuntimePlatform.WindowsEditor;
         Play.Do("click Canvas/MainPanel/Bg/DAsleep");
         Play.Do("click Canvas/DiaryPanel/Bg/AdBtn");
         Assert.True(U.Mnpc.GetComponent<TuanGo>().enabled);
         Assert.Equal("A tour group is on its way!", Hint);
         Assert.False(U.DiaryPanelManager.gameObject.activeSelf);
         Play.EnterMain();
-        Application.platform = RuntimePlatform.Android;
         Play.Do("click Canvas/MainPanel/Bg/DAsleep");
         Play.Do("click Canvas/DiaryPanel/Bg/AdBtn");
         Assert.False(U.Mnpc.GetComponent<TuanGo>().enabled);//广告未看完
@@ -113,6 +113,7 @@ public class WorldMapTests
         Play.EnterMain();
         Play.Do("click Canvas/MainPanel/Bg/DAsleep");
         Play.Do("click Canvas/DiaryPanel/Bg/AdBtn");
+        Watch();
         Assert.Equal(new Vector3(172, 2, 92), U.MGC.transform.position);
         Engine.Run(4);
         Assert.Contains("/SpeakPanel(Clone)/DBack/Dialogue: What a view!", Play.Do("show Mnpc"));
@@ -136,6 +137,7 @@ public class WorldMapTests
         Play.EnterMain();
         Play.Do("click Canvas/MainPanel/Bg/DAsleep");
         Play.Do("click Canvas/DiaryPanel/Bg/AdBtn");
+        Watch();
         Play.Do("click Canvas/MainPanel/Bg/DAsleep");
         Assert.Equal("A tour group is already here", Hint);
         Assert.False(U.DiaryPanelManager.gameObject.activeSelf);
@@ -187,7 +189,6 @@ public class WorldMapTests
         try
         {
             Play.EnterMain();
-            Application.platform = RuntimePlatform.Android;
             Play.Do("click Canvas/MainPanel/Bg/DAsleep");
             Play.Do("click Canvas/DiaryPanel/Bg/AdBtn");
             Play.Do("click Canvas/MainPanel/Bg/Bu");//第一座建筑：任务1完成

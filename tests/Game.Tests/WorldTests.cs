@@ -76,7 +76,9 @@ public class WorldTests
         Play.EnterMain();
         AR.NBuId = 3;
         Play.Do("click Canvas/MainPanel/Bg/Bu");
-        Play.Do("click Canvas/PrayPanel/Bg/AdGo");//the editor builds it free
+        Play.Do("click Canvas/PrayPanel/Bg/AdGo");
+        U.Canvas.GetComponent<Example>().Watched();
+        Engine.Step();
         Stand(-8, 10);
         Assert.Equal((2032, 16), (Move.GoId, Ctrl.Opt));
         Assert.Contains(Box + "/BodyBtnItem(Clone)/Name: Pray", Play.Do("show " + Box));
