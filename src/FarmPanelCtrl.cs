@@ -103,7 +103,10 @@ public class FarmPanelCtrl : MonoBehaviour
     //收获
     public void Gather()
     {
-        Tools.PlayerGatherTWO(Field.MakingObj, Field.MakingNumberObj);
+        if (!Tools.PlayerGatherTWO(Field.MakingObj, Field.MakingNumberObj))
+        {
+            return;
+        }
         Field.isManufacture = 0;
         Field.MakingObj = 0;
         Field.MakingNumberObj = 0;

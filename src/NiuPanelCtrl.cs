@@ -34,9 +34,13 @@ public class NiuPanelCtrl : MonoBehaviour
             Tools.HinPanel(Tools.StrHin(49));
             return;
         }
-        Tools.BoTShow(Bo);
         Prop p = DataManager._Instance.prop[Random.Range(0, DataManager._Instance.prop.Count)];
-        Tools.PlayerGatherTWO(p.Id, 1);
+        if (!Tools.PlayerGatherTWO(p.Id, 1))
+        {
+            NiuPanelmanager.NiuPanelview.Tips.text = "";
+            return;
+        }
+        Tools.BoTShow(Bo);
         Tools.UpdateAccount(DataManager._Instance.Curret);
         NiuPanelmanager.NiuPanelview.Icon.sprite = Tools.PlayerAccoutIcon(p.IconId);
         NiuPanelmanager.NiuPanelview.Tips.text = Tools.StrHin(p.NameTX) + " x 1";

@@ -21,25 +21,24 @@ public class PedlarItem : MonoBehaviour
     {
         Archive a = UiManager._Instance.playerdata.AcctonArchive[0];
         long p = (long)(Gold * UiManager._Instance.Rebate);
-        if (Type == 1 || Type == 3)
+        bool gold = Type == 1 || Type == 3;
+        if (gold ? a.Gold < p : a.Bo < p)
         {
-            if (a.Gold < p)
-            {
-                Tools.HinPanel(Tools.StrHin(536));
-                return;
-            }
+            Tools.HinPanel(Tools.StrHin(gold ? 536 : 39));
+            return;
+        }
+        if (!Tools.PlayerGatherTWO(PropId, Number))
+        {
+            return;
+        }
+        if (gold)
+        {
             a.Gold -= (int)p;
         }
         else
         {
-            if (a.Bo < p)
-            {
-                Tools.HinPanel(Tools.StrHin(39));
-                return;
-            }
             Tools.BoTShow(p);
         }
-        Tools.PlayerGatherTWO(PropId, Number);
         UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
         Tools.UpdateAccount(DataManager._Instance.Curret);
     }

@@ -58,8 +58,11 @@ public class Raise : MonoBehaviour
         }
         else if (d.Zt == 4 && Vector3.Distance(UiManager._Instance.player.transform.position, transform.position) <= UiManager._Instance.player.GetComponent<PlayerMoveAi>().Reach)
         {
-            //收取产物
-            Tools.PlayerGatherTWO(p.MakingObj, p.MakingNumberObj);
+            //收取产物(背包放不下时产物留着)
+            if (!Tools.PlayerGatherTWO(p.MakingObj, p.MakingNumberObj))
+            {
+                return;
+            }
             Transform fz = b.transform.Find("FZ");
             for (int i = 0; i < fz.childCount; i++)
             {

@@ -608,27 +608,28 @@ public partial class Tools : MonoBehaviour
         }
     }
     /// <summary>
-    /// 获得道具：已有的叠加，新道具占一格；背包格(GridNumber)满了提示并不放入
+    /// 获得道具：已有的叠加，新道具占一格；背包格(GridNumber)满了提示并不放入，返回 false
     /// </summary>
-    public static void PlayerGatherTWO(int id, int n)
+    public static bool PlayerGatherTWO(int id, int n)
     {
         for (int i = 0; i < UiManager._Instance.playerdata.AcctonProp.Count; i++)
         {
             if (UiManager._Instance.playerdata.AcctonProp[i].Id == id)
             {
                 UiManager._Instance.playerdata.AcctonProp[i].Number += n;
-                return;
+                return true;
             }
         }
         if (UiManager._Instance.playerdata.AcctonProp.Count >= UiManager._Instance.playerdata.AcctonArchive[0].GridNumber)
         {
             HinPanel(StrHin(673));//背包已满
-            return;
+            return false;
         }
         AcctonProp prop = new AcctonProp();
         prop.Id = id;
         prop.Number = n;
         UiManager._Instance.playerdata.AcctonProp.Add(prop);
+        return true;
     }
     /// <summary>
     /// 建筑的生产记录(父物体位置为记录位置)；场景里摆好的建筑还没有记录时建一条空闲记录
@@ -847,7 +848,7 @@ public partial class Tools : MonoBehaviour
         }
     }
     /// <summary>
-    /// 使用快捷栏道具：消耗一个，恢复20生命和20体力(不超上限)，刷新主界面；grid为背包格数
+    /// 使用快捷栏道具：消耗一个，恢复20生命和20体力(不超上限)，刷新主界面并保存；grid为背包格数
     /// </summary>
     public static void PlayerUseTwo(int id, int grid)
     {
@@ -861,6 +862,7 @@ public partial class Tools : MonoBehaviour
         a.Hp = Math.Min(a.MaxHp, a.Hp + 20);
         a.PlayerPower = Math.Min(a.MaxPlayerPower, a.PlayerPower + 20);
         UiManager._Instance.MainPanelManager.MainPanelctrl.Refresh();
+        UpdateAccount(DataManager._Instance.Curret);
     }
     /// <summary>
     /// 传送：传送门的ID是目标地图ID，记下地图和场景，保存后加载

@@ -251,6 +251,12 @@ public class PanelTests
         Assert.Contains("Bg/Tips: " + Tools.StrHin(Tools.PropName(Save.AcctonProp[0].Id)) + " x 1", Show("NiuPanel"));
         Click("NiuPanel/Bg/GoBtn");
         Assert.Equal((50L, Tools.StrHin(49)), (A.Bo, Hint));
+        A.Bo = 150;
+        Save.AcctonProp.Clear();
+        A.GridNumber = 0;//背包已满：不付钱，不显示奖品
+        Click("NiuPanel/Bg/GoBtn");
+        Assert.Equal((150L, 0, Tools.StrHin(673)), (A.Bo, Save.AcctonProp.Count, Hint));
+        Assert.DoesNotContain("Bg/Tips", Show("NiuPanel"));
     }
 
     [Fact]

@@ -86,10 +86,10 @@ public class RebuildTests
     public void RepairOfASceneObjectPaysGoldAndUnlocksItsReward()
     {
         Play.EnterMain();
-        AR.Gold = 60;
+        AR.Gold = 40;
         Tools.PlayerGatherTWO(1002, 1);
         Face(-14, -10);
-        Assert.Contains(R + "Gold: Cost: 50 Gold", Play.Do("show " + R + "Gold"));
+        Assert.Contains(R + "Gold: Cost: 30 Gold", Play.Do("show " + R + "Gold"));
         Play.Do("click " + R + "ReBuild");
         Engine.Step();
         Assert.Equal(10, AR.Gold);
