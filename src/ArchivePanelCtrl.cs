@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -24,11 +25,61 @@ public class ArchivePanelCtrl : MonoBehaviour
     public void StarGame()
     {
         gameObject.SetActive(false);
+        Restore();
         UiManager._Instance.InitMainPanel();
         // 进入地图：建造按钮、地图名、界面数值
         UiManager._Instance.MainPanelManager.MainPanelctrl.BuildControl();
         UiManager._Instance.MainPanelManager.MainPanelctrl.MapName();
         UiManager._Instance.MainPanelManager.MainPanelctrl.Refresh();
+    }
+
+    /// <summary>
+    /// 读档：存档里建成、升级、修好的建筑(Npcid 不再是地图表的)换成那个模型；没有存档记录的损坏物体，修好时得到的奖励已拥有(State 2)就换成修好的模型。
+    /// 第一座建筑建成后马场NPC在；开局没有顾客。
+    /// </summary>
+    void Restore()
+    {
+        Data pd = UiManager._Instance.playerdata;
+        Dictionary<GameObject, int> swap = new Dictionary<GameObject, int>();
+        foreach (Completed c in pd.completed)
+        {
+            foreach (GameObject root in new[] { UiManager._Instance.Broot, UiManager._Instance.Sroot, UiManager._Instance.Troot })
+            {
+                for (int i = 0; i < root.transform.childCount; i++)
+                {
+                    if (root.transform.GetChild(i).name == c.Id.ToString() && c.Npcid != DataManager._Instance.mapreb.Find(m => m.Id == c.Id).NpcId)
+                    {
+                        swap[root.transform.GetChild(i).gameObject] = c.Npcid;
+                    }
+                }
+            }
+        }
+        foreach (ReBuild r in DataManager._Instance.rebuild)
+        {
+            int? state = r.Type == 1 ? pd.AcctonWeapon.Find(x => x.Id == r.Thing)?.State
+                : r.Type == 2 ? pd.AcctonSuit.Find(x => x.Id == r.Thing)?.State
+                : r.Type == 3 ? pd.AcctonBack.Find(x => x.Id == r.Thing)?.State
+                : r.Type == 4 ? pd.AcctonCar.Find(x => x.Id == r.Thing)?.State
+                : pd.AcctonPet.Find(x => x.Id == r.Thing)?.State;
+            foreach (BuildAi b in FindObjectsOfType<BuildAi>())
+            {
+                if (b.Id == r.NpcIdA && b.ReBuildId == 0 && state == 2)
+                {
+                    swap[b.gameObject] = r.NpcIdB;
+                }
+            }
+        }
+        foreach (KeyValuePair<GameObject, int> s in swap)
+        {
+            s.Key.GetComponent<BoxCollider>().enabled = false;//同一帧的查找不再选中旧模型
+            Tools.RestoreToModel(s.Key, s.Value, 1, 0);
+            Destroy(s.Key);
+        }
+        if (pd.AcctonArchive[0].NBuId > 1)
+        {
+            UiManager._Instance.Mnpc.GetComponent<MrNpc>().Init();
+        }
+        pd.AcctonArchive[0].NPp = 0;
     }
 
     /// <summary>

@@ -35,5 +35,6 @@ public class BodyBtnItem : MonoBehaviour
         {
             c.PlayerGo();
         }
+        Tools.TaskCount(str);
     }
 }

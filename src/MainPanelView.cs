@@ -240,6 +240,7 @@ public class MainPanelView : MonoBehaviour
         Pack.onClick.AddListener(MainPanelmanager.MainPanelctrl.Pack);
         EquipBtn.onClick.AddListener(MainPanelmanager.MainPanelctrl.EquipBtn);
         Tool.onClick.AddListener(MainPanelmanager.MainPanelctrl.PlayerGo);
+        Tool.onClick.AddListener(() => Tools.TaskCount(UiManager._Instance.player.GetComponent<PlayerMoveAi>().GoId));//动作键也算任务进度
         SailT.onClick.AddListener(MainPanelmanager.MainPanelctrl.PlayerSail);
         Shortcut_A.onClick.AddListener(MainPanelmanager.MainPanelctrl.UseA);
         Shortcut_B.onClick.AddListener(MainPanelmanager.MainPanelctrl.UseB);
@@ -249,6 +250,7 @@ public class MainPanelView : MonoBehaviour
         SailR.onClick.AddListener(MainPanelmanager.MainPanelctrl.SailAttR);
         SailP.onClick.AddListener(MainPanelmanager.MainPanelctrl.SailAttP);
         Track.onClick.AddListener(MainPanelmanager.MainPanelctrl.TraOp);
+        BuBtn.onClick.AddListener(MainPanelmanager.MainPanelctrl.Refresh);//建造(BuT)之后：指引检查与进度
         Tool.gameObject.AddComponent<LongPressBtn>();//按住动作键：远程瞄准
     }
 

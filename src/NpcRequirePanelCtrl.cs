@@ -63,6 +63,17 @@ public class NpcRequirePanelCtrl : MonoBehaviour
         Shop.OrderDishes = 0;
         Shop.State = 0;
         UiManager._Instance.player.GetComponent<PlayerMoveAi>().go.GetComponent<ShopNpcMove>().isGoods = false;
+        // Np 招来的顾客(ShopDeal.ZmNpc)吃完离开，空出一位
+        GameObject guest = UiManager._Instance.player.GetComponent<PlayerMoveAi>().go;
+        if (guest.name == "ShopNpc")
+        {
+            guest.GetComponent<BoxCollider>().enabled = false;
+            Destroy(guest);
+            Archive a = UiManager._Instance.playerdata.AcctonArchive[0];
+            a.NPp = System.Math.Max(0, a.NPp - 1);
+            UiManager._Instance.MainPanelManager.MainPanelctrl.Npp();
+            UiManager._Instance.player.GetComponent<PlayerMoveAi>().FindEB();
+        }
         Tools.UpdateAccount(DataManager._Instance.Curret);
         Back();
     }

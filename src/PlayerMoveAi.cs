@@ -25,6 +25,14 @@ public class PlayerMoveAi : MonoBehaviour
         Archive a = UiManager._Instance.playerdata.AcctonArchive[0];
         transform.position = new Vector3(a.PlaceX, a.PlaceY, a.PlaceZ);
         speed = 5 * a.Sxd;
+        transform.Find("Body").gameObject.SetActive(true);//步行：从海上传送来时下船(Tools.MaSail 的反向)
+        for (int i = 0; i < transform.childCount; i++)
+        {
+            if (transform.GetChild(i).name == "Ship")
+            {
+                Destroy(transform.GetChild(i).gameObject);
+            }
+        }
         Laser = GetComponent<LineRenderer>();
         Laser.enabled = false;
         isStorageLocation = true;
@@ -37,6 +45,10 @@ public class PlayerMoveAi : MonoBehaviour
     {
         Vector2 d = end.Direction;
         UiManager._Instance.MainPanelManager.MainPanelctrl.isMove = d.x != 0 || d.y != 0;
+        if (go == null && GoId != 0)
+        {
+            FindEB();//目标被清空(上马、改建等)：重新找面前的物体
+        }
         if (d.x == 0 && d.y == 0)
         {
             return;
@@ -219,6 +231,11 @@ public class PlayerMoveAi : MonoBehaviour
             Tools.HinPanel(Tools.StrHin(513));
             return false;
         }
+        if (UiManager._Instance.playerdata.AcctonProp.Count >= a.GridNumber && DataManager._Instance.item.Exists(t => t.ObjectId == id && Tools.NowPropNum(t.Id) == 0))
+        {
+            Tools.HinPanel(Tools.StrHin(673));//背包已满：不耗体力和存量
+            return false;
+        }
         for (int i = 0; i < UiManager._Instance.playerdata.mapPn.Count; i++)
         {
             if (UiManager._Instance.playerdata.mapPn[i].Id == id)
@@ -238,7 +255,7 @@ public class PlayerMoveAi : MonoBehaviour
                 Tools.PlayerGatherTWO(DataManager._Instance.item[i].Id, 1);
             }
         }
-        UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
+        UiManager._Instance.MainPanelManager.MainPanelctrl.Refresh();//数字、背包满、指引检查与进度
         Tools.UpdateAccount(DataManager._Instance.Curret);
         return true;
     }

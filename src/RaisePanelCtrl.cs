@@ -166,9 +166,6 @@ public class RaisePanelCtrl : MonoBehaviour
 
         UiManager._Instance.MainPanelManager.MainPanelctrl.Refresh();
 
-        //重新找面前的物体，动作按钮随之刷新(旧按钮的目标已清空)
-        UiManager._Instance.player.GetComponent<PlayerMoveAi>().FindEB();
-
         Back();
     }
 }

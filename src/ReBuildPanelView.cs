@@ -59,6 +59,7 @@ public class ReBuildPanelView : MonoBehaviour
     public void EventBind()
     {
         ReBuild.onClick.AddListener(ReBuildPanelmanager.ReBuildPanelctrl.RepairOK);
+        ReBuild.onClick.AddListener(UiManager._Instance.MainPanelManager.MainPanelctrl.Refresh);//修复之后：主界面指引检查与进度
         BoReb.onClick.AddListener(ReBuildPanelmanager.ReBuildPanelctrl.BoReb);
         AdReb.onClick.AddListener(ReBuildPanelmanager.ReBuildPanelctrl.AdReb);
         RTr.onClick.AddListener(ReBuildPanelmanager.ReBuildPanelctrl.RTr);

@@ -848,6 +848,22 @@ public partial class Tools : MonoBehaviour
         }
     }
     /// <summary>
+    /// 已接任务点名的NPC：每次动作进度+1(到目标数为止)，保存并在指引框显示
+    /// </summary>
+    public static void TaskCount(int npcId)
+    {
+        foreach (TaskData d in UiManager._Instance.playerdata.PlayrTask)
+        {
+            Task t = DataManager._Instance.task.Find(x => x.Id == d.Id);
+            if (t.NpcId == npcId && d.Number < t.NpcNum)
+            {
+                d.Number++;
+                UpdateAccount(DataManager._Instance.Curret);
+                UiManager._Instance.MainPanelManager.MainPanelctrl.MDiaryR();
+            }
+        }
+    }
+    /// <summary>
     /// 使用快捷栏道具：消耗一个，恢复20生命和20体力(不超上限)，刷新主界面并保存；grid为背包格数
     /// </summary>
     public static void PlayerUseTwo(int id, int grid)

@@ -63,6 +63,7 @@ public class EquipSlotTests
         Assert.Contains("Shortcut_A/Text: 2", Play.Do("show Canvas/MainPanel/Bg/Shortcut_A"));
         Play.Do("click Canvas/MainPanel/Bg/Shortcut_A");
         Assert.Equal((70, 1), (AR.Hp, Tools.NowPropNum(1003)));
+        Assert.Contains("{\"Id\":1003,\"Number\":1}", Saved);
         Assert.Contains("Shortcut_A/Text: 1", Play.Do("show Canvas/MainPanel/Bg/Shortcut_A"));
     }
 }

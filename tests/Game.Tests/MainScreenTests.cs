@@ -263,22 +263,42 @@ public class MainScreenTests
     {
         Play.EnterMain();
         Assert.Equal((Tools.StrHin(1801), Tools.StrHin(1802), Tools.StrHin(1803)), (V.DiaTi.text, V.DiaTe.text, V.DiaTp.text));
+        A.GridNumber = 1;
         Click("Bu");
-        C.Refresh();
         Assert.Equal((2, Tools.StrHin(1806) + "[0/3]"), (A.GuideId, V.DiaTp.text));
         Assert.Contains("\"GuideId\":2", Saved);
-        Tools.PlayerGatherTWO(1001, 3);
-        C.Refresh();
-        Assert.Equal(3, A.GuideId);
+        Play.Do("drag Canvas/MainPanel/Bg/Joystick 10 0 0.6");//east to the tree
+        Click("ObjBtnBox/BodyBtnItem(Clone)");
+        Assert.Equal((Tools.StrHin(1806) + "[1/3]", true), (V.DiaTp.text, V.PackFull.gameObject.activeSelf));
+        Click("ObjBtnBox/BodyBtnItem(Clone)");
+        Click("ObjBtnBox/BodyBtnItem(Clone)");
+        Assert.Equal((3, Tools.StrHin(1807), Tools.StrHin(1809)), (A.GuideId, V.DiaTi.text, V.DiaTp.text));
+        Assert.Contains("\"GuideId\":3", Saved);
         A.GuideId = 5;
-        C.Refresh();
-        C.Refresh();
+        Click("ObjBtnBox/BodyBtnItem(Clone)");
+        Click("ObjBtnBox/BodyBtnItem(Clone)");
         Engine.Step();
         Assert.Equal(1, Arrows());
         A.GuideId = 99;
-        C.Refresh();
+        Click("ObjBtnBox/BodyBtnItem(Clone)");
         Engine.Step();
         Assert.Equal((Tools.StrHin(620), 0), (V.DiaTp.text, Arrows()));
+    }
+
+    [Fact]
+    public void ActingOnTheNpcOfATakenTaskCountsUpToItsTarget()
+    {
+        Play.EnterMain();
+        A.GuideId = 99;//guide done: the box tracks the taken task
+        Play.Do("drag Canvas/MainPanel/Bg/Joystick 0 -10 2.6");//south to the task board
+        Click("ObjBtnBox/BodyBtnItem(Clone)");
+        Assert.Equal("", Play.Do("click Canvas/TaskPanel/Bg/Content/Task2"));
+        Assert.Equal(Tools.StrHin(1904) + "[0/3]", V.DiaTp.text);
+        Play.Do("drag Canvas/MainPanel/Bg/Joystick 0 10 2.6");
+        Play.Do("drag Canvas/MainPanel/Bg/Joystick -10 0 0.6");//west to the pedlar 4001 the task names
+        for (int i = 0; i < 2; i++) { Click("ObjBtnBox/BodyBtnItem(Clone)"); Click("Tool"); }//both the object's button and the action key
+        Assert.Equal((Tools.StrHin(1904) + "[3/3]", 3), (V.DiaTp.text, UI.playerdata.PlayrTask[0].Number));
+        Assert.Contains("\"PlayrTask\":[{\"Id\":2,\"Number\":3}]", Saved);
     }
 
     [Fact]

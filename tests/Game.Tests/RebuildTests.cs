@@ -227,8 +227,6 @@ public class RebuildTests
         Play.Do("click " + R + "ReBuild");
         Assert.Equal(4, AR.GuideId);
         Assert.Equal(0, AR.GuidePar);
-        Assert.DoesNotContain("The shop", Play.Do("show Canvas/MainPanel"));
-        Engine.Run(0.6f);
         Assert.Contains("The shop", Play.Do("show Canvas/MainPanel"));
         Assert.Contains("\"GuideId\":4", Saved);
         Face(-20, 15);

@@ -126,6 +126,10 @@ public class WorldTests
         Assert.Equal(0, Tools.NowPropNum(1001));
         Assert.Equal(5, AR.PlayerPower);
         Assert.False(Move.isPlayerGatherL);
+        U.playerdata.mapPn.Find(m => m.Id == 7001).Num = 10;
+        for (int i = U.playerdata.AcctonProp.Count; i < AR.GridNumber; i++) U.playerdata.AcctonProp.Add(new AcctonProp { Id = 2000 + i, Number = 1 });//15 kinds
+        Play.Do("click Canvas/MainPanel/Bg/Tool");//a full bag costs nothing
+        Assert.Equal(("Bag is full", 5, 10), (Hint, AR.PlayerPower, U.playerdata.mapPn.Find(m => m.Id == 7001).Num));
     }
 
     [Fact]
@@ -151,10 +155,12 @@ public class WorldTests
     {
         Play.EnterMain();
         AR.Car = 3201;
+        Stand(-14, -10);//the torn tent
         Play.Do("click Canvas/MainPanel/Bg/Ride");
         Assert.Equal((1, true, 0), (U.isplayerMount, AR.isMount, AR.Attack));
-        Play.Do("click Canvas/MainPanel/Bg/Tool");//the action button gets off first
+        Play.Do("click Canvas/MainPanel/Bg/Tool");//the action button gets off first, then acts on the tent still faced
         Assert.Equal((0, 10), (U.isplayerMount, AR.Attack));
+        Assert.Contains("BuildName: Torn tent", Play.Do("show Canvas/ReBuildPanel/Bg/BuildName"));
         Assert.Contains("not found", Play.Do("show Player/Car"));
         Stand(18.5f, 0.5f);//the portal to Map201
         Play.Do("click " + Box + "/BodyBtnItem(Clone)");
@@ -196,6 +202,12 @@ public class WorldTests
         Stand(3.5f, 0.5f);
         Play.Do("click Canvas/MainPanel/Bg/SailT");
         Assert.Equal(1, Tools.NowPropNum(1001));
+        Stand(18.5f, 0.5f);//through the portal at sea: the player walks on Map201
+        Play.Do("click Canvas/MainPanel/Bg/SailT");
+        Engine.Run(0.1f);
+        Play.Do("click Canvas/ArchivePanel/Bg/StarGameBtn");
+        Assert.Equal((true, 5f), (Play.Shows("Player/Body"), Move.speed));
+        Assert.StartsWith("not found", Play.Do("show Player/Ship"));
     }
 
     [Fact]
@@ -208,6 +220,9 @@ public class WorldTests
         Play.Do("drag Canvas/MainPanel/Bg/Tool 0 0 0.2");
         Assert.False(Move.Laser.enabled);
         AR.Weapon = 3002;//ranged, 2 to 8
+        Stand(3.5f, 0.5f);
+        Play.Do("drag Canvas/MainPanel/Bg/Tool 0 0 1");//released at the tree (work, no shot): the line goes off
+        Assert.Equal((false, 0f), (Move.Laser.enabled, Ctrl.longPress));
         Stand(6.5f, 0.5f);
         U.player.transform.LookAt(new Vector3(10, 1.6f, 0.5f));
         Play.Do("drag Canvas/MainPanel/Bg/Tool 0 0 1");
@@ -217,6 +232,8 @@ public class WorldTests
         Play.Do("click Canvas/MainPanel/Bg/Tool");//the release shoots the fishing spot at the line's end
         Assert.False(Move.Laser.enabled);
         Assert.Equal((1, 0), (Tools.NowPropNum(1003), Tools.NowPropNum(1002)));
+        Play.Do("click Canvas/MainPanel/Bg/Tool");//a later attack hits the rock faced
+        Assert.Equal(1, Tools.NowPropNum(1002));
         Play.Do("drag Canvas/MainPanel/Bg/Tool 0 0 4");//held long: MaxRange, or one step past it for a frame
         Assert.InRange(Ctrl.longPress, 8f, 8.05f);
     }
