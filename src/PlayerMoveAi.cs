@@ -255,7 +255,8 @@ public class PlayerMoveAi : MonoBehaviour
                 Tools.PlayerGatherTWO(DataManager._Instance.item[i].Id, 1);
             }
         }
-        UiManager._Instance.MainPanelManager.MainPanelctrl.Refresh();//数字、背包满、指引检查与进度
+        UiManager._Instance.MainPanelManager.MainPanelctrl.Refresh();//数字、背包满、指引检查
+        UiManager._Instance.MainPanelManager.MainPanelctrl.NDiaryR();//采集指引的进度[n/m]
         Tools.UpdateAccount(DataManager._Instance.Curret);
         return true;
     }
