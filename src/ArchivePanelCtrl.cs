@@ -54,6 +54,7 @@ public class ArchivePanelCtrl : MonoBehaviour
                 }
             }
         }
+        BuildAi[] builds = FindObjectsOfType<BuildAi>();
         foreach (ReBuild r in DataManager._Instance.rebuild)
         {
             int? state = r.Type == 1 ? pd.AcctonWeapon.Find(x => x.Id == r.Thing)?.State
@@ -61,7 +62,7 @@ public class ArchivePanelCtrl : MonoBehaviour
                 : r.Type == 3 ? pd.AcctonBack.Find(x => x.Id == r.Thing)?.State
                 : r.Type == 4 ? pd.AcctonCar.Find(x => x.Id == r.Thing)?.State
                 : pd.AcctonPet.Find(x => x.Id == r.Thing)?.State;
-            foreach (BuildAi b in FindObjectsOfType<BuildAi>())
+            foreach (BuildAi b in builds)
             {
                 if (b.Id == r.NpcIdA && b.ReBuildId == 0 && state == 2)
                 {

@@ -62,9 +62,9 @@ public class NpcRequirePanelCtrl : MonoBehaviour
         Tools.BoNShow(Bo);
         Shop.OrderDishes = 0;
         Shop.State = 0;
-        UiManager._Instance.player.GetComponent<PlayerMoveAi>().go.GetComponent<ShopNpcMove>().isGoods = false;
-        // Np 招来的顾客(ShopDeal.ZmNpc)吃完离开，空出一位
         GameObject guest = UiManager._Instance.player.GetComponent<PlayerMoveAi>().go;
+        guest.GetComponent<ShopNpcMove>().isGoods = false;
+        // Np 招来的顾客(ShopDeal.ZmNpc)吃完离开，空出一位
         if (guest.name == "ShopNpc")
         {
             guest.GetComponent<BoxCollider>().enabled = false;
