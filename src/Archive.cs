@@ -19,6 +19,7 @@ public class Archive
     public int NOpId = 1;//下一个教官改建
     public int MPp = 10, NPp;//人数上限/人数
     public int McDx, Tra, RoomId, Mw;
+    public int Sj;//镜头视角
     public int MCar, Lks;//车,房子
     public float Sxd = 1;//速度
     public int Weapon, Tool, Car, Pet;//当前装备

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 一封信：好友寄来的金币(好友等级x10)，领取加到存档Gold，退回不收；两者都处理掉这封信。
+/// 一封信：好友寄来的金币(好友等级x10)，领取加到存档Gold，退回或删除不收；都处理掉这封信。
 /// </summary>
 public class MailPanelCtrl : MonoBehaviour
 {

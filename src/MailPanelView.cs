@@ -52,9 +52,9 @@ public class MailPanelView : MonoBehaviour
         OFF.transform.Find("Text").GetComponent<Text>().text = Tools.StrHin(577);
         Del.transform.Find("Text").GetComponent<Text>().text = Tools.StrHin(626);
         BackBtn.onClick.AddListener(MailPanelmanager.MailPanelctrl.Back);
-        // ON and OFF call OnMail and OffMail on MailPanelctrl.
+        // ON calls OnMail on MailPanelctrl; OFF and Del both call OffMail, which drops the mail without its gold.
         ON.onClick.AddListener(MailPanelmanager.MailPanelctrl.OnMail);
         OFF.onClick.AddListener(MailPanelmanager.MailPanelctrl.OffMail);
-        Del.onClick.AddListener(MailPanelmanager.MailPanelctrl.Back);
+        Del.onClick.AddListener(MailPanelmanager.MailPanelctrl.OffMail);
     }
 }

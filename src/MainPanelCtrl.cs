@@ -125,7 +125,7 @@ public class MainPanelCtrl : MonoBehaviour {
     }
 
     /// <summary>
-    /// Shows the "affordable" markers. Bhd appears only when the next building costs less than the
+    /// Shows the "affordable" markers. Bhd appears only when the next building costs no more than the
     /// balance and NBuId is at least 3; Phd appears when the next shrine upgrade is affordable. A
     /// cost of -1 means the chain is maxed and hides the marker.
     /// </summary>
@@ -135,7 +135,7 @@ public class MainPanelCtrl : MonoBehaviour {
         {
             MainPanelmanager.MainPanelview.Bhd.gameObject.SetActive(false);
         }
-        else if (BuTbo < UiManager._Instance.playerdata.AcctonArchive[0].Bo)
+        else if (BuTbo <= UiManager._Instance.playerdata.AcctonArchive[0].Bo)
         {
             if (UiManager._Instance.playerdata.AcctonArchive[0].NBuId < 3)
             {
@@ -157,7 +157,7 @@ public class MainPanelCtrl : MonoBehaviour {
             return;
         }
 
-        if (PpTbo < UiManager._Instance.playerdata.AcctonArchive[0].Bo)
+        if (PpTbo <= UiManager._Instance.playerdata.AcctonArchive[0].Bo)
         {
             MainPanelmanager.MainPanelview.Phd.gameObject.SetActive(true);
             return;
@@ -378,21 +378,20 @@ public class MainPanelCtrl : MonoBehaviour {
 
     /// <summary>
     /// Toggles between two fixed camera views around the rig, a yaw of 270° and a yaw of 225°, both
-    /// pitched 55°. Tra stores which one is active. Track also reads Tra as a text id, so the two
-    /// uses share one field.
+    /// pitched 55°. Sj stores which one is active.
     /// </summary>
     public void Mcsj()
     {
-        if (UiManager._Instance.playerdata.AcctonArchive[0].Tra == 1)
+        if (UiManager._Instance.playerdata.AcctonArchive[0].Sj == 1)
         {
-            UiManager._Instance.playerdata.AcctonArchive[0].Tra = 0;
+            UiManager._Instance.playerdata.AcctonArchive[0].Sj = 0;
             UiManager._Instance.MGC.gameObject.transform.Find("Main Camera").gameObject.transform.localPosition = new Vector3(21f,30f,0);
             UiManager._Instance.MGC.gameObject.transform.Find("Main Camera").gameObject.transform.localRotation = Quaternion.Euler( new Vector3(55F,270F,0));
             
         }
         else
         {
-            UiManager._Instance.playerdata.AcctonArchive[0].Tra = 1;
+            UiManager._Instance.playerdata.AcctonArchive[0].Sj = 1;
             UiManager._Instance.MGC.gameObject.transform.Find("Main Camera").gameObject.transform.localPosition = new Vector3(14.93F,30f,14.93F);
             UiManager._Instance.MGC.gameObject.transform.Find("Main Camera").gameObject.transform.localRotation = Quaternion.Euler( new Vector3(55F,225f,0));
             
@@ -2205,6 +2204,7 @@ public class MainPanelCtrl : MonoBehaviour {
             UiManager._Instance.isplayerMount = 1;
             UiManager._Instance.playerdata.AcctonArchive[0].isMount = true;
             UiManager._Instance.player.GetComponent<PlayerMoveAi>().go = null;
+            Opt = 0;
             UiManager._Instance.player.GetComponent<PlayerMoveAi>().isAttack = false;
             UiManager._Instance.player.GetComponent<PlayerMoveAi>().isPlayerGatherL = false;
             UiManager._Instance.playerdata.AcctonArchive[0].Tool = 0;

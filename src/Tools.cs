@@ -467,7 +467,7 @@ public partial class Tools : MonoBehaviour
         else
         {
             UiManager._Instance.MainPanelManager.MainPanelview.Bo.text = "Max";
-            UiManager._Instance.MainPanelManager.MainPanelview.BoBg.sizeDelta = new Vector2(270f,63);
+            UiManager._Instance.MainPanelManager.MainPanelview.BoBg.sizeDelta = new Vector2(620f,63);
         }
     }
     /// <summary>

@@ -23,7 +23,9 @@ public class EquipSlotTests
         Assert.Contains(Des + "Mount/Text: Horse", Play.Do("show " + Des + "Mount"));
         Assert.Contains("\"Car\":3201", Saved);
         Play.Do("click Canvas/AccoutDesPanel/Bg/BackBtn");
-        Play.Do("click Canvas/MainPanel/Bg/Ride");
+        U.player.transform.position = new Vector3(-8.5f, 0, 0.5f);//facing the chicken feeder (Opt 19)
+        U.player.GetComponent<PlayerMoveAi>().FindEB();
+        Assert.Equal("", Play.Do("click Canvas/MainPanel/Bg/Ride"));
         Assert.Equal(1, U.isplayerMount);
         Assert.DoesNotContain("not found", Play.Do("show Player/Car"));
     }

@@ -145,9 +145,9 @@ public class MainScreenTests
         Click("Dx");
         Assert.Equal((15f, 0), (cam.orthographicSize, A.McDx));
         Click("Sj");
-        Assert.Equal((1, new Vector3(14.93f, 30, 14.93f)), (A.Tra, cam.transform.localPosition));
+        Assert.Equal((1, new Vector3(14.93f, 30, 14.93f)), (A.Sj, cam.transform.localPosition));
         Click("Sj");
-        Assert.Equal((0, new Vector3(21, 30, 0)), (A.Tra, cam.transform.localPosition));
+        Assert.Equal((0, new Vector3(21, 30, 0)), (A.Sj, cam.transform.localPosition));
         float yaw = cam.transform.eulerAngles.y;
         Click("SpinBtn");
         Assert.Equal((yaw + 90) % 360, cam.transform.eulerAngles.y, 2);
@@ -311,14 +311,15 @@ public class MainScreenTests
         A.Bo = long.MaxValue;
         C.Start();
         Assert.Equal((9000000000000000000L, "Max"), (A.Bo, V.Bo.text));
-        A.Bo = 801;
+        A.Bo = 50;//the next Pp upgrade's cost
         A.NBuId = 2;
         C.BuBo();
         Assert.Equal((false, true), (V.Bhd.gameObject.activeSelf, V.Phd.gameObject.activeSelf));
+        A.Bo = 800;//building 4's cost
         A.NBuId = 4;
         C.BuBo();
         Assert.True(V.Bhd.gameObject.activeSelf);
-        A.Bo = 800;
+        A.Bo = 799;
         C.BuBo();
         Assert.False(V.Bhd.gameObject.activeSelf);
         A.NBuId = 9;

@@ -72,6 +72,12 @@ public class PanelTests
         Click("MailPanel/Bg/OFF");
         Assert.Equal(gold + 20, A.Gold);
         Assert.DoesNotContain("MailItem", Show("MailBoxPanel"));
+        Save.Frienddata[0].Lv++;//a new letter, deleted unread
+        Act(5);
+        Click("MailBoxPanel/Bg/Mail/MailItem(Clone)");
+        Click("MailPanel/Bg/Del");
+        Assert.Equal((gold + 20, false), (A.Gold, Open("MailPanel")));
+        Assert.DoesNotContain("MailItem", Show("MailBoxPanel"));
         Click("MailBoxPanel/Bg/BackBtn");
         Assert.False(Open("MailBoxPanel"));
     }

@@ -57,10 +57,12 @@ public class RebuildTests
         Play.EnterMain();
         Tools.PlayerGatherTWO(1001, 4);
         Tools.PlayerGatherTWO(1002, 2);
+        DataManager._Instance.rebuild.Find(r => r.Id == 7).Gold = 10;
+        AR.Gold = 15;
         Face(-20, 15);
         Play.Do("click " + R + "ReBuild");
         Engine.Step();
-        Assert.Equal(1, Tools.NowPropNum(1001));
+        Assert.Equal((1, 5, 0L), (Tools.NowPropNum(1001), AR.Gold, AR.Bo));
         Assert.Equal(0, Tools.NowPropNum(1002));
         Assert.Equal(2042, PD.completed.Find(c => c.Id == 5).Npcid);
         Assert.Equal("5", At(-20, 15).name);
@@ -133,6 +135,10 @@ public class RebuildTests
         Assert.Contains("ZzPb: Stone x 2", s);
         Assert.Equal(2, PD.mytrack.Count);
         Assert.Contains("\"mytrack\":[{\"Id\":1001,\"Num\":3}", Saved);
+        Play.Do("click Canvas/MainPanel/Bg/Sj");//turning the camera keeps the tracked name
+        Play.Do("click Canvas/MainPanel/Bg/Track");
+        Play.Do("click Canvas/MainPanel/Bg/Track");
+        Assert.Contains("ZzTitle: Tracking : Ruined station", Play.Do("show Canvas/MainPanel"));
     }
 
     [Fact]
