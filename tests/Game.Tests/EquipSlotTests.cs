@@ -17,7 +17,7 @@ public class EquipSlotTests
         Play.Do("click Canvas/MainPanel/Bg/Ride");
         Play.Do("click " + Des + "Mount");//no car owned yet: nothing to equip
         Assert.Contains("not found", Play.Do("show Player/Car"));
-        U.playerdata.AcctonCar[0].State = 2;//built through a rebuild order (issue 7)
+        U.playerdata.AcctonCar[0].State = 2;//built through a rebuild order
         Play.Do("click " + Des + "Mount");
         Assert.Equal(3201, AR.Car);
         Assert.Contains(Des + "Mount/Text: Horse", Play.Do("show " + Des + "Mount"));

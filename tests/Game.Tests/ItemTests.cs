@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Items (issue 6): the helpers, the offline income, the bag and the storage beside it, the item detail,
+/// <summary>Items: the helpers, the offline income, the bag and the storage beside it, the item detail,
 /// the developer panel, the collection.</summary>
 public class ItemTests
 {

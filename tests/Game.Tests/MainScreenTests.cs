@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The main screen (issue 4): one test a job, then the rules they rest on.</summary>
+/// <summary>The main screen: one test a job, then the rules they rest on.</summary>
 public class MainScreenTests
 {
     static UiManager UI => UiManager._Instance;

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The Rebuild panel (issue 7): repairs of the faced building, build orders, their rewards.</summary>
+/// <summary>The Rebuild panel: repairs of the faced building, build orders, their rewards.</summary>
 public class RebuildTests
 {
     const string P = "Canvas/ReBuildPanel/Bg/", R = P + "Rep/", O = P + "Ord/";

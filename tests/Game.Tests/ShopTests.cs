@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The pedlar, the shrine and the animal feeders (issue 9). West of the start, 3 apart: pedlars 4001 and 4002,
+/// <summary>The pedlar, the shrine and the animal feeders. West of the start, 3 apart: pedlars 4001 and 4002,
 /// the hen's feeder 4441 and the cow's 4442.</summary>
 public class ShopTests
 {

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 10: world map and fast travel, the Diary panel, the tourist group, the ad rewards, analytics.</summary>
+/// <summary>World map and fast travel, the Diary panel, the tourist group, the ad rewards, analytics.</summary>
 public class WorldMapTests
 {
     static UiManager U => UiManager._Instance;
@@ -15,7 +15,7 @@ public class WorldMapTests
     //看完一个已展示的广告(广告替身)
     static void Watch() => U.Canvas.GetComponent<Example>().Watched();
 
-    //请求广告并看完：只测奖励分发(别的议题负责发起广告的按钮)
+    //请求广告并看完：只测奖励分发(发起广告的按钮由各面板的测试负责)
     static void Ad(int type)
     {
         U.dreamType = type;

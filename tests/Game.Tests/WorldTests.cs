@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>The player in the world (issue 5): facing and acting, gathering, moving, riding, portals, sailing, items, the pet.
+/// <summary>The player in the world: facing and acting, gathering, moving, riding, portals, sailing, items, the pet.
 /// East of the start (0.5, 0.5), 3 apart: tree, rock, fishing spot, portal to Map009, sail point, portal to Map201.</summary>
 public class WorldTests
 {
