@@ -78,13 +78,13 @@ public class AccoutDesPanelView : MonoBehaviour
         Instrument = transform.Find("Bg/Image/Instrument").GetComponent<Button>();
 
         // as GameObject yields null when the resource is missing or is not a GameObject.
-        this.Xxa = (Object)Resources.Load("Xkxa") as GameObject;
-        this.Xxb = (Object)Resources.Load("Xkxb") as GameObject;
-        this.Xxc = (Object)Resources.Load("Xkxc") as GameObject;
-        this.Xxd = (Object)Resources.Load("Xkxd") as GameObject;
-        this.Xxe = (Object)Resources.Load("Xkxe") as GameObject;
-        this.Xxf = (Object)Resources.Load("Xkxf") as GameObject;
-        this.Xxg = (Object)Resources.Load("Xkxg") as GameObject;
+        this.Xxa = Resources.Load("Xkxa") as GameObject;
+        this.Xxb = Resources.Load("Xkxb") as GameObject;
+        this.Xxc = Resources.Load("Xkxc") as GameObject;
+        this.Xxd = Resources.Load("Xkxd") as GameObject;
+        this.Xxe = Resources.Load("Xkxe") as GameObject;
+        this.Xxf = Resources.Load("Xkxf") as GameObject;
+        this.Xxg = Resources.Load("Xkxg") as GameObject;
         //好友位置
         this.Xh = transform.Find("Bg/Image/Star/Viewport/Content").gameObject;
     }

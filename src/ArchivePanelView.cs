@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using Object = UnityEngine.Object;
 
 public class ArchivePanelView : MonoBehaviour
 {
@@ -39,7 +38,7 @@ public class ArchivePanelView : MonoBehaviour
         StarGameBtn = transform.Find("Bg/StarGameBtn").GetComponent<Button>();
         StarGameBtn.transform.Find("Text").GetComponent<Text>().text = Tools.StrHin(633);
         Content = transform.Find("Bg/Scroll View/Viewport/Content").gameObject;
-        this.ArchiveItem = (Object)Resources.Load("ArchiveItem") as GameObject;
+        this.ArchiveItem = Resources.Load("ArchiveItem") as GameObject;
         Title = transform.Find("Bg/Back/Text").GetComponent<Text>();
         Title.text = Tools.StrHin(72);
         Tips = transform.Find("Bg/Tips").GetComponent<Text>();

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Object = UnityEngine.Object;
 /// <summary>
 /// The game's root on the Canvas: holds the scene objects every script reaches, the current slot,
 /// and opens each panel (InitXPanel) under the Canvas.
@@ -122,7 +121,7 @@ public class UiManager : MonoBehaviour
 
     GameObject Load(string name)
     {
-        GameObject panel = Instantiate((Object)Resources.Load(name) as GameObject, Canvas.transform);
+        GameObject panel = Instantiate(Resources.Load(name) as GameObject, Canvas.transform);
         panel.name = name;
         return panel;
     }
