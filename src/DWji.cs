@@ -232,8 +232,7 @@ public class DWji : MonoBehaviour
                 else
                 {
                     // The remainder is stored in Ztime, truncated to whole seconds.
-                    int zm1 = UiManager._Instance.playerdata.PlayerArchitecture[i].MakingTime - (int)time;
-                    Ztime = zm1;
+                    Ztime = UiManager._Instance.playerdata.PlayerArchitecture[i].MakingTime - (int)time;
                     iskeepTiem =false;
                 }
             }
@@ -253,11 +252,9 @@ public class DWji : MonoBehaviour
             {
                 if (order == 1)
                 {
-                    System.DateTime zDT1 = System.DateTime.UtcNow;
                     // Ticks since year 1 converted to seconds; CurrentTime must use the same base
                     // for the subtraction to work.
-                    System.TimeSpan zCur1 = new System.TimeSpan(zDT1.Ticks);
-                   double zTemp2 = zCur1.TotalSeconds;
+                   double zTemp2 = new System.TimeSpan(System.DateTime.UtcNow.Ticks).TotalSeconds;
                     UiManager._Instance.playerdata.PlayerArchitecture[i].isManufacture =1;
                     UiManager._Instance.playerdata.PlayerArchitecture[i].UpTime = zTemp2;
                     UiManager._Instance.playerdata.PlayerArchitecture[i].MakingTime = MakeTime;

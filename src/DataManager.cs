@@ -46,8 +46,7 @@ public class DataManager
 
     public DataManager()
     {
-        string s = Tools.LoadFile("Accout.txt");
-        acc = JsonConvert.DeserializeObject<List<AcctonModel>>(s) ?? new List<AcctonModel>();
+        acc = JsonConvert.DeserializeObject<List<AcctonModel>>(Tools.LoadFile("Accout.txt")) ?? new List<AcctonModel>();
     }
 
     public void SetName(string name)

@@ -2246,12 +2246,9 @@ public class MainPanelCtrl : MonoBehaviour {
                         UiManager._Instance.MakePanelManager.MakePanelctrl.Type = Type;
                         UiManager._Instance.MakePanelManager.MakePanelctrl.BackTwo();
                         UiManager._Instance.MakePanelManager.MakePanelctrl.ReMakePanel(UiManager._Instance.playerdata.PlayerArchitecture[i]);
-                        var temp = DateTime.UtcNow;
                         // Seconds since 0001-01-01 UTC, taken from DateTime ticks and not Unix
                         // time. The make panel must use the same base for its start times.
-                        var ticks = new TimeSpan(temp.Ticks);
-                        var date = ticks.TotalSeconds;
-                        UiManager._Instance.MakePanelManager.MakePanelctrl.CurrentTime(date);
+                        UiManager._Instance.MakePanelManager.MakePanelctrl.CurrentTime(new TimeSpan(DateTime.UtcNow.Ticks).TotalSeconds);
                     }
                     else
                     {

@@ -14,8 +14,7 @@ public static class Boot
         mgc.AddComponent<GcMove>();
         new GameObject("Main Camera").transform.SetParent(mgc.transform);
         new GameObject("Player");
-        GameObject mnpc = new GameObject("Mnpc");
-        mnpc.AddComponent<TuanGo>().enabled = false;
+        new GameObject("Mnpc").AddComponent<TuanGo>().enabled = false;
         new GameObject("Troot").AddComponent<Troot>();
         GameObject sroot = new GameObject("Sroot");
         GameObject broot = new GameObject("Broot");
