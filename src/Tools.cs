@@ -399,28 +399,28 @@ public partial class Tools : MonoBehaviour
     /// </summary>
     public static string Xians(long bo)
     {
-        string TeXt;
+        string text;
         if(bo >= 1000000000000)
         {
-            TeXt = (bo/1000000000000L).ToString("F0")+"T";
+            text = (bo/1000000000000L).ToString("F0")+"T";
         }
         else if(bo >= 1000000000)
         {
-            TeXt = (bo/1000000000L).ToString("F0")+"G";
+            text = (bo/1000000000L).ToString("F0")+"G";
         }
         else if(bo>=1000000)
         {
-            TeXt = (bo/1000000L).ToString("F0")+"M";
+            text = (bo/1000000L).ToString("F0")+"M";
         }
         else if(bo>=1000)
         {
-            TeXt = (bo/1000L).ToString("F0")+"K";
+            text = (bo/1000L).ToString("F0")+"K";
         }
         else
         {
-            TeXt = bo.ToString();
+            text = bo.ToString();
         }
-        return TeXt;
+        return text;
     }
     /// <summary>
     /// Adds TBo to the balance and resizes the money box by size: under 1M it is 270 wide, under 1G
@@ -488,7 +488,6 @@ public partial class Tools : MonoBehaviour
         }
     }
 
-    //——以下为其余工具方法——
     /// <summary>
     /// 写文件到存档文件夹
     /// </summary>

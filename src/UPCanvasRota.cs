@@ -22,12 +22,12 @@ public class UPCanvasRota : MonoBehaviour
             // at 0.5 they are 0.25 and 0.5. At 0 or below the bubble is destroyed.
             if (isTime < 1)
             {
-                UnityEngine.Color Call = new Color(0,0,0,isTime/2);
-                UnityEngine.Color Calll = new Color(1,1,1,isTime);
-                this.gameObject.transform.Find("NBack").GetComponent<UnityEngine.UI.Image>().color = Call;
-                this.gameObject.transform.Find("DBack").GetComponent<UnityEngine.UI.Image>().color = Call;
-                this.gameObject.transform.Find("NBack/NameShow").GetComponent<UnityEngine.UI.Text>().color = Calll;
-                this.gameObject.transform.Find("DBack/Dialogue").GetComponent<UnityEngine.UI.Text>().color = Calll;
+                UnityEngine.Color backColor = new Color(0,0,0,isTime/2);
+                UnityEngine.Color textColor = new Color(1,1,1,isTime);
+                this.gameObject.transform.Find("NBack").GetComponent<UnityEngine.UI.Image>().color = backColor;
+                this.gameObject.transform.Find("DBack").GetComponent<UnityEngine.UI.Image>().color = backColor;
+                this.gameObject.transform.Find("NBack/NameShow").GetComponent<UnityEngine.UI.Text>().color = textColor;
+                this.gameObject.transform.Find("DBack/Dialogue").GetComponent<UnityEngine.UI.Text>().color = textColor;
             }
             else if(isTime < 1.85f)
             {

@@ -22,7 +22,7 @@ public class PanelTests
         P.FindEB();
         Click("MainPanel/Bg/Tool");
     }
-    static PlayerArchitecture Rec(int id) => Save.PlayerArchitecture.Find(p => p.ID == id);
+    static PlayerArchitecture Order(int id) => Save.PlayerArchitecture.Find(p => p.ID == id);
 
     [Fact]
     public void TheCharacterPanelShowsTheNameCountsAndFriendLetters()
@@ -223,10 +223,10 @@ public class PanelTests
         Click("FarmPanel/Bg/Content/Seed1004");
         Assert.Contains("Bg/Tips: " + Tools.StrHin(2415) + " Time: 20 s", Show("FarmPanel"));
         Assert.Contains("Bg/EpNumShow: 98 / 100", Show("MainPanel"));
-        Rec(7010).UpTime -= 20;
+        Order(7010).UpTime -= 20;
         Engine.Step();
         Click("FarmPanel/Bg/GatherBtn");
-        Assert.Equal((3, 0, 98), (Tools.NowPropNum(1004), Rec(7010).isManufacture, A.PlayerPower));
+        Assert.Equal((3, 0, 98), (Tools.NowPropNum(1004), Order(7010).isManufacture, A.PlayerPower));
     }
 
     [Fact]
@@ -237,12 +237,12 @@ public class PanelTests
         Act(3);
         Click("MakePanel/Bg/List/MakeBtn");
         Assert.Contains("Bg/Order/Time: Time: 30 s", Show("MakePanel"));
-        Assert.Equal((0, 1), (Tools.NowPropNum(1001), Rec(7009).isManufacture));
+        Assert.Equal((0, 1), (Tools.NowPropNum(1001), Order(7009).isManufacture));
         Click("MakePanel/Bg/BackBtn");
-        Rec(7009).UpTime -= 30;
+        Order(7009).UpTime -= 30;
         Act(3);
         Click("MakePanel/Bg/Order/GatherBtn");
-        Assert.Equal((2, 0), (Save.AcctonBook[0].state, Rec(7009).isManufacture));
+        Assert.Equal((2, 0), (Save.AcctonBook[0].state, Order(7009).isManufacture));
         Assert.Contains("[button] Canvas/MakePanel/Bg/List/MakeBtn", Show("MakePanel"));
     }
 
@@ -350,10 +350,10 @@ public class PanelTests
         Click("MakePanel/Bg/List/Content/Product6003");
         Click("MakePanel/Bg/List/MakeBtn");
         Assert.Equal(Tools.StrHin(2401), Hint);
-        Rec(7009).isManufacture = 2;
-        Rec(7009).MakingObj = 6002;
+        Order(7009).isManufacture = 2;
+        Order(7009).MakingObj = 6002;
         Act(3);//完成的订单打开时就收取
-        Assert.Equal((2, 0), (Save.AcctonBook[1].state, Rec(7009).isManufacture));
+        Assert.Equal((2, 0), (Save.AcctonBook[1].state, Order(7009).isManufacture));
         Act(7);
         Click("StudyPanel/Bg/Content/Study1");
         Assert.Equal((1, Tools.StrHin(49)), (Save.Talentdata[0].Lv, Hint));
@@ -361,6 +361,6 @@ public class PanelTests
         Tools.PlayerGatherTWO(1004, 1);
         Act(4);
         Click("FarmPanel/Bg/Content/Seed1004");
-        Assert.Equal((0, Tools.StrHin(513)), (Rec(7010).isManufacture, Hint));
+        Assert.Equal((0, Tools.StrHin(513)), (Order(7010).isManufacture, Hint));
     }
 }
